@@ -69,6 +69,10 @@ namespace SFCore {
 			}
 		}
 
+		public Command(string command_text, int timeout_ms, EventHandler<CommandLineEventArgs> line_received) :
+			this(command_text, timeout_ms, line_received, null) {
+		}
+
 		public Command(byte[] command_data) :
 			this() {
 			if(command_data != null) {
@@ -92,6 +96,10 @@ namespace SFCore {
 			if(completed != null) {
 				CommandCompleted += completed;
 			}
+		}
+
+		public Command(byte[] command_data, int timeout_ms, EventHandler<CommandDataEventArgs> data_received) :
+			this(command_data, timeout_ms, data_received, null) {
 		}
 
 		public override string ToString() {

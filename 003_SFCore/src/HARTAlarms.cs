@@ -59,22 +59,22 @@ namespace SFCore
             if (Supported)
             {
                 CommandStatus status;
-                if ((status = ReadHighAlarmThreshold()) != CommandStatus.Complete)
+                if ((status = ReadHighAlarmThreshold()) != CommandStatus.Succeeded)
                 {
                     return status;
                 }
 
-                if ((status = ReadLowAlarmThreshold()) != CommandStatus.Complete)
+                if ((status = ReadLowAlarmThreshold()) != CommandStatus.Succeeded)
                 {
                     return status;
                 }
 
-                if ((status = ReadAlarmSource()) != CommandStatus.Complete)
+                if ((status = ReadAlarmSource()) != CommandStatus.Succeeded)
                 {
                     return status;
                 }
 
-                if ((status = ReadAlarmInterval()) != CommandStatus.Complete)
+                if ((status = ReadAlarmInterval()) != CommandStatus.Succeeded)
                 {
                     return status;
                 }

@@ -509,7 +509,7 @@ namespace SFCore
         {
             // APNs are only refreshed when the status command succeeds, so a failure returns the
             // status of "modem show" and leaves the APN list as it was.
-            CommandStatus status = ranger.SendCommand(new Command("modem show", timeoutms: 5000, HandleSpecificResponse: ModemShowParser));
+            CommandStatus status = ranger.SendCommand(new Command("modem show", timeout_ms: 5000, line_received: ModemShowParser));
             if (status == CommandStatus.Succeeded)
             {
                 status = RefreshAPN();
@@ -1048,7 +1048,7 @@ namespace SFCore
             APNs = new List<APN>();
             CustomAPNSet = false;
             CustomAPN = string.Empty;
-            return ranger.SendCommand(new Command("modem apn", timeoutms: 5000, HandleSpecificResponse: ModemAPNParser));
+            return ranger.SendCommand(new Command("modem apn", timeout_ms: 5000, line_received: ModemAPNParser));
         }
         public CommandStatus SetCustomAPN(string apn)
         {
@@ -1066,14 +1066,14 @@ namespace SFCore
             APNs = new List<APN>();
             CustomAPNSet = false;
             CustomAPN = string.Empty;
-            return ranger.SendCommand(new Command("modem apn \"" + apn + "\"", timeoutms: 5000, HandleSpecificResponse: ModemAPNParser));
+            return ranger.SendCommand(new Command("modem apn \"" + apn + "\"", timeout_ms: 5000, line_received: ModemAPNParser));
         }
         public CommandStatus SetCustomAPNFactoryDefault()
         {
             APNs = new List<APN>();
             CustomAPNSet = false;
             CustomAPN = string.Empty;
-            return ranger.SendCommand(new Command("modem apn factory_reset", timeoutms: 5000, HandleSpecificResponse: ModemAPNParser));
+            return ranger.SendCommand(new Command("modem apn factory_reset", timeout_ms: 5000, line_received: ModemAPNParser));
         }
         private void ModemAPNParser(object sender, CommandLineEventArgs args)
         {
@@ -1147,11 +1147,11 @@ namespace SFCore
             {
                 return CommandStatus.InvalidArgument;
             }
-            return ranger.SendCommand(new Command("modem operator " + operatorSelect, timeoutms: 5000, HandleSpecificResponse: ModemOperatorParser));
+            return ranger.SendCommand(new Command("modem operator " + operatorSelect, timeout_ms: 5000, line_received: ModemOperatorParser));
         }
         public CommandStatus SetOperatorSelectFactoryDefault()
         {
-            return ranger.SendCommand(new Command("modem operator factory_reset", timeoutms: 5000, HandleSpecificResponse: ModemOperatorParser));
+            return ranger.SendCommand(new Command("modem operator factory_reset", timeout_ms: 5000, line_received: ModemOperatorParser));
         }
         private void ModemOperatorParser(object sender, CommandLineEventArgs args)
         {
@@ -1212,7 +1212,7 @@ namespace SFCore
                     default:
                         return CommandStatus.InvalidArgument;
                 }
-                return ranger.SendCommand(new Command("modem mode " + str_mode, timeoutms: 5000, HandleSpecificResponse: ModemModeParser));
+                return ranger.SendCommand(new Command("modem mode " + str_mode, timeout_ms: 5000, line_received: ModemModeParser));
             }
             else
             {
@@ -1223,7 +1223,7 @@ namespace SFCore
         {
             if (SupportsRadioMode)
             {
-                return ranger.SendCommand(new Command("modem mode factory_reset", timeoutms: 5000, HandleSpecificResponse: ModemModeParser));
+                return ranger.SendCommand(new Command("modem mode factory_reset", timeout_ms: 5000, line_received: ModemModeParser));
             }
             else
             {
@@ -1264,7 +1264,7 @@ namespace SFCore
                 // factory DNS rather than being rejected.
                 if (!string.IsNullOrEmpty(secondary_dns) && IPAddress.TryParse(secondary_dns, out address))
                 {
-                    return ranger.SendCommand(new Command("modem dns " + secondary_dns, timeoutms: 5000, HandleSpecificResponse: ModemDNSParser));
+                    return ranger.SendCommand(new Command("modem dns " + secondary_dns, timeout_ms: 5000, line_received: ModemDNSParser));
                 }
                 else
                 {
@@ -1280,7 +1280,7 @@ namespace SFCore
         {
             if(SupportsDNS)
             {
-                return ranger.SendCommand(new Command("modem dns factory_reset", timeoutms: 5000, HandleSpecificResponse: ModemDNSParser));
+                return ranger.SendCommand(new Command("modem dns factory_reset", timeout_ms: 5000, line_received: ModemDNSParser));
             }
             else
             {
@@ -1324,7 +1324,7 @@ namespace SFCore
         }
         public CommandStatus BounceConnection()
         {
-            return ranger.SendCommand(new Command("modem bounce", timeoutms: 10000, HandleSpecificResponse: ModemBounceParser));
+            return ranger.SendCommand(new Command("modem bounce", timeout_ms: 10000, line_received: ModemBounceParser));
         }
         private void ModemBounceParser(object sender, CommandLineEventArgs args)
         {
@@ -1337,7 +1337,7 @@ namespace SFCore
         }
         public CommandStatus GoOnline()
         {
-            return ranger.SendCommand(new Command("modem online", timeoutms: 10000, HandleSpecificResponse: ModemOnlineParser));
+            return ranger.SendCommand(new Command("modem online", timeout_ms: 10000, line_received: ModemOnlineParser));
         }
         private void ModemOnlineParser(object sender, CommandLineEventArgs args)
         {
@@ -1354,7 +1354,7 @@ namespace SFCore
         }
         public CommandStatus GoOffline()
         {
-            return ranger.SendCommand(new Command("modem offline", timeoutms: 10000, HandleSpecificResponse: ModemOfflineParser));
+            return ranger.SendCommand(new Command("modem offline", timeout_ms: 10000, line_received: ModemOfflineParser));
         }
         private void ModemOfflineParser(object sender, CommandLineEventArgs args)
         {
@@ -1369,7 +1369,7 @@ namespace SFCore
         }
         public CommandStatus Powerdown()
         {
-            return ranger.SendCommand(new Command("modem powerdown", timeoutms: 10000, HandleSpecificResponse: ModemPowerdownParser));
+            return ranger.SendCommand(new Command("modem powerdown", timeout_ms: 10000, line_received: ModemPowerdownParser));
         }
         private void ModemPowerdownParser(object sender, CommandLineEventArgs args)
         {
@@ -1385,7 +1385,7 @@ namespace SFCore
 
         public CommandStatus RefreshCertificates()
         {
-            return ranger.SendCommand(new Command("modem cert show", timeoutms: 10000, HandleSpecificResponse: ModemCertShowParser));
+            return ranger.SendCommand(new Command("modem cert show", timeout_ms: 10000, line_received: ModemCertShowParser));
         }
         private void ModemCertShowParser(object sender, CommandLineEventArgs args)
         {
@@ -1454,7 +1454,7 @@ namespace SFCore
                 userCertificateToLoad.CACertificateData = CACertPEM;
                 userCertificateToLoad.CACertificateLoaded = true;
             }
-            return ranger.SendCommand(new Command("modem cert load 2", timeoutms: 10000, HandleSpecificResponse: ModemCertLoad2Parser));
+            return ranger.SendCommand(new Command("modem cert load 2", timeout_ms: 10000, line_received: ModemCertLoad2Parser));
         }
         private void ModemCertLoad2Parser(object sender, CommandLineEventArgs args)
         {
@@ -1532,7 +1532,7 @@ namespace SFCore
 
         public CommandStatus ClearUserCertificate()
         {
-            return ranger.SendCommand(new Command("modem cert clear 2", timeoutms: 10000, HandleSpecificResponse: ModemCertClear2Parser));
+            return ranger.SendCommand(new Command("modem cert clear 2", timeout_ms: 10000, line_received: ModemCertClear2Parser));
         }
         private void ModemCertClear2Parser(object sender, CommandLineEventArgs args)
         {

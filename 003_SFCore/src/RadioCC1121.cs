@@ -121,13 +121,13 @@ namespace SFCore
             // Each read stops at the first non-OK status, so later steps run only after earlier
             // ones succeed.
             status = ReadConfiguration();
-            if (status != CommandStatus.OK)
+            if (status != CommandStatus.Succeeded)
             {
                 return status;
             }
 
             status = ReadCalibration();
-            if (status != CommandStatus.OK)
+            if (status != CommandStatus.Succeeded)
             {
                 return status;
             }
@@ -405,7 +405,7 @@ namespace SFCore
         /// <returns>Returns true if supported.</returns>
         public override bool RadioModeIsValid(Radio.RadioMode mode)
         {
-            return (mode == Radio.RadioMode.StaticNode || mode == Radio.RadioMode.SleepingNode);
+            return (mode == Radio.RadioMode.Node || mode == Radio.RadioMode.SleepingNode);
         }
 
         /// <summary>

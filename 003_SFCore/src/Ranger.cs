@@ -1060,7 +1060,7 @@ namespace SFCore
 		{
 			if (args.Line.Contains("Shell requested serial loader"))
 			{
-				if (Modem.State == Modem.ModemState.Off)
+				if (Modem.State == Modem.STATE.POWERED_DOWN)
 				{
 					Console.Mode = ConsoleVT102.DataMode.Binary;
 					args.Success = true;

@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using Unify;
 
 namespace SFCore
 {
@@ -208,7 +207,7 @@ namespace SFCore
 
                 if (parts.Length >= 2)
                 {
-                    this.Radio.Version = new Device.Version(parts[1].Trim().TrimStart('r'));
+                    this.Radio.Version = new Version(parts[1].Trim().TrimStart('r'));
                 }
 
                 this.DeviceInfoSynced = true;
