@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using SFCore.ConsoleVT102;
+using static SFCore.ConsoleVT102;
 
 namespace rucksack
 {

@@ -5,7 +5,6 @@ namespace rucksack
     using System.Drawing;
     using System.Management;
     using System.Windows.Forms;
-    using Waymex.GpsLibrary;
 
     public partial class frmMain : Form
     {

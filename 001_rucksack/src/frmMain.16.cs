@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SFCore;
-using SFCore.Gps;
-using Waymex;
 using System.Threading.Tasks;
 
 namespace rucksack

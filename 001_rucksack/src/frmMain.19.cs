@@ -136,15 +136,6 @@ namespace rucksack {
             return newestFile;
         }
 
-        private struct FirmwareDLInfo {
-            public Uri Uri;
-            public string Filename;
-        }
-        private struct ToolkitDLInfo {
-            public System.Version Version;
-            public Uri Uri;
-            public string Filename;
-        }
         private bool getNewestOnlineInstaller(out Uri uri, out string filename, out Version version) {
             string online_directory = Skin.download_url;
             uri = null;

@@ -12,8 +12,7 @@ using System.Linq;
 using System.IO.Compression;
 using Microsoft.Win32.SafeHandles;
 using SFCore;
-using SFCore.ConsoleVT102;
-using Waymex.GpsLibrary;
+using static SFCore.ConsoleVT102;
 
 namespace rucksack
 {

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SFCore;
-using Waymex.GpsLibrary;
 
 namespace rucksack
 {

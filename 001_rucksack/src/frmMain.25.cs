@@ -6,7 +6,6 @@ using System.Management;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Waymex.GpsLibrary;
 
 namespace rucksack
 {

@@ -1,4 +1,3 @@
-using RangerToolkit.ExtendedControls;
 using System.Windows.Forms;
 
 namespace rucksack

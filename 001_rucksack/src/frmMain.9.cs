@@ -10,7 +10,6 @@ using System.IO.Compression;
 using System.Runtime.Versioning;
 
 using SFCore;
-using Waymex.GPS.Formats;
 using System.Xml.XPath;
 
 namespace rucksack

@@ -7,52 +7,6 @@ namespace rucksack
     partial class frmMain
     {
         // Required designer variable
-        private System.ComponentModel.IContainer components = null;
-
-        private ListView reportedMetrics;
-        private ListView modemInfo;
-
-        private NoScrollWheelComboBox cbAIN3VolumeUnits;
-        private NoScrollWheelComboBox cbAIN3FlowRateUnits;
-        private NoScrollWheelComboBox cbAIN2VolumeUnits;
-        private NoScrollWheelComboBox cbAIN2FlowRateUnits;
-        private NoScrollWheelComboBox cbAIN1VolumeUnits;
-        private NoScrollWheelComboBox cbAIN1FlowRateUnits;
-        private NoScrollWheelComboBox cbDIN1TimebaseUnits;
-        private NoScrollWheelComboBox cbDIN1VolumeUnits;
-        private NoScrollWheelComboBox cbDIN1KfactorUnits;
-        private TextBox tbDIN1Kfactor;
-        private NoScrollWheelComboBox cbDIN2TimebaseUnits;
-        private NoScrollWheelComboBox cbDIN2VolumeUnits;
-        private NoScrollWheelComboBox cbDIN2KfactorUnits;
-        private TextBox tbDIN2Kfactor;
-        private NoScrollWheelComboBox cbDIN3TimebaseUnits;
-        private NoScrollWheelComboBox cbDIN3VolumeUnits;
-        private NoScrollWheelComboBox cbDIN3KfactorUnits;
-        private TextBox tbDIN3Kfactor;
-
-        protected internal TextBox tbContractMin;
-        protected internal TextBox tbContractHour;
-        protected internal RadioButton rbDaily;
-        protected internal RadioButton rbHourly;
-        private NoScrollWheelComboBox cbDIN1FlowRateUnits;
-        private NoScrollWheelComboBox cbDIN2FlowRateUnits;
-        private NoScrollWheelComboBox cbDIN3FlowRateUnits;
-
-        protected internal frmReportTriggers reportTriggers;
-
-        private ToolStripMenuItem displayTipsToolStripMenuItem;
-        public ToolTip frmMainToolTip;
-        private NoScrollWheelComboBox cbAIN3TimebaseUnits;
-        private NoScrollWheelComboBox cbAIN2TimebaseUnits;
-        private NoScrollWheelComboBox cbAIN1TimebaseUnits;
-
-        protected internal CheckBox cbDIN1FlowMeasurement;
-        protected internal CheckBox cbDIN2FlowMeasurement;
-        protected internal CheckBox cbDIN3FlowMeasurement;
-        protected internal CheckBox cbAIN1FlowMeasurement;
-        protected internal CheckBox cbAIN2FlowMeasurement;
-        protected internal CheckBox cbAIN3FlowMeasurement;
 
         public void saveFlowSettingsOffline(TreeNode flowNode)
         {
@@ -113,7 +67,6 @@ namespace rucksack
                 if (cbAIN2FlowMeasurement.CheckState != CheckState.Indeterminate)
                     flowNode.Nodes.Add("AIN2FlowMeasurement", XMLSettings.Flow["AIN2FlowMeasurement"].Text + (cbAIN2FlowMeasurement.Checked ? "Enabled" : "Disabled")).Checked = true;
 
-
                 if (!String.IsNullOrEmpty(cbAIN2VolumeUnits.Text.Trim()))
                     flowNode.Nodes.Add("AIN2VolumeUnits", XMLSettings.Flow["AIN2VolumeUnits"].Text + cbAIN2VolumeUnits.Text.Trim()).Checked = true;
                 if (!String.IsNullOrEmpty(cbAIN2FlowRateUnits.Text.Trim()))
@@ -170,8 +123,6 @@ namespace rucksack
                 fastReportingNode.Remove();
         }
 
-        protected internal frmRelayControl relayControl;
-
         public void saveRelayControlSettingsOffline(TreeNode relayControlNode)
         {
             if (relayControl.rbRelayControlEnable.Checked || relayControl.rbRelayControlDisable.Checked)
@@ -201,8 +152,6 @@ namespace rucksack
             else
                 relayControlNode.Remove();
         }
-
-        private ToolStripMenuItem includeTagPropertiesToolStripMenuItem;
 
         void displayTipsToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
         {

@@ -4,9 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using SFCore;
-using SFCore.F;
-using SFCore.W.Runners;
-using SFCore.W;
 
 namespace rucksack {
     public partial class frmMain : Form {

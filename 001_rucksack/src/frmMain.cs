@@ -9,7 +9,6 @@ using System.IO.Compression;
 using System.Xml.Schema;
 using System.Threading;
 
-using Waymex;
 
 using SFCore;
 using System.Net.Sockets;

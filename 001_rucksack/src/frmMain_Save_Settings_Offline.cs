@@ -7,67 +7,6 @@ namespace rucksack
 {
     public partial class frmMain : Form
     {
-        protected internal frmModbusMap modbusMap;
-        protected internal frmSDI12Map sdi12Map;
-
-        private TextBox tbDIN2DebounceDelay;
-        private TextBox tbDIN1DebounceDelay;
-        private TextBox tbAIN1HighAlarmThreshold;
-        private TextBox tbAIN1LowAlarmThreshold;
-        private TextBox tbAIN1ScaleHigh;
-        private TextBox tbAIN1ScaleLow;
-        private TextBox tbAIN1ScaleUnits;
-        private CheckBox cbDIN2ReportOnChange;
-        private CheckBox cbDIN1ReportOnChange;
-        private ComboBox cbAIN2AnalogMode;
-        private TextBox tbAIN2HighAlarmThreshold;
-        private TextBox tbAIN2LowAlarmThreshold;
-        private TextBox tbAIN2ScaleHigh;
-        private TextBox tbAIN2ScaleLow;
-        private TextBox tbAIN2ScaleUnits;
-        private TextBox tbDIN3DebounceDelay;
-        private CheckBox cbDIN3ReportOnChange;
-        private ComboBox cbAIN3AnalogMode;
-        private TextBox tbAIN3HighAlarmThreshold;
-        private TextBox tbAIN3LowAlarmThreshold;
-        private TextBox tbAIN3ScaleHigh;
-        private TextBox tbAIN3ScaleLow;
-        private TextBox tbAIN3ScaleUnits;
-        private CheckBox cbSensorAlwaysOn;
-        private ComboBox cbSensorVoltage;
-        private TextBox tbSensorOnTime;
-        private ComboBox cbModbusBaudRate;
-        private ComboBox cbModbusMode;
-        private TextBox tbModbusRequestDelay;
-        private CheckBox cbModbusForceWriteMultiple;
-        private TextBox tbModbusResponseTimeout;
-        private ComboBox cbModbusRegisterFormat;
-        private ComboBox cbDOUT1FailsafeTimer;
-        private TextBox tbDIN3HARTDebounceDelay;
-        private CheckBox cbDIN3HARTReportOnChange;
-        private CheckBox cbHARTMultimasterSupport;
-        private ComboBox cbAIN1AnalogMode;
-
-        protected internal CheckBox cbAIN1FlowMeasurement;
-        protected internal CheckBox cbAIN2FlowMeasurement;
-        protected internal CheckBox cbAIN3FlowMeasurement;
-
-        protected internal CheckBox cbHART15;
-        protected internal CheckBox cbHART14;
-        protected internal CheckBox cbHART13;
-        protected internal CheckBox cbHART12;
-        protected internal CheckBox cbHART11;
-        protected internal CheckBox cbHART10;
-        protected internal CheckBox cbHART9;
-        protected internal CheckBox cbHART8;
-        protected internal CheckBox cbHART7;
-        protected internal CheckBox cbHART6;
-        protected internal CheckBox cbHART5;
-        protected internal CheckBox cbHART4;
-        protected internal CheckBox cbHART3;
-        protected internal CheckBox cbHART2;
-        protected internal CheckBox cbHART1;
-        protected internal CheckBox cbHART0;
 
         /// <summary>
         /// Returns true when the AIN2 scale endpoints differ from the range of the selected analog
