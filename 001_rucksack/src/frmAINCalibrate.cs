@@ -212,7 +212,7 @@ namespace rucksack
 
                     // Runs on a pool thread, so results are sent back through Invoke, which blocks
                     // until the UI thread has run the delegate.
-                    if (CommandStatus.OK == status)
+                    if (CommandStatus.Succeeded == status)
                         this.Invoke(new VoidDelegate(this.FillAINCalibrate));
                     else
                         this.Invoke(new LabelColorStringDelegate(this.updateLabel), this.lblStatus, Color.Red, "Failed: Set Default");
@@ -258,7 +258,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew<CommandStatus>(() =>
                 {
-                    CommandStatus status = CommandStatus.OK;
+                    CommandStatus status = CommandStatus.Succeeded;
 
                     // The whole wake-and-set sequence repeats for as long as busyWait.Done returns
                     // false for the last status.
@@ -277,7 +277,7 @@ namespace rucksack
                         // Sends the converted raw value, not the text as typed.
                         status = ranger.Sensor.SetAINCalLow((uint)ain_id, lowcal_value);
 
-                        if (CommandStatus.OK == status)
+                        if (CommandStatus.Succeeded == status)
                             this.Invoke(new VoidDelegate(this.FillUnCalLow));
                         else
                             this.Invoke(new LabelColorStringDelegate(this.updateLabel), this.lblReadingUncalLow, Color.Red, "Failed: Set Command");
@@ -337,7 +337,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew<CommandStatus>(() =>
                 {
-                    CommandStatus status = CommandStatus.OK;
+                    CommandStatus status = CommandStatus.Succeeded;
 
                     do
                     {
@@ -355,7 +355,7 @@ namespace rucksack
 
                         // A successful high step completes the calibration, so the high reading
                         // and the gain and offset are all refreshed.
-                        if (CommandStatus.OK == status)
+                        if (CommandStatus.Succeeded == status)
                         {
                             this.Invoke(new VoidDelegate(this.FillUnCalHigh));
                             this.Invoke(new VoidDelegate(this.FillAINCalibrate));
@@ -507,8 +507,8 @@ namespace rucksack
                     else
                     {
                         // If the link dropped before the task ran, nothing is sent and
-                        // IllegalOperation is returned.
-                        status = CommandStatus.IllegalOperation;
+                        // NotConnected is returned.
+                        status = CommandStatus.NotConnected;
                     }
 
                     return status;

@@ -94,12 +94,12 @@ namespace rucksack {
 					status = ranger.Sensor.SetAINFlowTotal(ain_id, v);
 					// A refresh only follows a successful set, but the dialog is refilled either
 					// way.
-					if (status == SFCore.CommandStatus.SUCCESS) {
+					if (status == SFCore.CommandStatus.Succeeded) {
 						status = ranger.Sensor.RefreshAIN(ain_id);
 					}
 					this.Invoke(new VoidDelegate(FillAINFlowTotal), null);
 				} else {
-					status = SFCore.CommandStatus.BAD_PARAMETERS;
+					status = SFCore.CommandStatus.InvalidArgument;
 				}
 				return status;
 			} );

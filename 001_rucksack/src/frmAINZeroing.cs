@@ -93,7 +93,7 @@ namespace rucksack {
 
 		private Task<SFCore.CommandStatus> SetAINZeroTask () {
 			return Task<SFCore.CommandStatus>.Factory.StartNew( () => {
-				SFCore.CommandStatus status = SFCore.CommandStatus.SUCCESS;
+				SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 				// The whole attempt repeats for as long as busyWait.Done returns false for the
 				// status.
 				do {
@@ -113,7 +113,7 @@ namespace rucksack {
 						this.Invoke(new VoidDelegate(FillAINZeroing), null);
 					}
 					else {
-						status = SFCore.CommandStatus.BAD_PARAMETERS;
+						status = SFCore.CommandStatus.InvalidArgument;
 					}
 				}
 				while (!(bool)this.Invoke(new TaskDoneDelegate(busyWait.Done), status));

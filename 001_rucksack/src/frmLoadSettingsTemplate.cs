@@ -160,7 +160,7 @@ namespace rucksack
                     // HART, Modbus, SDI12, Flow and Daughtercard handling below. Those sections
                     // keep whatever state the file reader gave them and are neither checked nor
                     // grayed here.
-                    if (parent.getOfflineMode() && parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Pressure
+                    if (parent.getOfflineMode() && parent.getOfflineVariant() == SFCore.Ranger.Variant.Pressure
                         || ranger.IsConnected && ranger.HWConfigIs3V)
                     {
                         settingsTree.Nodes["Pressure"].Checked = settingsTree.Nodes["Pressure"].Nodes.Count > 0;
@@ -182,7 +182,7 @@ namespace rucksack
                     {
                         // IO is usable offline for every variant except pressure, and online only
                         // when the hardware config is not 3V.
-                        if (parent.getOfflineMode() && parent.getOfflineVariant() != SFCore.Ranger.Variant.Rucksack_Pressure
+                        if (parent.getOfflineMode() && parent.getOfflineVariant() != SFCore.Ranger.Variant.Pressure
                             || ranger.IsConnected && !ranger.HWConfigIs3V)
                         {
                             settingsTree.Nodes["IO"].Checked = settingsTree.Nodes["IO"].Nodes.Count > 0;
@@ -224,7 +224,7 @@ namespace rucksack
                     {
                         // A2 is usable offline for the Keepalive and Din variants. Online it needs
                         // standard firmware with A2/D1 card support, or a DIN-mount config.
-                        if (parent.getOfflineMode() && (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Keepalive || parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Din)
+                        if (parent.getOfflineMode() && (parent.getOfflineVariant() == SFCore.Ranger.Variant.Standard || parent.getOfflineVariant() == SFCore.Ranger.Variant.DIN)
                             || (ranger.IsConnected && (ranger.FirmwareVariantIsStandard && ranger.Sensor.SupportsA2D1Card || ranger.HWConfigHasDINMount)))
                         {
                             settingsTree.Nodes["A2"].Checked = settingsTree.Nodes["A2"].Nodes.Count > 0;
@@ -281,7 +281,7 @@ namespace rucksack
                     {
                         // HART is usable offline only for the HART variant, and online only with a
                         // HART card.
-                        if (parent.getOfflineMode() && parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_HART
+                        if (parent.getOfflineMode() && parent.getOfflineVariant() == SFCore.Ranger.Variant.HART
                             || ranger.IsConnected && ranger.HWConfigHasHARTCard)
                         {
                             settingsTree.Nodes["HART"].Checked = settingsTree.Nodes["HART"].Nodes.Count > 0;
@@ -302,7 +302,7 @@ namespace rucksack
                     {
                         // Modbus is usable offline for the ModbusBackpack and Din variants. Online
                         // it needs an RS485 card or a DIN mount.
-                        if (parent.getOfflineMode() && (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_ModbusBackpack || parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Din)
+                        if (parent.getOfflineMode() && (parent.getOfflineVariant() == SFCore.Ranger.Variant.Modbus || parent.getOfflineVariant() == SFCore.Ranger.Variant.DIN)
                             || ranger.IsConnected && (ranger.HWConfigHasRS485Card || ranger.HWConfigHasDINMount))
                         {
                             settingsTree.Nodes["Modbus"].Checked = settingsTree.Nodes["Modbus"].Nodes.Count > 0;
@@ -323,7 +323,7 @@ namespace rucksack
                     {
                         // SDI12 is usable offline only for the SDI12Backpack variant, and online
                         // only with an SDI12 card.
-                        if (parent.getOfflineMode() && parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_SDI12Backpack
+                        if (parent.getOfflineMode() && parent.getOfflineVariant() == SFCore.Ranger.Variant.SDI12
                             || ranger.IsConnected && ranger.HWConfigHasSDI12Card)
                         {
                             settingsTree.Nodes["SDI12"].Checked = settingsTree.Nodes["SDI12"].Nodes.Count > 0;
@@ -344,7 +344,7 @@ namespace rucksack
                     {
                         // Flow is usable offline for every variant except pressure. Online it
                         // needs a non-3V config with DIN flow support.
-                        if (parent.getOfflineMode() && parent.getOfflineVariant() != SFCore.Ranger.Variant.Rucksack_Pressure
+                        if (parent.getOfflineMode() && parent.getOfflineVariant() != SFCore.Ranger.Variant.Pressure
                             || ranger.IsConnected && !ranger.HWConfigIs3V && ranger.Sensor.SupportsDINFlow)
                         {
                             settingsTree.Nodes["Flow"].Checked = settingsTree.Nodes["Flow"].Nodes.Count > 0;
@@ -947,7 +947,7 @@ namespace rucksack
         }
         // The analog mode can be compared only while AIN1 is in voltage mode on a node that
         // supports AIN ranges. Otherwise it is grayed out.
-        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[0].Mode == SFCore.Sensor.AIN_MODE.Voltage)
+        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[0].Mode == SFCore.Sensor.AIN_MODE.VOLTAGE_MODE)
         {
             if (GetTreeNodeSetting(nodes, "AIN1AnalogMode", out value)
                 && ranger.Sensor.AIN[0].ModeString != value)
@@ -1046,7 +1046,7 @@ namespace rucksack
         bool changeNodeCheck = false; // check does not need to be changed if at least one of the node settings are being changed
         string value;
 
-        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[1].Mode == SFCore.Sensor.AIN_MODE.Voltage)
+        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[1].Mode == SFCore.Sensor.AIN_MODE.VOLTAGE_MODE)
         {
             if (GetTreeNodeSetting(nodes, "AIN2AnalogMode", out value)
                 && ranger.Sensor.AIN[1].ModeString != value)
@@ -1100,7 +1100,7 @@ namespace rucksack
             changeNodeCheck = true;
         }
 
-        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[2].Mode == SFCore.Sensor.AIN_MODE.Voltage)
+        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[2].Mode == SFCore.Sensor.AIN_MODE.VOLTAGE_MODE)
         {
             if (GetTreeNodeSetting(nodes, "AIN3AnalogMode", out value)
                 && ranger.Sensor.AIN[2].ModeString != value)
@@ -1867,18 +1867,18 @@ namespace rucksack
                 // it ended.
                 busyWait.ShowDialog(this);
 
-                if (ranger.IsConnected && busyTask.Result == SFCore.CommandStatus.Ok)
+                if (ranger.IsConnected && busyTask.Result == SFCore.CommandStatus.Succeeded)
                 {
                     busyWait = new frmBusyWait(ranger);
                     busyTask = parent.RefreshStatusTask(busyWait);
                     busyWait.ShowDialog(this);
-                    if (ranger.IsConnected && busyTask.Result == SFCore.CommandStatus.Ok)
+                    if (ranger.IsConnected && busyTask.Result == SFCore.CommandStatus.Succeeded)
                     {
                         Close();
                         busyWait = new frmBusyWait(ranger);
                         busyTask = RebootTask();
                         busyWait.ShowDialog(this);
-                        if (ranger.IsConnected && busyTask.Result == SFCore.CommandStatus.Ok)
+                        if (ranger.IsConnected && busyTask.Result == SFCore.CommandStatus.Succeeded)
                         {
                             DialogResult = DialogResult.OK;
                         }
@@ -1905,7 +1905,7 @@ namespace rucksack
         // delegate.
         return Task.Factory.StartNew<SFCore.CommandStatus>(() =>
         {
-            SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+            SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
             // One pass wakes the node, powers the modem down and writes each checked section in a
             // fixed order. In a do-while, continue jumps to the loop condition. A failing step
             // therefore skips the remaining sections and hands its status to busyWait.Done. The
@@ -1918,39 +1918,39 @@ namespace rucksack
                 ranger.WakeAndResetConsole();
 
                 // Disable the modem?
-                if (ranger.Modem.State != SFCore.Modem.STATE.Off)
+                if (ranger.Modem.State != SFCore.Modem.STATE.POWERED_DOWN)
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Powering Down Modem" });
                     // Settings are written only while the modem is off. If powering down fails,
                     // the pass ends here and Done receives that status.
                     status = ranger.Modem.Powerdown();
-                    if (status != SFCore.CommandStatus.Ok) continue;
+                    if (status != SFCore.CommandStatus.Succeeded) continue;
                 }
 
                 if (nodes.ContainsKey("Main") && nodes["Main"].Checked)
                 {
                     status = ApplyMainSettings(nodes["Main"].Nodes);
-                    if (status != SFCore.CommandStatus.Ok) continue;
+                    if (status != SFCore.CommandStatus.Succeeded) continue;
                 }
                 if (nodes.ContainsKey("Modem") && nodes["Modem"].Checked)
                 {
                     status = ApplyModemSettings(nodes["Modem"].Nodes);
-                    if (status != SFCore.CommandStatus.Ok) continue;
+                    if (status != SFCore.CommandStatus.Succeeded) continue;
                 }
                 if (nodes.ContainsKey("MQTT") && nodes["MQTT"].Checked)
                 {
                     status = ApplyMQTTSettings(nodes["MQTT"].Nodes);
-                    if (status != SFCore.CommandStatus.Ok) continue;
+                    if (status != SFCore.CommandStatus.Succeeded) continue;
                 }
                 if (nodes.ContainsKey("Sparkplug") && nodes["Sparkplug"].Checked)
                 {
                     status = ApplySparkplugSettings(nodes["Sparkplug"].Nodes);
-                    if (status != SFCore.CommandStatus.Ok) continue;
+                    if (status != SFCore.CommandStatus.Succeeded) continue;
                 }
                 if (nodes.ContainsKey("GPS") && nodes["GPS"].Checked)
                 {
                     status = ApplyGPSSettings(nodes["GPS"].Nodes);
-                    if (status != SFCore.CommandStatus.Ok) continue;
+                    if (status != SFCore.CommandStatus.Succeeded) continue;
                 }
                 // Which sections are written is decided from the live hardware config, not from
                 // the gray state in the tree. A section checked in the file is still skipped when
@@ -1962,7 +1962,7 @@ namespace rucksack
                     if (nodes.ContainsKey("Pressure") && nodes["Pressure"].Checked)
                     {
                         status = ApplyPressureSettings(nodes["Pressure"].Nodes);
-                        if (status != SFCore.CommandStatus.Ok) continue;
+                        if (status != SFCore.CommandStatus.Succeeded) continue;
                     }
                 }
                 else
@@ -1970,14 +1970,14 @@ namespace rucksack
                     if (nodes.ContainsKey("IO") && nodes["IO"].Checked)
                     {
                         status = ApplyIOSettings(nodes["IO"].Nodes);
-                        if (status != SFCore.CommandStatus.Ok) continue;
+                        if (status != SFCore.CommandStatus.Succeeded) continue;
                     }
                     if (ranger.HWConfigHasA2Card || ranger.HWConfigHasDINMount)
                     {
                         if (nodes.ContainsKey("A2") && nodes["A2"].Checked)
                         {
                             status = ApplyA2Settings(nodes["A2"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.HWConfigHasHARTCard)
@@ -1985,7 +1985,7 @@ namespace rucksack
                         if (nodes.ContainsKey("HART") && nodes["HART"].Checked)
                         {
                             status = ApplyHARTSettings(nodes["HART"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.HWConfigHasRS485Card || ranger.HWConfigHasDINMount)
@@ -1993,7 +1993,7 @@ namespace rucksack
                         if (nodes.ContainsKey("Modbus") && nodes["Modbus"].Checked)
                         {
                             status = ApplyModbusSettings(nodes["Modbus"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.HWConfigHasSDI12Card)
@@ -2001,7 +2001,7 @@ namespace rucksack
                         if (nodes.ContainsKey("SDI12") && nodes["SDI12"].Checked)
                         {
                             status = ApplySDI12Settings(nodes["SDI12"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.Sensor.SupportsDINFlow)
@@ -2009,7 +2009,7 @@ namespace rucksack
                         if (nodes.ContainsKey("Flow") && nodes["Flow"].Checked)
                         {
                             status = ApplyFlowSettings(nodes["Flow"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.SupportsDaughtercardSelection)
@@ -2017,7 +2017,7 @@ namespace rucksack
                         if (nodes.ContainsKey("Daughtercard") && nodes["Daughtercard"].Checked)
                         {
                             status = ApplyDaughtercardSettings(nodes["Daughtercard"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.ReportTriggers.Supported)
@@ -2025,7 +2025,7 @@ namespace rucksack
                         if (nodes.ContainsKey("FastReporting") && nodes["FastReporting"].Checked)
                         {
                             status = ApplyFastReportingSettings(nodes["FastReporting"].Nodes);
-                            if (status != SFCore.CommandStatus.Ok) continue;
+                            if (status != SFCore.CommandStatus.Succeeded) continue;
                         }
                     }
                     if (ranger.RelayControl.Supported)
@@ -2071,7 +2071,7 @@ namespace rucksack
         // variant. IO, Flow and RelayControl are written for every other variant. A2, HART,
         // Modbus, SDI12 and Daughtercard are written only for the variants named in their checks.
         // FastReporting is written for every variant.
-        if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Pressure)
+        if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Pressure)
         {
             if (nodes.ContainsKey("Pressure") && nodes["Pressure"].Checked)
             {
@@ -2088,37 +2088,37 @@ namespace rucksack
             {
                 Invoke(new TreeNodeCollectionDelegate(parent.ApplyFlowSettingsOffline), new object[] { nodes["Flow"].Nodes });
             }
-            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Keepalive
-                || parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Din)
+            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Standard
+                || parent.getOfflineVariant() == SFCore.Ranger.Variant.DIN)
             {
                 if (nodes.ContainsKey("A2") && nodes["A2"].Checked)
                 {
                     Invoke(new TreeNodeCollectionDelegate(parent.ApplyA2SettingsOffline), new object[] { nodes["A2"].Nodes });
                 }
             }
-            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_HART)
+            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.HART)
             {
                 if (nodes.ContainsKey("HART") && nodes["HART"].Checked)
                 {
                     Invoke(new TreeNodeCollectionDelegate(parent.ApplyHARTSettingsOffline), new object[] { nodes["HART"].Nodes });
                 }
             }
-            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_ModbusBackpack
-                || parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Din)
+            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Modbus
+                || parent.getOfflineVariant() == SFCore.Ranger.Variant.DIN)
             {
                 if (nodes.ContainsKey("Modbus") && nodes["Modbus"].Checked)
                 {
                     Invoke(new TreeNodeCollectionDelegate(parent.ApplyModbusSettingsOffline), new object[] { nodes["Modbus"].Nodes });
                 }
             }
-            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_SDI12Backpack)
+            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.SDI12)
             {
                 if (nodes.ContainsKey("SDI12") && nodes["SDI12"].Checked)
                 {
                     Invoke(new TreeNodeCollectionDelegate(parent.ApplySDI12SettingsOffline), new object[] { nodes["SDI12"].Nodes });
                 }
             }
-            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Rucksack_Keepalive)
+            if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Standard)
             {
                 if (nodes.ContainsKey("Daughtercard") && nodes["Daughtercard"].Checked)
                 {
@@ -2144,7 +2144,7 @@ namespace rucksack
     {
         return Task.Factory.StartNew<SFCore.CommandStatus>(() =>
         {
-            SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+            SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
             do
             {
                 // Every attempt starts by waking the node and resetting its console, the same as a
@@ -2157,14 +2157,14 @@ namespace rucksack
                 status = ranger.Reboot();
 
                 // A reboot that reports Ok while the console is locked is first offered to
-                // busyWait.Done as Locked. If Done accepts it, the task ends with Locked and skips
+                // busyWait.Done as AuthenticationRequired. If Done accepts it, the task ends with that and skips
                 // the second Done call. Otherwise the normal Done check below runs with the Ok
                 // status.
-                if (status == SFCore.CommandStatus.Ok && ranger.ConsoleIsLocked)
+                if (status == SFCore.CommandStatus.Succeeded && ranger.ConsoleIsLocked)
                 {
-                    if ((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { SFCore.CommandStatus.Locked }))
+                    if ((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { SFCore.CommandStatus.AuthenticationRequired }))
                     {
-                        status = SFCore.CommandStatus.Locked;
+                        status = SFCore.CommandStatus.AuthenticationRequired;
                         break;
                     }
                 }
@@ -2198,7 +2198,7 @@ namespace rucksack
         // The checked Main children are written in order, and the method returns the first failing
         // status. Unchecked children, missing keys and intervals that do not parse are skipped
         // without changing the status.
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         // A value still marked " (Default)" means the file holds the factory default. The node is
         // told to restore its own default instead of receiving the displayed text.
@@ -2214,7 +2214,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Node Name" });
                 status = ranger.EdgeNode.SetName(value);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "ReportInterval", out value)
             && SFCore.Ranger.TryParseTimeSpan(value, out uint parsedInterval))
@@ -2225,13 +2225,13 @@ namespace rucksack
                 // largest interval sent unchanged, and 70000 would arrive as 4464.
                 status = ranger.EdgeNode.SetReportInterval((ushort)parsedInterval);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (ranger.Sensor.SupportsNewAINFlowUnits && GetSelectedTreeNodeSetting(nodes, "SampleInterval", out value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sample Interval" });
             status = ranger.Sensor.SetSampleInterval(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (ranger.NTP.Supported && GetSelectedTreeNodeSetting(nodes, "NTPServer", out value))
         {
@@ -2246,7 +2246,7 @@ namespace rucksack
     {
         // The feature-gated modem settings are skipped on nodes without support, in the same way
         // the highlight grays them out.
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (GetSelectedTreeNodeSetting(nodes, "APN", out string value))
         {
@@ -2265,7 +2265,7 @@ namespace rucksack
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Cellular Radio Mode" });
             status = ranger.Modem.SetRadioMode(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (ranger.EdgeNode.SupportsDisablingPowerSaving && GetSelectedTreeNodeSetting(nodes, "LTEMNBIoTMode", out value))
         {
@@ -2284,7 +2284,7 @@ namespace rucksack
                 flags &= ~8u;
             }
             status = ranger.EdgeNode.SetNodeFeaturesFlags(flags);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (ranger.Modem.SupportsDNS && GetSelectedTreeNodeSetting(nodes, "FallbackDNSServer", out value))
         {
@@ -2297,7 +2297,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyMQTTSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         // Nothing in the MQTT section is written unless CloudService is checked, because both the
         // cloud reset and the custom broker fields depend on it.
@@ -2311,12 +2311,12 @@ namespace rucksack
                 // has no custom Sparkplug group ID, the edge node ID and the require-server-state
                 // setting are reset as well and the method returns.
                 status = ranger.MQTT.SetFactoryDefaultCredentials();
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
                 if (!ranger.SparkPlug.SupportsCustomGroupID)
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sparkplug Edge Node ID to Factory Default" });
                     status = ranger.SparkPlug.SetEdgeNodeIDFactoryDefault();
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sparkplug Require Primary Host ONLINE to Publish to Factory Default" });
                     status = ranger.SparkPlug.SetRequireServerStateDefault();
                     return status;
@@ -2331,14 +2331,14 @@ namespace rucksack
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Broker 1 Hostname" });
                     status = ranger.MQTT.SetHostname(0, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "BrokerPort", out value)
                     && ushort.TryParse(value, out ushort parsedPort))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Broker 1 Port" });
                     status = ranger.MQTT.SetPort(0, parsedPort);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (ranger.MQTT.SupportsMultipleBrokers)
                 {
@@ -2346,28 +2346,28 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Broker 2 Hostname" });
                         status = ranger.MQTT.SetHostname(1, value);
-                        if (status != SFCore.CommandStatus.Ok) return status;
+                        if (status != SFCore.CommandStatus.Succeeded) return status;
                     }
                     if (GetSelectedTreeNodeSetting(nodes, "BrokerPort2", out value)
                         && ushort.TryParse(value, out ushort parsedPort2))
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Broker 2 Port" });
                         status = ranger.MQTT.SetPort(1, parsedPort2);
-                        if (status != SFCore.CommandStatus.Ok) return status;
+                        if (status != SFCore.CommandStatus.Succeeded) return status;
                     }
 
                     if (GetSelectedTreeNodeSetting(nodes, "BrokerHostname3", out value))
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Broker 3 Hostname" });
                         status = ranger.MQTT.SetHostname(2, value);
-                        if (status != SFCore.CommandStatus.Ok) return status;
+                        if (status != SFCore.CommandStatus.Succeeded) return status;
                     }
                     if (GetSelectedTreeNodeSetting(nodes, "BrokerPort3", out value)
                         && ushort.TryParse(value, out ushort parsedPort3))
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Broker 3 Port" });
                         status = ranger.MQTT.SetPort(2, parsedPort3);
-                        if (status != SFCore.CommandStatus.Ok) return status;
+                        if (status != SFCore.CommandStatus.Succeeded) return status;
                     }
                 }
 
@@ -2375,13 +2375,13 @@ namespace rucksack
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Username" });
                     status = ranger.MQTT.SetUsername(value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "Password", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Password" });
                     status = ranger.MQTT.SetPassword(value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "ClientID", out value))
                 {
@@ -2395,20 +2395,20 @@ namespace rucksack
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Client ID" });
                         status = ranger.MQTT.SetClientID(value);
                     }
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "Keepalive", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT Keepalive" });
                     SFCore.Ranger.TryParseTimeSpan(value, out uint parsedIntervalSec);
                     status = ranger.MQTT.SetKeepalive((ushort)parsedIntervalSec);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "TLSLevel", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting MQTT TLS Mode" });
                     status = ranger.MQTT.SetTLSLevel(value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "TLSCertificate", out value))
                 {
@@ -2425,7 +2425,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplySparkplugSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         // Sparkplug fields are written only while the node's MQTT host is custom. On the cloud
         // host they are left untouched and Ok is returned.
@@ -2436,7 +2436,7 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sparkplug Group ID" });
                 status = ranger.SparkPlug.SetGroupID(value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "EdgeNodeID", out value))
             {
@@ -2450,7 +2450,7 @@ namespace rucksack
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sparkplug Edge Node ID" });
                     status = ranger.SparkPlug.SetEdgeNodeID(value);
                 }
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (ranger.SparkPlug.SupportsRequireServerState && GetSelectedTreeNodeSetting(nodes, "RequireServerState", out value))
             {
@@ -2469,7 +2469,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyGPSSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (GetSelectedTreeNodeSetting(nodes, "UpdateInterval", out string value))
         {
@@ -2484,37 +2484,37 @@ namespace rucksack
     {
         // Every pressure setting applies to AIN channel 0. Each write that fails returns before
         // the next.
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (GetSelectedTreeNodeSetting(nodes, "PressureScaleUnits", out string value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Pressure Scale Units" });
             status = ranger.Sensor.SetPressureUnits(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         // Scale low, scale high and scale units are written only while the node's pressure units
-        // read as Other at this point. For named pressure units they are not sent.
-        if (ranger.Sensor.AIN[0].PressureUnits == SFCore.Sensor.PRESSURE_UNITS.Other)
+        // read as Custom at this point. For named pressure units they are not sent.
+        if (ranger.Sensor.AIN[0].PressureUnits == SFCore.Sensor.PRESSURE_UNITS.Custom)
         {
             if (GetSelectedTreeNodeSetting(nodes, "ScaleLowValue", out value)
                 && float.TryParse(value, out float parsedScaleLowValue))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Scale Low Value" });
                 status = ranger.Sensor.SetAINScaleLow(0, parsedScaleLowValue);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "ScaleHighValue", out value)
                 && float.TryParse(value, out float parsedScaleHighValue))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Scale High Value" });
                 status = ranger.Sensor.SetAINScaleHigh(0, parsedScaleHighValue);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "ScaleUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Scale Units" });
                 status = ranger.Sensor.SetAINScaleUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
         }
         if (GetSelectedTreeNodeSetting(nodes, "ScaleAdjustment", out value)
@@ -2522,41 +2522,41 @@ namespace rucksack
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Scale Adjustment +/-" });
             status = ranger.Sensor.SetAINScaleAdjust(0, parsedScaleAdjustment);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "SpecificGravity", out value)
             && float.TryParse(value, out float parsedSpecificGravity))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Specific Gravity" });
             status = ranger.Sensor.SetAINSpecificGravity(0, parsedSpecificGravity);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "PressureSampleInterval", out value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sample Interval" });
             status = ranger.Sensor.SetSampleInterval(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "LowAlarmEnable", out value))
         {
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Low Alarm " + (flag ? "Enabled" : "Disabled") });
             status = ranger.Sensor.SetAINAlarmLowEnable(0, flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "LowAlarmThreshold", out value)
             && float.TryParse(value, out float parsedLowAlarmThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Low Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmLowThreshold(0, parsedLowAlarmThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "HighAlarmEnable", out value))
         {
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting High Alarm " + (flag ? "Enabled" : "Disabled") });
             status = ranger.Sensor.SetAINAlarmHighEnable(0, flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "HighAlarmThreshold", out value)
             && float.TryParse(value, out float parsedHighAlarmThreshold))
@@ -2570,13 +2570,13 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyIOSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (GetSelectedTreeNodeSetting(nodes, "AnalogSensorVoltage", out string value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Analog Sensor Voltage" });
             status = ranger.Sensor.SetSensorVoltage(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AnalogSensorOnTime", out value))
         {
@@ -2593,16 +2593,16 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Analog Sensor On Time" });
                 status = ranger.Sensor.SetSensorOnTime((int)(parsedValue * 1000));
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         // The analog mode is sent only while AIN1 is in voltage mode on a node that supports AIN
         // ranges. This matches the graying in HighlightIOSettings.
-        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[0].Mode == SFCore.Sensor.AIN_MODE.Voltage
+        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[0].Mode == SFCore.Sensor.AIN_MODE.VOLTAGE_MODE
             && GetSelectedTreeNodeSetting(nodes, "AIN1AnalogMode", out value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Analog Mode" });
             status = ranger.Sensor.SetAINVoltageRange(0, value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN1ScaleUnits", out value))
         {
@@ -2618,7 +2618,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Units" });
                 status = ranger.Sensor.SetAINScaleUnits(0, value);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN1ScaleLow", out value))
         {
@@ -2632,7 +2632,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Scale Low" });
                 status = ranger.Sensor.SetAINScaleLow(0, parsedAIN1ScaleLow);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN1ScaleHigh", out value))
         {
@@ -2646,28 +2646,28 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Scale High" });
                 status = ranger.Sensor.SetAINScaleHigh(0, parsedAIN1ScaleHigh);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN1LowAlarmThreshold", out value)
             && float.TryParse(value, out float parsedAIN1AlarmLowThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Low Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmLowThreshold(0, parsedAIN1AlarmLowThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN1HighAlarmThreshold", out value)
             && float.TryParse(value, out float parsedAIN1AlarmHighThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 High Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmHighThreshold(0, parsedAIN1AlarmHighThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "DIN1ReportOnChange", out value))
         {
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN1 Report On Change" });
             status = ranger.Sensor.SetDINReportOnChange(0, flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "DIN1DebounceDelay", out value))
         {
@@ -2677,7 +2677,7 @@ namespace rucksack
             if (uint.TryParse(value, out uint parsedDIN1DebounceDelay))
             {
                 status = ranger.Sensor.SetDINDebounceDelay(0, parsedDIN1DebounceDelay);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
         }
         if (GetSelectedTreeNodeSetting(nodes, "DIN2ReportOnChange", out value))
@@ -2685,7 +2685,7 @@ namespace rucksack
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN2 Report On Change" });
             status = ranger.Sensor.SetDINReportOnChange(1, flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "DIN2DebounceDelay", out value))
         {
@@ -2693,7 +2693,7 @@ namespace rucksack
             if (uint.TryParse(value, out uint parsedDIN2DebounceDelay))
             {
                 status = ranger.Sensor.SetDINDebounceDelay(1, parsedDIN2DebounceDelay);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
         }
         if (GetSelectedTreeNodeSetting(nodes, "DOUT1FailsafeTimer", out value))
@@ -2707,14 +2707,14 @@ namespace rucksack
     private SFCore.CommandStatus ApplyA2Settings(TreeNodeCollection nodes)
     {
         // AIN2 and AIN3 use channel indexes 1 and 2, and DIN3 uses DIN index 2.
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
-        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[1].Mode == SFCore.Sensor.AIN_MODE.Voltage
+        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[1].Mode == SFCore.Sensor.AIN_MODE.VOLTAGE_MODE
             && GetSelectedTreeNodeSetting(nodes, "AIN2AnalogMode", out string value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Analog Mode" });
             status = ranger.Sensor.SetAINVoltageRange(1, value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN2ScaleUnits", out value))
         {
@@ -2728,7 +2728,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Units" });
                 status = ranger.Sensor.SetAINScaleUnits(1, value);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN2ScaleLow", out value))
         {
@@ -2742,7 +2742,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Scale Low" });
                 status = ranger.Sensor.SetAINScaleLow(1, parsedAIN2ScaleLow);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN2ScaleHigh", out value))
         {
@@ -2756,28 +2756,28 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Scale High" });
                 status = ranger.Sensor.SetAINScaleHigh(1, parsedAIN2ScaleHigh);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN2LowAlarmThreshold", out value)
             && float.TryParse(value, out float parsedAIN2AlarmLowThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Low Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmLowThreshold(1, parsedAIN2AlarmLowThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN2HighAlarmThreshold", out value)
             && float.TryParse(value, out float parsedAIN2AlarmHighThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 High Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmHighThreshold(1, parsedAIN2AlarmHighThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
-        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[2].Mode == SFCore.Sensor.AIN_MODE.Voltage
+        if (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[2].Mode == SFCore.Sensor.AIN_MODE.VOLTAGE_MODE
             && GetSelectedTreeNodeSetting(nodes, "AIN3AnalogMode", out value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Analog Mode" });
             status = ranger.Sensor.SetAINVoltageRange(2, value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN3ScaleUnits", out value))
         {
@@ -2791,7 +2791,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Units" });
                 status = ranger.Sensor.SetAINScaleUnits(2, value);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN3ScaleLow", out value))
         {
@@ -2805,7 +2805,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Scale Low" });
                 status = ranger.Sensor.SetAINScaleLow(2, parsedAIN3ScaleLow);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN3ScaleHigh", out value))
         {
@@ -2819,21 +2819,21 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Scale High" });
                 status = ranger.Sensor.SetAINScaleHigh(2, parsedAIN3ScaleHigh);
             }
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN3LowAlarmThreshold", out value)
             && float.TryParse(value, out float parsedAIN3AlarmLowThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Low Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmLowThreshold(2, parsedAIN3AlarmLowThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "AIN3HighAlarmThreshold", out value)
             && float.TryParse(value, out float parsedAIN3AlarmHighThreshold))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 High Alarm Threshold" });
             status = ranger.Sensor.SetAINAlarmHighThreshold(2, parsedAIN3AlarmHighThreshold);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
 
         if (GetSelectedTreeNodeSetting(nodes, "DIN3ReportOnChange", out value))
@@ -2841,7 +2841,7 @@ namespace rucksack
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 Report On Change" });
             status = ranger.Sensor.SetDINReportOnChange(2, flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "DIN3DebounceDelay", out value))
         {
@@ -2857,7 +2857,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyHARTSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         // The DIN3 settings can also come from a HART section. They write the same DIN index 2 as
         // the A2 section.
@@ -2866,7 +2866,7 @@ namespace rucksack
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 Report On Change" });
             status = ranger.Sensor.SetDINReportOnChange(2, flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "DIN3DebounceDelay", out value))
         {
@@ -2874,7 +2874,7 @@ namespace rucksack
             if (uint.TryParse(value, out uint parsedDIN3DebounceDelay))
             {
                 status = ranger.Sensor.SetDINDebounceDelay(2, parsedDIN3DebounceDelay);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
         }
 
@@ -2915,40 +2915,40 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyModbusSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (GetSelectedTreeNodeSetting(nodes, "RS485BaudRate", out string value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Baud Rate" });
             uint.TryParse(value, out uint parsed);
             status = ranger.Modbus.SetBaudRate(parsed);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "RS485UARTMode", out value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting UART Mode" });
             status = ranger.Modbus.SetMode(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "RequestDelay", out value)
             && uint.TryParse(value, out uint parsedRequestDelay))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Request Delay" });
             status = ranger.Modbus.SetRequestDelay(parsedRequestDelay);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "ResponseTimeout", out value)
             && uint.TryParse(value, out uint parsedResponseTimeout))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Response Timeout" });
             status = ranger.Modbus.SetResponseTimeout(parsedResponseTimeout);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (GetSelectedTreeNodeSetting(nodes, "RegisterFormat", out value))
         {
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Register Format" });
             status = ranger.Modbus.SetFormat(value);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
 
         if (ranger.Modbus.SupportsForceWriteMultiple && GetSelectedTreeNodeSetting(nodes, "ForceWriteMultiple", out value))
@@ -2956,7 +2956,7 @@ namespace rucksack
             bool flag = value == "Enabled";
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Force Write Multiple" });
             status = ranger.Modbus.SetForceWriteMultiple(flag);
-            if (status != SFCore.CommandStatus.Ok) return status;
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
 
         if (nodes.ContainsKey("ModbusMap") && nodes["ModbusMap"].Checked)
@@ -2973,7 +2973,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplySDI12Settings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (nodes.ContainsKey("SDI12Map") && nodes["SDI12Map"].Checked)
         {
@@ -2988,7 +2988,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyFlowSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         // Nothing is written on 3V nodes or on nodes without DIN flow support, even when the Flow
         // section is checked.
@@ -3000,8 +3000,8 @@ namespace rucksack
                 bool flag = "Daily" == value;
                 status = ranger.Sensor.SetContractMode(flag
                     ? SFCore.Sensor.ContractModeToString(SFCore.Sensor.CONTRACT_MODE.Daily)
-                    : SFCore.Sensor.ContractModeToString(SFCore.Sensor.CONTRACT_MODE.Weekly));
-                if (status != SFCore.CommandStatus.Ok) return status;
+                    : SFCore.Sensor.ContractModeToString(SFCore.Sensor.CONTRACT_MODE.Hourly));
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             // Will only be included in template if contract mode is daily
             if (GetSelectedTreeNodeSetting(nodes, "ContractHour", out value))
@@ -3010,7 +3010,7 @@ namespace rucksack
                 int.TryParse(value.Trim(), out int parsedHour);
 
                 status = ranger.Sensor.SetContractHour(parsedHour);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             // Will only be included in template if contract mode is daily
             if (GetSelectedTreeNodeSetting(nodes, "ContractMinute", out value))
@@ -3019,7 +3019,7 @@ namespace rucksack
                 int.TryParse(value.Trim(), out int parsedMinute);
 
                 status = ranger.Sensor.SetContractMinute(parsedMinute);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN1FlowKFactor", out value))
             {
@@ -3032,30 +3032,30 @@ namespace rucksack
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN1 K-factor" });
                     status = ranger.Sensor.SetDINKFactor(0, parsedDIN1FlowKFactor);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN1 K-factor Units" });
                     status = ranger.Sensor.SetDINKFactorUnits(0, parsedValue[1].Trim());
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN1VolumeUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN1 Volume Units" });
                 status = ranger.Sensor.SetDINVolumeUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN1FlowRateUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN1 Flowrate Volume Units" });
                 status = ranger.Sensor.SetDINFlowRateVolumeUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN1TimebaseUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN1 Timebase Units" });
                 status = ranger.Sensor.SetDINTimebaseUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
 
             if (GetSelectedTreeNodeSetting(nodes, "DIN2FlowKFactor", out value))
@@ -3065,30 +3065,30 @@ namespace rucksack
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN2 K-factor" });
                     status = ranger.Sensor.SetDINKFactor(1, parsedDIN2FlowKFactor);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN2 K-factor Units" });
                     status = ranger.Sensor.SetDINKFactorUnits(1, parsedValue[1].Trim());
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN2VolumeUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN2 Volume Units" });
                 status = ranger.Sensor.SetDINVolumeUnits(1, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN2FlowRateUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN2 Flowrate Volume Units" });
                 status = ranger.Sensor.SetDINFlowRateVolumeUnits(1, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "DIN2TimebaseUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN2 Timebase Units" });
                 status = ranger.Sensor.SetDINTimebaseUnits(1, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
 
             // AIN1 nodes
@@ -3096,19 +3096,19 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Volume Units" });
                 status = ranger.Sensor.SetAINVolumeUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "AIN1FlowRateUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Flowrate Volume Units" });
                 status = ranger.Sensor.SetAINFlowRateVolumeUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "AIN1TimebaseUnits", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN1 Timebase Units" });
                 status = ranger.Sensor.SetAINTimebaseUnits(0, value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
 
             // The three base flow enables are combined into one write of NodeFeatureFlags. DIN1 is
@@ -3143,7 +3143,7 @@ namespace rucksack
                         flags &= ~4u;
                 }
                 status = ranger.EdgeNode.SetNodeFeaturesFlags(flags);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
 
             // DIN3, AIN2 and AIN3 settings need an A2 card, a HART card or a DIN mount. Without
@@ -3158,30 +3158,30 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 K-factor" });
                         status = ranger.Sensor.SetDINKFactor(2, parsedDIN3FlowKFactor);
-                        if (status != SFCore.CommandStatus.Ok) return status;
+                        if (status != SFCore.CommandStatus.Succeeded) return status;
 
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 K-factor Units" });
                         status = ranger.Sensor.SetDINKFactorUnits(2, parsedValue[1].Trim());
-                        if (status != SFCore.CommandStatus.Ok) return status;
+                        if (status != SFCore.CommandStatus.Succeeded) return status;
                     }
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "DIN3VolumeUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 Volume Units" });
                     status = ranger.Sensor.SetDINVolumeUnits(2, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "DIN3FlowRateUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 Flowrate Volume Units" });
                     status = ranger.Sensor.SetDINFlowRateVolumeUnits(2, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "DIN3TimebaseUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting DIN3 Timebase Units" });
                     status = ranger.Sensor.SetDINTimebaseUnits(2, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
 
                 // AIN2 nodes
@@ -3189,19 +3189,19 @@ namespace rucksack
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Volume Units" });
                     status = ranger.Sensor.SetAINVolumeUnits(1, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "AIN2FlowRateUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Flowrate Volume Units" });
                     status = ranger.Sensor.SetAINFlowRateVolumeUnits(1, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "AIN2TimebaseUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN2 Timebase Units" });
                     status = ranger.Sensor.SetAINTimebaseUnits(1, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
 
                 // AIN3 nodes
@@ -3209,19 +3209,19 @@ namespace rucksack
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Volume Units" });
                     status = ranger.Sensor.SetAINVolumeUnits(2, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "AIN3FlowRateUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Flowrate Volume Units" });
                     status = ranger.Sensor.SetAINFlowRateVolumeUnits(2, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
                 if (GetSelectedTreeNodeSetting(nodes, "AIN3TimebaseUnits", out value))
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting AIN3 Timebase Units" });
                     status = ranger.Sensor.SetAINTimebaseUnits(2, value);
-                    if (status != SFCore.CommandStatus.Ok) return status;
+                    if (status != SFCore.CommandStatus.Succeeded) return status;
                 }
         
 
@@ -3283,7 +3283,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyDaughtercardSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         // Daughtercard selection is sent only to nodes that support it.
         if (ranger.SupportsDaughtercardSelection && GetSelectedTreeNodeSetting(nodes, "DaughtercardSelected", out string value))
@@ -3297,7 +3297,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyFastReportingSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (ranger.ReportTriggers.Supported)
         {
@@ -3309,7 +3309,7 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Fast Reporting Disabled" });
                 status = ranger.ReportTriggers.SetEnabled(false);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (nodes.ContainsKey("FastReportingTriggers") && nodes["FastReportingTriggers"].Checked)
             {
@@ -3322,27 +3322,27 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Fast Reporting Condition" });
                 status = ranger.ReportTriggers.SetCondition(value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "FastReportingMode", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Fast Reporting Mode" });
                 status = ranger.ReportTriggers.SetMode(value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "FastReportingDuration", out value)
                 && SFCore.Ranger.TryParseTimeSpan(value, out uint parsedDuration))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Fast Reporting Duration" });
                 status = ranger.ReportTriggers.SetDuration(parsedDuration);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "FastReportingReportInterval", out value)
                 && SFCore.Ranger.TryParseTimeSpan(value, out uint parsedInterval))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Fast Reporting Report Interval" });
                 status = ranger.ReportTriggers.SetReportInterval(parsedInterval);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             // Fast reporting on time uses the same rules as AnalogSensorOnTime in ApplyIOSettings,
             // but only on non-3V nodes.
@@ -3358,7 +3358,7 @@ namespace rucksack
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Fast Reporting Analog Sensor On Time" });
                     status = ranger.ReportTriggers.SetSensorOnTime((int)(parsedValue * 1000));
                 }
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             // Written last, after all the fast reporting parameters, for the reason given at the
             // disable above.
@@ -3375,7 +3375,7 @@ namespace rucksack
 
     private SFCore.CommandStatus ApplyRelayControlSettings(TreeNodeCollection nodes)
     {
-        SFCore.CommandStatus status = SFCore.CommandStatus.Ok;
+        SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
         if (ranger.RelayControl.Supported)
         {
@@ -3386,7 +3386,7 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Relay Control Disabled" });
                 status = ranger.RelayControl.SetEnabled(false);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (nodes.ContainsKey("RelayControlTriggers") && nodes["RelayControlTriggers"].Checked)
             {
@@ -3399,7 +3399,7 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Relay Control Condition" });
                 status = ranger.RelayControl.SetCondition(value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             // Either key may hold the minimum energize time. || reads the second key only when the
             // first is not selected, and a value that does not parse as a time span writes
@@ -3410,19 +3410,19 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Relay Control Min. Energize Time" });
                 status = ranger.RelayControl.SetMinEnergizeSecs(parsedMin_Energize_Sec);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "RelayControlFailsafe", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Failsafe" });
                 status = ranger.RelayControl.SetFailsafe("true" == value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (ranger.RelayControl.SupportsLatching && GetSelectedTreeNodeSetting(nodes, "RelayControlLatch", out value))
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Latch" });
                 status = ranger.RelayControl.SetLatch("true" == value);
-                if (status != SFCore.CommandStatus.Ok) return status;
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "RelayControlEnabled", out value)
                 && value == "Enabled")

@@ -250,7 +250,7 @@ namespace rucksack
 			// caller shows busyWait modally while it runs.
 			return Task<CommandStatus>.Factory.StartNew(() =>
 			{
-				CommandStatus status = CommandStatus.SUCCESS;
+				CommandStatus status = CommandStatus.Succeeded;
 
 				// To make the cancel functionality work, put the whole task in a do-while loop that either gets executed once and breaks
 				// out when successful, or gets executed multiple times and breaks out when canceled
@@ -272,7 +272,7 @@ namespace rucksack
 							// In a do-while, continue jumps to the loop condition. The failed
 							// status goes to busyWait.Done, which decides whether to retry or
 							// stop.
-							if (status != CommandStatus.SUCCESS) continue;
+							if (status != CommandStatus.Succeeded) continue;
 						}
 						else
 						{
@@ -283,7 +283,7 @@ namespace rucksack
 								// thread.
 								string setGPSInterval = (string)this.Invoke(new ComboBoxDelegate(getComboBoxText), cbGPSAutomaticUpdateInterval);
 								status = ranger.GNSS.SetInterval(setGPSInterval);
-								if (status != CommandStatus.SUCCESS) continue;
+								if (status != CommandStatus.Succeeded) continue;
 							}
 						}
 					}
@@ -294,7 +294,7 @@ namespace rucksack
 					// The fields are set to "Updating" first, so a failed refresh leaves that text
 					// in place rather than stale values.
 					status = ranger.GNSS.Refresh();
-					if (status == CommandStatus.SUCCESS)
+					if (status == CommandStatus.Succeeded)
 					{
 						this.Invoke(new VoidDelegate(FillGPSTabStatus));
 						try
@@ -479,7 +479,7 @@ namespace rucksack
 				cbAIN1AnalogMode.SelectedIndexChanged -= cbAIN1AnalogMode_Changed;
 				cbAIN1AnalogMode.BeginUpdate();
 				// A 4-20 mA input has a single fixed mode, so the box is locked.
-				if (ranger.Sensor.AIN[0].Mode == Sensor.AIN_MODE.MODE_4_20_mA)
+				if (ranger.Sensor.AIN[0].Mode == Sensor.AIN_MODE.CURRENT_MODE)
 				{
 					cbAIN1AnalogMode.Enabled = false;
 					cbAIN1AnalogMode.DataSource = new String[] { "4-20 milliamps" };
@@ -512,7 +512,7 @@ namespace rucksack
 					}
 					else
 					{
-						tbAIN1ScaleUnits.Text = Sensor.VolumeUnitsToString(Sensor.VOLUME_UNITS.LITERS, Sensor.VOLUME_UNITS.LITERS, ranger.SupportsUTF8Characters, true) + "/" + Sensor.TimebaseUnitsToString(Sensor.TIMEBASE_UNITS.MINUTES);
+						tbAIN1ScaleUnits.Text = Sensor.VolumeUnitsToString(Sensor.VOLUME_UNITS.Liters, Sensor.VOLUME_UNITS.Liters, ranger.SupportsUTF8Characters, true) + "/" + Sensor.TimebaseUnitsToString(Sensor.TIMEBASE_UNITS.Minute);
 					}
 				}
 				else
@@ -637,7 +637,7 @@ namespace rucksack
 		{
 			cbAIN1AnalogMode.SelectedIndexChanged -= cbAIN1AnalogMode_Changed;
 			cbAIN1AnalogMode.BeginUpdate();
-			if (ranger.Sensor.AIN[0].Mode == Sensor.AIN_MODE.MODE_4_20_mA)
+			if (ranger.Sensor.AIN[0].Mode == Sensor.AIN_MODE.CURRENT_MODE)
 			{
 				cbAIN1AnalogMode.Enabled = false;
 				cbAIN1AnalogMode.DataSource = new String[] { "4-20 milliamps" };

@@ -15,7 +15,7 @@ namespace rucksack {
 				cbAIN2AnalogMode.SelectedIndexChanged -= new System.EventHandler(this.cbAIN2AnalogMode_Changed);
 				cbAIN2AnalogMode.BeginUpdate();
 				// CT clamp
-				if(ranger.Sensor.AIN[1].Mode == Sensor.AIN_MODE.AIN_MILLIAMPS) {
+				if(ranger.Sensor.AIN[1].Mode == Sensor.AIN_MODE.CURRENT_MODE) {
 					cbAIN2AnalogMode.Enabled = false;
 					// Current mode is shown as a single fixed entry and locked; only the voltage
 					// ranges can be chosen.
@@ -46,8 +46,8 @@ namespace rucksack {
 					if(ranger.Sensor.SupportsNewAINFlowUnits) // SF3X Gen5 RF, need to use the Flow Rate Volume Units and New Timebase Units
 						tbAIN2ScaleUnits.Text = ranger.Sensor.AIN[1].FlowRateVolumeUnitsString + "/" + SFCore.Sensor.TimebaseUnitsToString(ranger.Sensor.AIN[1].TimebaseUnits);
 					else
-						tbAIN2ScaleUnits.Text = SFCore.Sensor.VolumeUnitsToString(SFCore.Sensor.VOLUME_UNITS.VOLUME_GALLONS, SFCore.Sensor.VOLUME_UNITS.VOLUME_GALLONS, ranger.SupportsUTF8Characters, true
-							) + "/" + SFCore.Sensor.TimebaseUnitsToString(SFCore.Sensor.TIMEBASE_UNITS.TIMEBASE_MINUTES);
+						tbAIN2ScaleUnits.Text = SFCore.Sensor.VolumeUnitsToString(SFCore.Sensor.VOLUME_UNITS.Gallons, SFCore.Sensor.VOLUME_UNITS.Gallons, ranger.SupportsUTF8Characters, true
+							) + "/" + SFCore.Sensor.TimebaseUnitsToString(SFCore.Sensor.TIMEBASE_UNITS.Minute);
 				// Scale units - normal
 				} else {
 					// Without scaling the field shows raw units, so the low/high boxes below fall
@@ -77,7 +77,7 @@ namespace rucksack {
 				// AIN3
 				cbAIN3AnalogMode.SelectedIndexChanged -= new System.EventHandler(this.cbAIN3AnalogMode_Changed);
 				cbAIN3AnalogMode.BeginUpdate();
-				if(ranger.Sensor.AIN[2].Mode == Sensor.AIN_MODE.AIN_MILLIAMPS) {
+				if(ranger.Sensor.AIN[2].Mode == Sensor.AIN_MODE.CURRENT_MODE) {
 					cbAIN3AnalogMode.Enabled = false;
 					cbAIN3AnalogMode.DataSource = new string[] { "4-20 milliamps" };
 				} else {
@@ -97,8 +97,8 @@ namespace rucksack {
 					if(ranger.Sensor.SupportsNewAINFlowUnits) // SF3X Gen5 RF, need to use the Flow Rate Volume Units and New Timebase Units
 						tbAIN3ScaleUnits.Text = ranger.Sensor.AIN[2].FlowRateVolumeUnitsString + "/" + SFCore.Sensor.TimebaseUnitsToString(ranger.Sensor.AIN[2].TimebaseUnits);
 					else
-						tbAIN3ScaleUnits.Text = SFCore.Sensor.VolumeUnitsToString(SFCore.Sensor.VOLUME_UNITS.VOLUME_GALLONS, SFCore.Sensor.VOLUME_UNITS.VOLUME_GALLONS, ranger.SupportsUTF8Characters, true
-							) + "/" + SFCore.Sensor.TimebaseUnitsToString(SFCore.Sensor.TIMEBASE_UNITS.TIMEBASE_MINUTES);
+						tbAIN3ScaleUnits.Text = SFCore.Sensor.VolumeUnitsToString(SFCore.Sensor.VOLUME_UNITS.Gallons, SFCore.Sensor.VOLUME_UNITS.Gallons, ranger.SupportsUTF8Characters, true
+							) + "/" + SFCore.Sensor.TimebaseUnitsToString(SFCore.Sensor.TIMEBASE_UNITS.Minute);
 				// Scale units - normal
 				} else { 
 					tbAIN3ScaleUnits.Text = (ranger.Sensor.AIN[2].ScalingEnabled ? ranger.Sensor.AIN[2].ScaleUnits : ranger.Sensor.AIN[2].ScaleUnitsRaw);
@@ -166,7 +166,7 @@ namespace rucksack {
 			cbAIN2AnalogMode.SelectedIndexChanged -= new System.EventHandler(this.cbAIN2AnalogMode_Changed);
 			cbAIN2AnalogMode.BeginUpdate();
 			// CT clamp
-			if(ranger.Sensor.AIN[1].Mode == Sensor.AIN_MODE.AIN_MILLIAMPS) {
+			if(ranger.Sensor.AIN[1].Mode == Sensor.AIN_MODE.CURRENT_MODE) {
 				cbAIN2AnalogMode.Enabled = false;
 				cbAIN2AnalogMode.DataSource = new string[] { "4-20 milliamps" }; 
 				// Voltage
@@ -204,7 +204,7 @@ namespace rucksack {
 		private void RefreshA2TabAIN3Mode() {
 			cbAIN3AnalogMode.SelectedIndexChanged -= new System.EventHandler(this.cbAIN3AnalogMode_Changed);
 			cbAIN3AnalogMode.BeginUpdate();
-			if(ranger.Sensor.AIN[2].Mode == Sensor.AIN_MODE.AIN_MILLIAMPS) {
+			if(ranger.Sensor.AIN[2].Mode == Sensor.AIN_MODE.CURRENT_MODE) {
 				cbAIN3AnalogMode.Enabled = false;
 				cbAIN3AnalogMode.DataSource = new string[] { "4-20 milliamps" };
 			} else {
@@ -239,8 +239,8 @@ namespace rucksack {
 		/// labels and, when unscaled, the scale fields.
 		/// </summary>
 		private void cbAIN2AnalogMode_Changed(object sender, System.EventArgs e) {
-			Sensor.AIN_MODE mode = Sensor.AIN_MODE.AIN_VOLTAGE;
-			Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5_VOLTS;
+			Sensor.AIN_MODE mode = Sensor.AIN_MODE.VOLTAGE_MODE;
+			Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
 
 			// check if this analog mode has changed from the actual value read from the Ranger
 			if(!offlineMode && !cbAIN2AnalogMode.Text.Contains(ranger.Sensor.AIN[1].ModeString))
@@ -252,27 +252,27 @@ namespace rucksack {
 				case "1-5 Volts":
 				// An unmatched text falls back to 1-5 V, the same as the initial values above.
 				default:
-					mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5_VOLTS;
+					mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
 					break;
 				case "0-15 Volts":
-					mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_15_VOLTS;
+					mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_15;
 					break;
 				case "0-5 Volts":
-					mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5_VOLTS;
+					mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5;
 					break;
 				case "0-10 Volts":
-					mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_10_VOLTS;
+					mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_10;
 					break;
 				case "0.5-2.5 Volts":
-					mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_500_MILLIVOLTS_2_5_VOLTS;
+					mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+					range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5_2_5;
 					break;
 				case "4-20 milliamps":
-					mode = Sensor.AIN_MODE.AIN_MILLIAMPS; 
+					mode = Sensor.AIN_MODE.CURRENT_MODE; 
 					// Range is left at its 1-5 V default for milliamps; GetRawLow/GetRawHigh
 					// receive it but the mode decides.
 					break;
@@ -281,8 +281,8 @@ namespace rucksack {
 			if(offlineMode) {
 				// Offline has no reading to take raw units from, so the unit suffix is derived
 				// from the mode alone.
-				lblAIN2ScaleLowRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawLow(mode, range).ToString() + " " + (mode == Sensor.AIN_MODE.AIN_MILLIAMPS ? "mA" : "V") + " =";
-				lblAIN2ScaleHighRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawHigh(mode, range).ToString() + " " + (mode == Sensor.AIN_MODE.AIN_MILLIAMPS ? "mA" : "V") + " =";
+				lblAIN2ScaleLowRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawLow(mode, range).ToString() + " " + (mode == Sensor.AIN_MODE.CURRENT_MODE ? "mA" : "V") + " =";
+				lblAIN2ScaleHighRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawHigh(mode, range).ToString() + " " + (mode == Sensor.AIN_MODE.CURRENT_MODE ? "mA" : "V") + " =";
 			} else {
 				lblAIN2ScaleLowRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawLow(mode, range).ToString() + " " + ranger.Sensor.AIN[1].ScaleUnitsRaw + " =";
 				lblAIN2ScaleHighRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawHigh(mode, range).ToString() + " " + ranger.Sensor.AIN[1].ScaleUnitsRaw + " =";
@@ -349,34 +349,34 @@ namespace rucksack {
 				// A second out variable keeps the low and high parses apart in the expressions
 				// below.
 				float temp2;
-				Sensor.AIN_MODE mode = Sensor.AIN_MODE.AIN_VOLTAGE;
-				Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5_VOLTS;
+				Sensor.AIN_MODE mode = Sensor.AIN_MODE.VOLTAGE_MODE;
+				Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
 
 				// derive enums
 				switch (cbAIN2AnalogMode.Text) {
 					case "1-5 Volts":
 					default:
-						mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5_VOLTS;
+						mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
 						break;
 					case "0-15 Volts":
-						mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_15_VOLTS;
+						mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_15;
 						break;
 					case "0-5 Volts":
-						mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5_VOLTS;
+						mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5;
 						break;
 					case "0-10 Volts":
-						mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_10_VOLTS;
+						mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_10;
 						break;
 					case "0.5-2.5 Volts":
-						mode = Sensor.AIN_MODE.AIN_VOLTAGE; 
-						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_500_MILLIVOLTS_2_5_VOLTS;
+						mode = Sensor.AIN_MODE.VOLTAGE_MODE; 
+						range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5_2_5;
 						break;
 					case "4-20 milliamps":
-						mode = Sensor.AIN_MODE.AIN_MILLIAMPS; 
+						mode = Sensor.AIN_MODE.CURRENT_MODE; 
 						break;
 				}
 

@@ -64,7 +64,7 @@ namespace rucksack
             Sensor.AIN_MODE mode;
             // Initialised so the milliamp case, which sets no range, still passes a defined value
             // to GetRawLow and GetRawHigh.
-            Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.MODE_1TO5V;
+            Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
 
             // These labels must stay in step with the combo box items. Any unlisted text falls to
             // the default, which is 1-5 V. The same table is repeated in AIN3Scale_Changed, so
@@ -72,33 +72,33 @@ namespace rucksack
             switch (this.cbAIN3AnalogMode.Text)
             {
                 case "1-5 Volts":
-                    mode = Sensor.AIN_MODE.MODE_0TO5V;
-                    range = Sensor.VOLTAGE_RANGE.MODE_1TO5V;
+                    mode = Sensor.AIN_MODE.VOLTAGE_MODE;
+                    range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
                     break;
 
                 case "0-5 Volts":
-                    mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0TO5V;
+                    mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5;
                     break;
 
                 case "0-10 Volts":
-                    mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0TO10V;
+                    mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_10;
                     break;
 
                 case "0-15 Volts":
-                    mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0TO15V;
+                    mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_15;
                     break;
 
                 case "0.5-2.5 Volts":
-                    mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0_5TO2_5V;
+                    mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5_2_5;
                     break;
 
                 // Only the mode changes here. The range keeps its 1-5 V starting value.
                 case "4-20 milliamps":
-                    mode = Sensor.AIN_MODE.MODE_0TO20MA;
+                    mode = Sensor.AIN_MODE.CURRENT_MODE;
                     break;
 
                 default:
-                    mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_1TO5V;
+                    mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
                     break;
             }
 
@@ -107,11 +107,11 @@ namespace rucksack
             {
                 // for offline config, we have no non-volatile values to fall back to, so we'll start with what the ranger selects by default
                 this.lblAIN3ScaleLowRawUnits.Text = Sensor.AIN_Config.GetRawLow(mode, range) + " " +
-                    ((mode == Sensor.AIN_MODE.MODE_0TO20MA) ? "mA" : "V") + " =";
+                    ((mode == Sensor.AIN_MODE.CURRENT_MODE) ? "mA" : "V") + " =";
 
                 // Offline, the unit suffix comes from the mode: mA for milliamps, V otherwise.
                 this.lblAIN3ScaleHighRawUnits.Text = Sensor.AIN_Config.GetRawHigh(mode, range) + " " +
-                    ((mode == Sensor.AIN_MODE.MODE_0TO20MA) ? "mA" : "V") + " =";
+                    ((mode == Sensor.AIN_MODE.CURRENT_MODE) ? "mA" : "V") + " =";
             }
             else // not offline, normal config of connected ranger
             {
@@ -219,37 +219,37 @@ namespace rucksack
                 Sensor.AIN_MODE mode;
                 // Same mode/range mapping as in cbAIN3AnalogMode_Changed, with the milliamp case
                 // keeping the 1-5 V range.
-                Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.MODE_1TO5V;
+                Sensor.VOLTAGE_RANGE range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
 
                 switch (this.cbAIN3AnalogMode.Text)
                 {
                     case "1-5 Volts":
-                        mode = Sensor.AIN_MODE.MODE_0TO5V;
-                        range = Sensor.VOLTAGE_RANGE.MODE_1TO5V;
+                        mode = Sensor.AIN_MODE.VOLTAGE_MODE;
+                        range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
                         break;
 
                     case "0-5 Volts":
-                        mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0TO5V;
+                        mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5;
                         break;
 
                     case "0-10 Volts":
-                        mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0TO10V;
+                        mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_10;
                         break;
 
                     case "0-15 Volts":
-                        mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0TO15V;
+                        mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_15;
                         break;
 
                     case "0.5-2.5 Volts":
-                        mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_0_5TO2_5V;
+                        mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_0_5_2_5;
                         break;
 
                     case "4-20 milliamps":
-                        mode = Sensor.AIN_MODE.MODE_0TO20MA;
+                        mode = Sensor.AIN_MODE.CURRENT_MODE;
                         break;
 
                     default:
-                        mode = Sensor.AIN_MODE.MODE_0TO5V; range = Sensor.VOLTAGE_RANGE.MODE_1TO5V;
+                        mode = Sensor.AIN_MODE.VOLTAGE_MODE; range = Sensor.VOLTAGE_RANGE.VOLTAGE_RANGE_1_5;
                         break;
                 }
 

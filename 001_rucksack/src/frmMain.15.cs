@@ -305,7 +305,7 @@ namespace rucksack
         {
             return System.Threading.Tasks.Task<SFCore.CommandStatus>.Factory.StartNew(() =>
             {
-                CommandStatus status = CommandStatus.success;
+                CommandStatus status = CommandStatus.Succeeded;
                 do
                 {
                     Invoke(new VoidDelegate(busyWait.DisplayMarquee));
@@ -324,7 +324,7 @@ namespace rucksack
                             // Inside a do/while, continue jumps to the loop condition. A failed
                             // write skips the rest of the writes and the read-back, and the status
                             // goes to busyWait.Done.
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -333,7 +333,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Pressure Scale Units");
                                 status = ranger.Sensor.SetPressureUnits(units);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -343,7 +343,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Scale Low Value to Factory Default");
                             status = ranger.Sensor.SetAINScaleLowFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -358,7 +358,7 @@ namespace rucksack
                                 // writes 0.
                                 float.TryParse(((string)Invoke(new TextBoxDelegate(getTextBoxText), tbPressureScaleLow)).Trim(), out scale_low);
                                 status = ranger.Sensor.SetAINScaleLow(0, scale_low);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -366,7 +366,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Scale High Value to Factory Default");
                             status = ranger.Sensor.SetAINScaleHighFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -376,7 +376,7 @@ namespace rucksack
                                 float scale_high;
                                 float.TryParse(((string)Invoke(new TextBoxDelegate(getTextBoxText), tbPressureScaleHigh)).Trim(), out scale_high);
                                 status = ranger.Sensor.SetAINScaleHigh(0, scale_high);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -384,7 +384,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Scale Units to Factory Default");
                             status = ranger.Sensor.SetAINScaleUnitsFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -393,7 +393,7 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Scale Units");
                                 string scaleUnits = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbPressureScaleUnits);
                                 status = ranger.Sensor.SetAINScaleUnits(0, scaleUnits.Trim());
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -401,7 +401,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Scale Adjustment to Factory Default");
                             status = ranger.Sensor.SetAINScaleAdjustFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -411,7 +411,7 @@ namespace rucksack
                                 float scale_adjust;
                                 float.TryParse(((string)Invoke(new TextBoxDelegate(getTextBoxText), tbPressureScaleAdjustment)).Trim(), out scale_adjust);
                                 status = ranger.Sensor.SetAINScaleAdjust(0, scale_adjust);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -419,7 +419,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Specific Gravity to Factory Default");
                             status = ranger.Sensor.SetAINSpecificGravityFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -435,7 +435,7 @@ namespace rucksack
                                 if (!float.TryParse(specificGravity.Trim(), out sg))
                                     sg = (float) 1.0;
                                 status = ranger.Sensor.SetAINSpecificGravity(0, sg);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -445,13 +445,13 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Pressure Zero Offset to Factory Default");
                             status = ranger.Sensor.ResetAINZeroValue(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         if (setDefaults)
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sample Interval to Factory Default");
                             status = ranger.Sensor.SetSampleIntervalFactoryDefault();
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -460,7 +460,7 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sample Interval");
                                 string sampleInterval = (string)Invoke(new ComboBoxDelegate(getComboBoxText), cbPressureSampleInterval);
                                 status = ranger.Sensor.SetSampleInterval(sampleInterval);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -468,7 +468,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Low Alarm to Factory Default");
                             status = ranger.Sensor.SetAINAlarmLowFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -479,7 +479,7 @@ namespace rucksack
                                 bool enable = (bool)Invoke(new CheckBoxDelegate(getCheckBoxState), cbPressureLowAlarmEnabled);
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Low Alarm " + (enable == true ? "Enabled" : "Disabled"));
                                 status = ranger.Sensor.SetAINAlarmLowEnable(0, enable);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                             if (tbPressureLowAlarmThreshold.BackColor == Color.Yellow)
                             {
@@ -490,7 +490,7 @@ namespace rucksack
                                 // writes a threshold of 0.
                                 float.TryParse(lowAlarmThreshold.Trim(), out lat);
                                 status = ranger.Sensor.SetAINAlarmLowThreshold(0, lat);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
 
@@ -498,7 +498,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting High Alarm to Factory Default");
                             status = ranger.Sensor.SetAINAlarmHighFactoryDefault(0);
-                            if (status != CommandStatus.success) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
                         else
                         {
@@ -507,7 +507,7 @@ namespace rucksack
                                 bool enable = (bool)Invoke(new CheckBoxDelegate(getCheckBoxState), cbPressureHighAlarmEnabled);
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting High Alarm " + (enable == true ? "Enabled" : "Disabled"));
                                 status = ranger.Sensor.SetAINAlarmHighEnable(0, enable);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                             if (tbPressureHighAlarmThreshold.BackColor == Color.Yellow)
                             {
@@ -516,7 +516,7 @@ namespace rucksack
                                 float hat;
                                 float.TryParse(highAlarmThreshold.Trim(), out hat);
                                 status = ranger.Sensor.SetAINAlarmHighThreshold(0, hat);
-                                if (status != CommandStatus.success) continue;
+                                if (status != CommandStatus.Succeeded) continue;
                             }
                         }
                     }
@@ -525,7 +525,7 @@ namespace rucksack
                     // The unit is always read back, even after apply. If it succeeds, refilling
                     // the tabs recomputes the yellow flags from the unit's new values.
                     status = ranger.Sensor.Refresh();
-                    if (status == CommandStatus.success)
+                    if (status == CommandStatus.Succeeded)
                     {
                         Invoke(new VoidDelegate(FillRangerTabSettings));
                         Invoke(new VoidDelegate(FillPressureTab));

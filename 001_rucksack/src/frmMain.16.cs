@@ -118,7 +118,7 @@ namespace rucksack
             return (Task.Factory.StartNew(() =>
             {
                 bool SensorSettingsChanged = false;
-                CommandStatus commandStatus = CommandStatus.Success;
+                CommandStatus commandStatus = CommandStatus.Succeeded;
 
                 // Each pass is one attempt. A "continue" jumps to the while condition, so
                 // busyWait.Done sees the failed status and decides whether to retry or stop.
@@ -136,7 +136,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting SDI12 Sensor On Time to Factory Default");
                             commandStatus = ranger.Sensor.SetSensorOnTimeFactoryDefault();
-                            if (commandStatus != CommandStatus.Success)
+                            if (commandStatus != CommandStatus.Succeeded)
                                 continue;
                             else
                                 SensorSettingsChanged = true;
@@ -163,7 +163,7 @@ namespace rucksack
                                 commandStatus = ranger.Sensor.SetSensorOnTime((int)((sensorOnTime) * 1000));
                             }
 
-                            if (commandStatus != CommandStatus.Success)
+                            if (commandStatus != CommandStatus.Succeeded)
                                 continue;
                             else
                                 SensorSettingsChanged = true;
@@ -177,7 +177,7 @@ namespace rucksack
 
                     commandStatus = ranger.Sensor.Refresh();
 
-                    if (commandStatus == CommandStatus.Success)
+                    if (commandStatus == CommandStatus.Succeeded)
                     {
                         this.Invoke(new VoidDelegate(FillIOTabSettings));
                         this.Invoke(new VoidDelegate(FillSDI12Tab));
@@ -239,7 +239,7 @@ namespace rucksack
             {
                 // A missing Celsius quality marks the whole probe as not detected. The type and
                 // wiring are then shown as unknown rather than the fixed PT100 and 3-wire values.
-                bool bDetected = ranger.RTD.TemperatureQuality_degC != SubsurfaceQuality.Missing;
+                bool bDetected = ranger.RTD.TemperatureQuality_degC != RTD.QUALITY.BAD_NOTCONNECTED;
 
                 // RTDInfo must hold at least three rows, in the order detection, type, wiring.
                 RTDInfo.Items[0].SubItems[1].Text = bDetected ? "Detected" : "Not Detected";
@@ -336,7 +336,7 @@ namespace rucksack
         {
             return (Task.Factory.StartNew(() =>
             {
-                CommandStatus commandStatus = CommandStatus.Success;
+                CommandStatus commandStatus = CommandStatus.Succeeded;
 
                 do
                 {
@@ -350,7 +350,7 @@ namespace rucksack
                     {
                         this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting RTD Zero Offset to Factory Default");
                         commandStatus = ranger.RTD.ResetRTDZeroValue();
-                        if (commandStatus != CommandStatus.Success)
+                        if (commandStatus != CommandStatus.Succeeded)
                             continue;
                     }
 
@@ -359,7 +359,7 @@ namespace rucksack
 
                     commandStatus = ranger.RTD.Refresh();
 
-                    if (commandStatus == CommandStatus.Success)
+                    if (commandStatus == CommandStatus.Succeeded)
                     {
                         this.Invoke(new VoidDelegate(FillRTDTab));
                     }
@@ -378,7 +378,7 @@ namespace rucksack
         {
             return (Task.Factory.StartNew(() =>
             {
-                CommandStatus commandStatus = CommandStatus.Success;
+                CommandStatus commandStatus = CommandStatus.Succeeded;
 
                 do
                 {
@@ -411,7 +411,7 @@ namespace rucksack
         {
             return (Task.Factory.StartNew(() =>
             {
-                CommandStatus commandStatus = CommandStatus.Success;
+                CommandStatus commandStatus = CommandStatus.Succeeded;
 
                 do
                 {
@@ -426,7 +426,7 @@ namespace rucksack
 
                     commandStatus = ranger.Sensor.StartReport();
 
-                    if (commandStatus == CommandStatus.Success)
+                    if (commandStatus == CommandStatus.Succeeded)
                     {
                         this.Invoke(new StringDelegate(ClearReportedMetrics), "Updating");
                         this.Invoke(new StringDelegate(this.reportTriggers.ClearReportTriggersCurrentValues), "Updating");

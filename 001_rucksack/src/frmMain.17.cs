@@ -901,13 +901,13 @@ namespace rucksack
                     lvi27.SubItems[1].Text = metric.value;
 
                     // The colour depends on enum order: OK is white, values at or above
-                    // MODBUS_GENERIC_ERROR are red, and anything between them is yellow.
+                    // TIMEOUT are red, and anything between them is yellow.
                     // Reordering the enum changes the colouring.
-                    if (metric.status == SFCore.Modbus.REQUEST_STATUS.MODBUS_REQUEST_STATUS_OK)
+                    if (metric.status == SFCore.Modbus.REQUEST_STATUS.SUCCESS)
                     {
                         lvi27.SubItems[1].BackColor = Color.White;
                     }
-                    else if (metric.status >= SFCore.Modbus.REQUEST_STATUS.MODBUS_GENERIC_ERROR)
+                    else if (metric.status >= SFCore.Modbus.REQUEST_STATUS.TIMEOUT)
                     {
                         lvi27.SubItems[1].BackColor = Color.Red;
                     }
@@ -946,7 +946,7 @@ namespace rucksack
                             lvi31.SubItems[1].Text = h.value;
 
                             // HART has no warning band; any status other than OK is red.
-                            if (h.status == SFCore.HART.REQUEST_STATUS.HART_REQUEST_STATUS_OK)
+                            if (h.status == SFCore.HART.REQUEST_STATUS.SUCCESS)
                             {
                                 lvi31.SubItems[1].BackColor = Color.White;
                             }
@@ -998,13 +998,13 @@ namespace rucksack
                     lvis.SubItems[1].Font = new Font("Segoe UI Semibold", (float)9.0, FontStyle.Bold);
                     lvis.SubItems[1].Text = m.value;
 
-                    // As with Modbus, OK is white, codes at or above SDI12_GENERIC_ERROR are red,
+                    // As with Modbus, OK is white, codes at or above TIMEOUT are red,
                     // and codes in between are yellow, which relies on enum order.
-                    if (m.status == SFCore.SDI12.REQUEST_STATUS.SDI12_REQUEST_STATUS_OK)
+                    if (m.status == SFCore.SDI12.REQUEST_STATUS.SUCCESS)
                     {
                         lvis.SubItems[1].BackColor = Color.White;
                     }
-                    else if (m.status >= SFCore.SDI12.REQUEST_STATUS.SDI12_GENERIC_ERROR)
+                    else if (m.status >= SFCore.SDI12.REQUEST_STATUS.TIMEOUT)
                     {
                         lvis.SubItems[1].BackColor = Color.Red;
                     }

@@ -143,8 +143,8 @@ namespace rucksack
                 reportTriggers.btnRefreshTriggers.Enabled = ranger.IsConnected;
 
                 // Online, the connected hardware's 3V flag decides. Offline, only the chosen
-                // variant can, and SF522 is treated as the 3V hardware.
-                if ((!offlineMode && ranger.HWConfigIs3V) || (offlineMode && offlineVariant == Ranger.Variant.SF522))
+                // variant can, and Pressure is treated as the 3V hardware.
+                if ((!offlineMode && ranger.HWConfigIs3V) || (offlineMode && offlineVariant == Ranger.Variant.Pressure))
                 {
                     // Ranger II (3V) hardware does not have "always on" capability
                     reportTriggers.tbTriggerSensorOnTime.Enabled = false;
@@ -579,13 +579,13 @@ namespace rucksack
                 }
             }
 
-            // Status values are ordered: SUCCESS is white, anything from COMMAND_FAILED up is red,
+            // Status values are ordered: SUCCESS is white, anything from TIMEOUT up is red,
             // and statuses between the two are yellow.
             if (e.Metric.status == Modbus.REQUEST_STATUS.SUCCESS)
             {
                 color = Color.White;
             }
-            else if (e.Metric.status >= Modbus.REQUEST_STATUS.COMMAND_FAILED)
+            else if (e.Metric.status >= Modbus.REQUEST_STATUS.TIMEOUT)
             {
                 color = Color.Red;
             }
@@ -640,13 +640,13 @@ namespace rucksack
                 }
             }
 
-            // Same colour ordering as Modbus: SUCCESS is white, COMMAND_FAILED and above are red,
+            // Same colour ordering as Modbus: SUCCESS is white, TIMEOUT and above are red,
             // and the rest are yellow.
             if (e.Metric.status == SDI12.REQUEST_STATUS.SUCCESS)
             {
                 color = Color.White;
             }
-            else if (e.Metric.status >= SDI12.REQUEST_STATUS.COMMAND_FAILED)
+            else if (e.Metric.status >= SDI12.REQUEST_STATUS.TIMEOUT)
             {
                 color = Color.Red;
             }
@@ -661,13 +661,13 @@ namespace rucksack
         private void RTDMetricReported(object sender, EventArgs e)
         {
             Color color;
-            // Each scale has its own quality. Good is white, Bad is red, and any other quality is
-            // yellow.
-            if (ranger.RTD.TemperatureQuality_degC == RTD.TemperatureQualities.Good)
+            // Each scale has its own quality. Good is white, Bad (not connected) is red, and any
+            // other quality is yellow, as in the reported metrics list.
+            if (ranger.RTD.TemperatureQuality_degC == RTD.QUALITY.GOOD)
             {
                 color = Color.White;
             }
-            else if (ranger.RTD.TemperatureQuality_degC == RTD.TemperatureQualities.Bad)
+            else if (ranger.RTD.TemperatureQuality_degC == RTD.QUALITY.BAD_NOTCONNECTED)
             {
                 color = Color.Red;
             }
@@ -678,11 +678,11 @@ namespace rucksack
             // The °C and °F rows share the name "RTD Temperature" and differ only in units.
             this.Invoke(new ReportedMetricDelegate(UpdateReportedMetric), "RTD Temperature", "°C", ranger.RTD.Temperature_degC.ToString("0.###"), color);
 
-            if (ranger.RTD.TemperatureQuality_degF == RTD.TemperatureQualities.Good)
+            if (ranger.RTD.TemperatureQuality_degF == RTD.QUALITY.GOOD)
             {
                 color = Color.White;
             }
-            else if (ranger.RTD.TemperatureQuality_degF == RTD.TemperatureQualities.Bad)
+            else if (ranger.RTD.TemperatureQuality_degF == RTD.QUALITY.BAD_NOTCONNECTED)
             {
                 color = Color.Red;
             }
@@ -733,14 +733,14 @@ namespace rucksack
             }
             else if ((ranger.ResetReason & 0x00010000) != 0)
             {
-                // For a software reset, the hint picks the text. Reset button, not-set and
-                // unlisted hints return with no dialog at all.
+                // For a software reset, the hint picks the text. A hint not listed here (none
+                // set, a shell request, ...) returns with no dialog at all.
                 switch (ranger.SoftwareResetHint)
                 {
-                    case RangerInterface.SWResetHints.SPARKPLUG:
+                    case Ranger.ResetHint_SparkPlugTag:
                         message += "Sparkplug host requested reboot";
                         break;
-                    case RangerInterface.SWResetHints.OTAFW:
+                    case Ranger.ResetHint_FirmwareDownload:
                         // While the over-the-air update window is open, it reports the outcome
                         // itself, so this returns without showing or updating the reboot dialog.
                         if (OTAFWUpdate == null || !OTAFWUpdate.Visible)
@@ -748,19 +748,19 @@ namespace rucksack
                         else
                             return;
                         break;
-                    case RangerInterface.SWResetHints.DIAG_PWR_DOWN_MODEM:
+                    case Ranger.ResetHint_ModemPowerOff:
                         message += "Modem was powered down";
                         break;
-                    case RangerInterface.SWResetHints.DIAG_REBOOT_MODEM:
+                    case Ranger.ResetHint_ModemOfflineTimeout:
                         message += "Modem failed to get online for 2 hours";
                         break;
-                    case RangerInterface.SWResetHints.MQTT:
+                    case Ranger.ResetHint_MQTTConnectionFailure:
                         message += "Failed to connect to MQTT broker after 12 attempts";
                         break;
-                    case RangerInterface.SWResetHints.FACTORY:
+                    case Ranger.ResetHint_FactoryReset:
                         message += "Factory Reset was performed";
                         break;
-                    case RangerInterface.SWResetHints.OTAFW_BACKOUT:
+                    case Ranger.ResetHint_FirmwareDownloadFailed:
                         // Same rule as the completed update: the open update window reports the
                         // backout, so no dialog is shown here.
                         if (OTAFWUpdate == null || !OTAFWUpdate.Visible)
@@ -768,8 +768,6 @@ namespace rucksack
                         else
                             return;
                         break;
-                    case RangerInterface.SWResetHints.RESET_BUTTON:
-                    case RangerInterface.SWResetHints.NOT_SET:
                     default:
                         return;
                 }

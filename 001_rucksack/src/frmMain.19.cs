@@ -307,7 +307,7 @@ namespace rucksack {
                 busyWait = new frmBusyWait(ranger);
                 System.Threading.Tasks.Task<CommandStatus> task = RebootTask();
                 busyWait.ShowDialog(this);
-                if(ranger.IsConnected && task.Result == CommandStatus.Pass) {
+                if(ranger.IsConnected && task.Result == CommandStatus.Succeeded) {
                     btnRefreshStatus_Click(this, new EventArgs());
                 }
             }
@@ -319,9 +319,9 @@ namespace rucksack {
                 Invoke(new StringDelegate(busyWait.DisplayMessage),
                     new object[] { "Detecting " + Skin.device_name_capitalize });
                 CommandStatus result = ranger.WakeAndResetConsole();
-                if(result != CommandStatus.Pass) {
+                if(result != CommandStatus.Succeeded) {
                     Invoke(new VoidDelegate(PromptNotFound));
-                    result = CommandStatus.FailCantFind;
+                    result = CommandStatus.NotConnected;
                     Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { result });
                     return result;
                 }
@@ -329,9 +329,9 @@ namespace rucksack {
                     Invoke(new StringDelegate(busyWait.DisplayMessage),
                         new object[] { "Rebooting " + Skin.device_name_capitalize });
                     result = ranger.Reboot();
-                    if(result == CommandStatus.Pass && ranger.ConsoleIsLocked) {
-                        if((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { CommandStatus.FailDontCatch })) {
-                            result = CommandStatus.FailDontCatch;
+                    if(result == CommandStatus.Succeeded && ranger.ConsoleIsLocked) {
+                        if((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { CommandStatus.AuthenticationRequired })) {
+                            result = CommandStatus.AuthenticationRequired;
                             break;
                         }
                     }
@@ -377,9 +377,9 @@ namespace rucksack {
                 Invoke(new VoidDelegate(busyWait.DisplayMarquee));
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Detecting " + Skin.device_name_capitalize });
                 CommandStatus result = ranger.WakeAndResetConsole();
-                if(result != CommandStatus.Pass) {
+                if(result != CommandStatus.Succeeded) {
                     Invoke(new VoidDelegate(PromptNotFound));
-                    result = CommandStatus.FailCantFind;
+                    result = CommandStatus.NotConnected;
                     Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { result });
                     return result;
                 }
@@ -507,7 +507,10 @@ namespace rucksack {
             body += "Modem IMEI: " + ranger.Modem.IMEI + "<br>";
             body += "SIM ICCID: " + ranger.Modem.ICCID + "<br>";
 
-            if(Type.GetTypeFromProgID("Outlook.Application") != null) {
+            // Where there is no COM (Mono), the ProgID look-up throws: Outlook is then not installed.
+            bool outlookInstalled;
+            try { outlookInstalled = Type.GetTypeFromProgID("Outlook.Application") != null; } catch { outlookInstalled = false; }
+            if(outlookInstalled) {
                 try {
                     Microsoft.Office.Interop.Outlook.Application outlookApp
                         = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("0006F03A-0000-0000-C000-000000000046"))) as Microsoft.Office.Interop.Outlook.Application;

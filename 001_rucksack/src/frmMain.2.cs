@@ -98,7 +98,7 @@ namespace rucksack
             includeTagPropertiesToolStripMenuItem.Enabled = Properties.Settings.Default.showToolTips;
             includeTagPropertiesToolStripMenuItem.Checked = Properties.Settings.Default.showToolTips && Properties.Settings.Default.showTagProperties;
 
-            console = new SerialConsoleVT102();
+            console = ConsoleVT102.SerialConsoleVT102();
             console.ConsoleOpened               += ConsoleOpened;
             console.ConsoleClosed               += ConsoleClosed;
             console.ConsoleOpenFailed           += ConsoleOpenFailed;
@@ -373,11 +373,11 @@ namespace rucksack
             if (offlineMode)
             {
                 List<KeyValuePair<string, Ranger.Variant>> offlineRangerVariants = new List<KeyValuePair<string, Ranger.Variant>>();
-                offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("Standard Ranger", Ranger.Variant.STANDARD));
-                offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("Modbus Ranger", Ranger.Variant.MODBUS));
+                offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("Standard Ranger", Ranger.Variant.Standard));
+                offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("Modbus Ranger", Ranger.Variant.Modbus));
                 offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("HART Ranger", Ranger.Variant.HART));
                 offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("SDI-12 Ranger", Ranger.Variant.SDI12));
-                offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("Pressure Ranger", Ranger.Variant.PRESSURE));
+                offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("Pressure Ranger", Ranger.Variant.Pressure));
                 offlineRangerVariants.Add(new KeyValuePair<string, Ranger.Variant>("DIN Ranger", Ranger.Variant.DIN));
                 comList.BeginUpdate();
                 comList.DataSource = offlineRangerVariants;
@@ -458,10 +458,9 @@ namespace rucksack
             }
             catch { }
 
-            // The list is sorted before binding, so the display order is that of ComboBoxComparer
-            // and not the WMI enumeration order.
-            ComboBoxComparer comparer = new ComboBoxComparer(true);
-            serialPorts.Sort(comparer);
+            // The list is sorted before binding, so the display order is the logical order of the
+            // shown names (COM9 before COM10) and not the WMI enumeration order.
+            serialPorts.Sort((x, y) => StringLogicalComparer.Compare(x.Key, y.Key));
 
             // Save the currently selected item (if any) so it can be re-selected after the list is sorted
             KeyValuePair<string, string> selected = new KeyValuePair<string, string>();

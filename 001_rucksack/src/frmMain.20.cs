@@ -113,7 +113,7 @@ namespace rucksack
 		{
 			// Yellow means the radio state differs from the contract mode stored on the unit.
 			// Offline there is no stored value, so the button always stays white.
-			if (!offlineMode && rbDaily.Checked == (ranger.Sensor.ContractMode != SFCore.Sensor.CONTRACT_MODE.DAILY))
+			if (!offlineMode && rbDaily.Checked == (ranger.Sensor.ContractMode != SFCore.Sensor.CONTRACT_MODE.Daily))
 				rbDaily.BackColor = Color.Yellow;
 			else
 				rbDaily.BackColor = Color.White;
@@ -131,7 +131,7 @@ namespace rucksack
 			// This is the same rule as the daily button, seen from the hourly side. Because both
 			// handlers recompute the contract-hour enable state, whichever one fires last leaves
 			// the correct result.
-			if (!offlineMode && rbHourly.Checked != (ranger.Sensor.ContractMode == SFCore.Sensor.CONTRACT_MODE.HOURLY))
+			if (!offlineMode && rbHourly.Checked != (ranger.Sensor.ContractMode == SFCore.Sensor.CONTRACT_MODE.Hourly))
 				rbHourly.BackColor = Color.Yellow;
 			else
 				rbHourly.BackColor = Color.White;
@@ -244,9 +244,9 @@ namespace rucksack
 
 		private void showOfflineTabs()
 		{
-			// WMX900 has no IO, HART, SDI12, RTD, A2, Modbus or flow pages, and it is the only
+			// Pressure has no IO, HART, SDI12, RTD, A2, Modbus or flow pages, and it is the only
 			// variant that shows the pressure page.
-			if (offlineVariant == Ranger.Variant.WMX900)
+			if (offlineVariant == Ranger.Variant.Pressure)
 			{
 				configurationTabControl.TabPages.Remove(IOPage);
 				configurationTabControl.TabPages.Remove(A2Page);
@@ -270,7 +270,7 @@ namespace rucksack
 				// Each of the next blocks inserts at IOPage + 1, so a page added later lands ahead
 				// of one added earlier. When none are present, the result is IO, A2, RTD or SDI12,
 				// then HART.
-				if (offlineVariant == Ranger.Variant.WMX800_HART)
+				if (offlineVariant == Ranger.Variant.HART)
 				{
 					if (!configurationTabControl.TabPages.Contains(HARTPage))
 						configurationTabControl.TabPages.Insert(configurationTabControl.TabPages.IndexOf(IOPage) + 1, HARTPage);
@@ -278,7 +278,7 @@ namespace rucksack
 				else
 					configurationTabControl.TabPages.Remove(HARTPage);
 
-				if (offlineVariant == Ranger.Variant.WMX800_SDI12)
+				if (offlineVariant == Ranger.Variant.SDI12)
 				{
 					if (!configurationTabControl.TabPages.Contains(SDI12Page))
 						configurationTabControl.TabPages.Insert(configurationTabControl.TabPages.IndexOf(IOPage) + 1, SDI12Page);
@@ -286,7 +286,7 @@ namespace rucksack
 				else
 					configurationTabControl.TabPages.Remove(SDI12Page);
 
-				if (offlineVariant == Ranger.Variant.WMX800_BASE)
+				if (offlineVariant == Ranger.Variant.Standard)
 				{
 					if (!configurationTabControl.TabPages.Contains(RTDPage))
 						configurationTabControl.TabPages.Insert(configurationTabControl.TabPages.IndexOf(IOPage) + 1, RTDPage);
@@ -294,7 +294,7 @@ namespace rucksack
 				else
 					configurationTabControl.TabPages.Remove(RTDPage);
 
-				if (offlineVariant == Ranger.Variant.WMX800_BASE || offlineVariant == Ranger.Variant.WMX800)
+				if (offlineVariant == Ranger.Variant.Standard || offlineVariant == Ranger.Variant.DIN)
 				{
 					if (!configurationTabControl.TabPages.Contains(A2Page))
 						configurationTabControl.TabPages.Insert(configurationTabControl.TabPages.IndexOf(IOPage) + 1, A2Page);
@@ -302,7 +302,7 @@ namespace rucksack
 				else
 					configurationTabControl.TabPages.Remove(A2Page);
 
-				if (offlineVariant == Ranger.Variant.WMX800_MODBUS || offlineVariant == Ranger.Variant.WMX800)
+				if (offlineVariant == Ranger.Variant.Modbus || offlineVariant == Ranger.Variant.DIN)
 				{
 					if (!configurationTabControl.TabPages.Contains(ModbusPage))
 					{
@@ -340,8 +340,8 @@ namespace rucksack
 
 		private void applyOfflineUI()
 		{
-			// Only the WMX800 base variant offers daughtercard selection.
-			selectDaughtercardToolStripMenuItem.Visible = (offlineVariant == Ranger.Variant.WMX800_BASE);
+			// Only the Standard variant offers daughtercard selection.
+			selectDaughtercardToolStripMenuItem.Visible = (offlineVariant == Ranger.Variant.Standard);
 
 			cbDIN1KfactorUnits.BeginUpdate();
 				cbDIN1KfactorUnits.DataSource = ranger.Sensor.DIN[0].AllKfactorUnits;
@@ -442,14 +442,14 @@ namespace rucksack
 			ClearPressureTab();
 			ClearSDI12Tab();
 			relayControl.ClearRelayControlForm();
-			// WMX900 gets no relay control, and its sensor on-time fields are cleared and locked.
+			// Pressure gets no relay control, and its sensor on-time fields are cleared and locked.
 			// Every other variant defaults the trigger sensor to always on.
-			relayControlMenuItem.Visible = (offlineVariant != Ranger.Variant.WMX900);
+			relayControlMenuItem.Visible = (offlineVariant != Ranger.Variant.Pressure);
 			relayControl.FillRelayTriggersListOffline();
 			reportTriggers.ClearReportTriggersForm();
-			reportTriggers.tbTriggerSensorOnTime.Enabled = (offlineVariant != Ranger.Variant.WMX900);
-			reportTriggers.cbTriggerSensorAlwaysOn.Checked = (offlineVariant != Ranger.Variant.WMX900);
-			reportTriggers.cbTriggerSensorAlwaysOn.Enabled = (offlineVariant != Ranger.Variant.WMX900);
+			reportTriggers.tbTriggerSensorOnTime.Enabled = (offlineVariant != Ranger.Variant.Pressure);
+			reportTriggers.cbTriggerSensorAlwaysOn.Checked = (offlineVariant != Ranger.Variant.Pressure);
+			reportTriggers.cbTriggerSensorAlwaysOn.Enabled = (offlineVariant != Ranger.Variant.Pressure);
 			reportTriggers.FillReportTriggersListOffline();
 		}
 

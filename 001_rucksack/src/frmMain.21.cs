@@ -127,11 +127,11 @@ namespace rucksack {
 			if(GetSelectedTreeNodeSetting(nodes, "FastReportingMode", out strValue)) { if(strValue.Contains("Until Cleared")) { reportTriggers.cbTriggerMode.SelectedIndex = 0; } else if(strValue.Contains("Duration")) { reportTriggers.cbTriggerMode.SelectedIndex = 1; } else { reportTriggers.cbTriggerMode.SelectedIndex = -1; } }
 			if(GetSelectedTreeNodeSetting(nodes, "FastReportingDuration", out strValue)) { reportTriggers.tbTriggerDuration.Text = strValue; }
 			if(GetSelectedTreeNodeSetting(nodes, "FastReportingReportInterval", out strValue)) { reportTriggers.tbTriggerReportInterval.Text = strValue; }
-			// The analog sensor on-time is not applied for the WMX203 variant. "Always On" ticks
+			// The analog sensor on-time is not applied for the Pressure variant. "Always On" ticks
 			// the box. Any other value is taken as an on-time and goes into the text box only
 			// while the box is unticked. The handler is called directly so the dependent controls
 			// follow the new state before that check.
-			if(offlineVariant != SFCore.Ranger.Variant.WMX203 && GetSelectedTreeNodeSetting(nodes, "FastReportingAnalogSensorOnTime", out strValue)) { reportTriggers.cbTriggerSensorAlwaysOn.CheckState = (strValue == "Always On") ? CheckState.Checked : CheckState.Unchecked; reportTriggers.cbTriggerSensorAlwaysOn_CheckedChanged(this, new EventArgs()); if(!reportTriggers.cbTriggerSensorAlwaysOn.Checked) { reportTriggers.tbTriggerSensorOnTime.Text = strValue; } }
+			if(offlineVariant != SFCore.Ranger.Variant.Pressure && GetSelectedTreeNodeSetting(nodes, "FastReportingAnalogSensorOnTime", out strValue)) { reportTriggers.cbTriggerSensorAlwaysOn.CheckState = (strValue == "Always On") ? CheckState.Checked : CheckState.Unchecked; reportTriggers.cbTriggerSensorAlwaysOn_CheckedChanged(this, new EventArgs()); if(!reportTriggers.cbTriggerSensorAlwaysOn.Checked) { reportTriggers.tbTriggerSensorOnTime.Text = strValue; } }
 		}
 
 		public void ApplyRelayControlSettingsOffline(TreeNodeCollection nodes) {

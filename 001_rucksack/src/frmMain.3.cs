@@ -34,7 +34,7 @@ namespace rucksack
             // since no device is there to ask.
             bool stopSensor =
                 (!offlineMode && ranger.HWConfigIs3V)
-                || (offlineMode && offlineVariant == SFCore.Ranger.Variant.HPPlus3V);
+                || (offlineMode && offlineVariant == SFCore.Ranger.Variant.Pressure);
             if (console.IsOpen)
             {
                 btnOpen.Enabled = false;
@@ -198,9 +198,9 @@ namespace rucksack
             tbSensorOnTime.Enabled = !stopSensor && !cbSensorAlwaysOn.Checked;
             cbSensorAlwaysOn.Enabled = !stopSensor;
 
-            // AIN1 range selection is not offered while AIN1 is in UART mode, because the input is
-            // not being read as analog then.
-            cbAIN1AnalogMode.Enabled = (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[0].Mode != SFCore.Sensor.AIN_MODE.UART) || offlineMode;
+            // AIN1 range selection is not offered while AIN1 is in 4-20 mA mode, because that mode
+            // has a single fixed range.
+            cbAIN1AnalogMode.Enabled = (ranger.Sensor.SupportsAINRange && ranger.Sensor.AIN[0].Mode != SFCore.Sensor.AIN_MODE.CURRENT_MODE) || offlineMode;
             cbAIN1AnalogMode.ForeColor = SystemColors.WindowText;
             tbAIN1ScaleUnits.Enabled = true;
             // When AIN1 drives a flow calculation, its scale units are made read-only rather than
@@ -560,7 +560,7 @@ namespace rucksack
                 // The connection is checked a second time because the link may drop during the
                 // refresh. The dependent forms are refilled only after a successful refresh, and
                 // only for features the device supports.
-                if (ranger.IsConnected && (t1.Result == CommandStatus.Success))
+                if (ranger.IsConnected && (t1.Result == CommandStatus.Succeeded))
                 {
                     if (ranger.ReportTriggers.Supported)
                     {

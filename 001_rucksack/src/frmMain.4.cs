@@ -28,7 +28,7 @@ namespace rucksack
                 status = ranger.WakeAndResetConsole();
                 // A failed wake means the console did not answer. The next step probes for the
                 // bootloader instead of giving up.
-                if (status != CommandStatus.Successful)  // otherwise, we're in bootloader
+                if (status != CommandStatus.Succeeded)  // otherwise, we're in bootloader
                 {
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Detecting " + Skin.device_name_capitalize + " Bootloader");
 
@@ -37,12 +37,12 @@ namespace rucksack
                     ranger.MCUBoot.Clear_Command();
                     status = ranger.MCUBoot.ConsoleEchoControl();
                     // If neither the console nor the bootloader answers, the device counts as
-                    // absent and the task ends with NotFound.
-                    if (status != CommandStatus.Successful)
+                    // absent and the task ends with NotConnected.
+                    if (status != CommandStatus.Succeeded)
                     {
                         Invoke(new VoidDelegate(PromptNotFound));
                         Invoke(new VoidDelegate(EnableMinimalUI));
-                        status = CommandStatus.NotFound;
+                        status = CommandStatus.NotConnected;
 
                         Invoke(new TaskDoneDelegate(busyWait.Done), status);
                         return status;
@@ -59,11 +59,11 @@ namespace rucksack
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Booting " + Skin.device_name_capitalize + " Firmware");
                         ranger.MCUBoot.Clear_Command();
                         status = ranger.MCUBoot.Reset();
-                        if (status != CommandStatus.Successful)
+                        if (status != CommandStatus.Succeeded)
                         {
                             Invoke(new VoidDelegate(PromptNotFound));
                             Invoke(new VoidDelegate(EnableMinimalUI));
-                            status = CommandStatus.NotFound;
+                            status = CommandStatus.NotConnected;
 
                             Invoke(new TaskDoneDelegate(busyWait.Done), status);
                             return status;
@@ -77,7 +77,7 @@ namespace rucksack
                         {
                             Invoke(new VoidDelegate(PromptNotFound));
                             Invoke(new VoidDelegate(EnableMinimalUI));
-                            status = CommandStatus.NotFound;
+                            status = CommandStatus.NotConnected;
 
                             Invoke(new TaskDoneDelegate(busyWait.Done), status);
                             return status;
@@ -92,10 +92,10 @@ namespace rucksack
                     {
                         Invoke(new VoidDelegate(EnableMinimalUI));
 
-                        status = CommandStatus.NotFound;
+                        status = CommandStatus.NotConnected;
 
                         // Done is reported before the firmware dialog is queued. BeginInvoke does
-                        // not block, so the task returns NotFound while the dialog opens
+                        // not block, so the task returns NotConnected while the dialog opens
                         // afterwards on the UI thread.
                         Invoke(new TaskDoneDelegate(busyWait.Done), status);
 
@@ -117,7 +117,7 @@ namespace rucksack
                     status = ranger.RefreshInfo();
                     // Each step runs only after the previous one succeeded. A failure skips every
                     // later read and fill in this pass.
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 5);
 
                     // Optional reads are gated by the matching Supports/Supported flag. On
@@ -127,7 +127,7 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Firmware Key");
                         status = ranger.RefreshFirmwareKey();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 10);
 
@@ -135,7 +135,7 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading USB Password Status");
                         status = ranger.RefreshConsolePassword();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
                     Invoke(new IntDelegate(busyWait.DisplayProgress), MODEM_INFO_BAND);
 
@@ -176,7 +176,7 @@ namespace rucksack
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading System Uptime");
                     status = ranger.RefreshUptime();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 20);
                     // Each Fill call comes after the Refresh that supplies its data. Moving a Fill
                     // above its Refresh would show values from the previous read.
@@ -184,14 +184,14 @@ namespace rucksack
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Node Settings");
                     status = ranger.EdgeNode.Refresh();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 25);
 
                     if (ranger.ReportTriggers.Supported)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Fast Reporting Settings");
                         status = ranger.ReportTriggers.Refresh();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 30);
 
@@ -199,7 +199,7 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Relay Control Settings");
                         status = ranger.RelayControl.Refresh();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 35);
 
@@ -207,13 +207,13 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading NTP Settings");
                         status = ranger.NTP.Refresh();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 40);
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modem Status");
                     status = ranger.Modem.Refresh();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 45);
                     // The full UI is enabled only once the modem status has been read
                     // successfully. Until then only the minimal UI from above is active.
@@ -225,41 +225,41 @@ namespace rucksack
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading MQTT Status");
                     status = ranger.MQTT.Refresh();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 50);
                     Invoke(new VoidDelegate(FillMQTTStatus));
                     Invoke(new VoidDelegate(FillMQTTTabStatus));
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading MQTT Credentials");
                     status = ranger.MQTT.RefreshCredentials();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 55);
                     Invoke(new VoidDelegate(FillRangerTabSettings));
                     Invoke(new VoidDelegate(FillMQTTTabSettings));
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Status");
                     status = ranger.SparkPlug.Refresh();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
 
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 60);
                     if (ranger.SparkPlug.SupportsCustomGroupID)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Group ID");
                         status = ranger.SparkPlug.RefreshGroupID();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 65);
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Edge Node ID");
                     status = ranger.SparkPlug.RefreshEdgeNodeID();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
 
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 70);
                     if (ranger.SparkPlug.SupportsRequireServerState)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Require Primary Host ONLINE to Publish");
                         status = ranger.SparkPlug.RefreshRequireServerState();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 75);
@@ -267,7 +267,7 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Primary Host ID List");
                         status = ranger.SparkPlug.RefreshHostIDList();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 80);
@@ -275,14 +275,14 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Metric Write-Protection");
                         status = ranger.SparkPlug.RefreshWriteProtection();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
                     Invoke(new VoidDelegate(FillSparkPlugTabStatus));
                     Invoke(new VoidDelegate(FillSparkPlugTabSettings));
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading GPS Status");
                     status = ranger.GNSS.Refresh();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 85);
                     Invoke(new VoidDelegate(FillGPSTabStatus));
                     // An exception thrown inside the invoked fill is rethrown here on the worker
@@ -301,7 +301,7 @@ namespace rucksack
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading I/O Settings");
                     status = ranger.Sensor.Refresh();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 90);
 
                     // The card conditions used here must stay the same as the ones in the fill and
@@ -312,32 +312,32 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modbus Settings");
                             status = ranger.Modbus.Refresh();
-                            if (status != CommandStatus.Successful) continue;
+                            if (status != CommandStatus.Succeeded) continue;
 
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modbus Map");
                             status = ranger.Modbus.RefreshMap();
-                            if (status != CommandStatus.Successful) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                         }
 
                     if (ranger.HWConfigHasHARTCard && ranger.HART.Supported)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading HART Settings");
                         status = ranger.HART.Refresh();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     if (ranger.HWConfigHasSDI12Card && ranger.SDI12.Supported)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading SDI12 Map");
                         status = ranger.SDI12.RefreshMap();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     if (ranger.HWConfigHasRTDCard && ranger.RTD.Supported)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading RTD Status");
                         status = ranger.RTD.Refresh();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     Invoke(new IntDelegate(busyWait.DisplayProgress), 95);
@@ -378,14 +378,14 @@ namespace rucksack
                     // on both the settings and the maps loaded earlier.
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Reported Metrics");
                     status = ranger.Sensor.ReportShow();
-                    if (status != CommandStatus.Successful) continue;
+                    if (status != CommandStatus.Succeeded) continue;
 
                     if (ranger.HWConfigHasRS485Card || ranger.HWConfigHasDINMount)
                         if (ranger.Modbus.Supported)
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modbus Metrics");
                             status = ranger.Modbus.ReportShow();
-                            if (status != CommandStatus.Successful) continue;
+                            if (status != CommandStatus.Succeeded) continue;
                             Invoke(new VoidDelegate(FillModbusTabStatistics));
                         }
 
@@ -393,14 +393,14 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading HART Metrics");
                         status = ranger.HART.ReportShow();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     if (ranger.HWConfigHasSDI12Card && ranger.SDI12.Supported)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading SDI12 Metrics");
                         status = ranger.SDI12.ReportShow();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                         Invoke(new VoidDelegate(FillSDI12TabStatistics));
                     }
 
@@ -408,7 +408,7 @@ namespace rucksack
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading RTD Metrics");
                         status = ranger.RTD.ReportShow();
-                        if (status != CommandStatus.Successful) continue;
+                        if (status != CommandStatus.Succeeded) continue;
                     }
 
                     // Progress steps run in increments of 5 up to 100. Steps for absent cards post
@@ -513,7 +513,7 @@ namespace rucksack
                 // The modem update indicator needs the modem to be Online and its revision to
                 // exactly match one of the three listed strings. Any other revision, or a modem
                 // that is not online, hides it.
-                modemUpdateAvailable.Visible = ((ranger.Modem.State == Modem.STATE.Online)
+                modemUpdateAvailable.Visible = ((ranger.Modem.State == Modem.STATE.ONLINE)
                     && (ranger.Modem.Revision == "mfw_nrf9160_1.1.1" ||
                         ranger.Modem.Revision == "mfw_nrf9160_1.1.2" || ranger.Modem.Revision == "mfw_nrf9160_1.1.3"));
             }

@@ -27,7 +27,7 @@ namespace rucksack
             {
                 // In console mode the unit is sent a keepalive when nothing has been sent for more
                 // than 30 seconds.
-                if ((console.Mode == ConsoleVT102.DataMode.ConsoleMode) && ((DateTime.Now - ranger.ConsoleLastSentData) > new TimeSpan(0, 0, 30)))
+                if ((console.Mode == ConsoleVT102.DataMode.Text) && ((DateTime.Now - ranger.ConsoleLastSentData) > new TimeSpan(0, 0, 30)))
                 {
                     ranger.ConsoleKeepalive();
                 }
@@ -191,7 +191,7 @@ namespace rucksack
                 lblModemState.Text = ranger.Modem.StateString;
 
                 // A SIM failure overrides whatever registration status the modem reports.
-                if (ranger.Modem.SIMHasFailed || (ranger.Modem.RegistrationStatus == Modem.REGISTRATION_STATUS.SIMFailed))
+                if (ranger.Modem.SIMHasFailed || (ranger.Modem.RegistrationStatus == Modem.REGISTRATION_STATUS.SIMCardFailure))
                 {
                     lblRegistration.Text = "SIM Card Not Detected";
                     lblRegistration.ForeColor = Color.Red;
@@ -202,7 +202,7 @@ namespace rucksack
                     lblRegistration.ForeColor = Color.Black;
                 }
 
-                if (ranger.Modem.State == Modem.STATE.On)
+                if (ranger.Modem.State == Modem.STATE.ONLINE)
                 {
                     if (!string.IsNullOrEmpty(ranger.Modem.OperatorName))
                     {
@@ -297,7 +297,7 @@ namespace rucksack
 
                 // The broker name and address are shown only while the client is retrieving or
                 // connected. In every other state they are replaced by dashes.
-                if ((ranger.MQTT.State == MQTT.STATE.Retrieving) || (ranger.MQTT.State == MQTT.STATE.Connected))
+                if ((ranger.MQTT.State == MQTT.STATE.CONNECTING) || (ranger.MQTT.State == MQTT.STATE.CONNECTED))
                 {
                     lblMQTTBroker.Text = ranger.MQTT.Hostname;
                     lblMQTTBrokerIPPort.Text = ranger.MQTT.IPAddress.ToString() + ":" + ranger.MQTT.Port.ToString();
@@ -336,7 +336,7 @@ namespace rucksack
                 // This is true only while the modem is on, eDRX is enabled and the network left
                 // out either the eDRX value or the paging time window. In that case the estimate
                 // is computed without the power-saving gain and is flagged in red.
-                bool LTEM_requested_but_not_supported = (ranger.Modem.State == Modem.STATE.On) && ranger.Modem.eDRXEnabled && (!ranger.Modem.eDRXValueProvided || !ranger.Modem.eDRXPTWProvided);
+                bool LTEM_requested_but_not_supported = (ranger.Modem.State == Modem.STATE.ONLINE) && ranger.Modem.eDRXEnabled && (!ranger.Modem.eDRXValueProvided || !ranger.Modem.eDRXPTWProvided);
                 // In Dual Mode, NB-IoT counts only when the modem reports access technology 9. Any
                 // other value is treated as LTE-M.
                 bool NBIOT_enabled = (cbModemRadioMode.Text == "NB-IoT Only" || (cbModemRadioMode.Text == "Dual Mode" && ranger.Modem.AccessTechnology == 9));

@@ -437,7 +437,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew<CommandStatus>(() =>
             {
-                CommandStatus status = CommandStatus.Okay;
+                CommandStatus status = CommandStatus.Succeeded;
                 bool reportTriggersMightHaveChanged = false;
 
                 // One pass wakes the device, optionally writes the changed settings in a fixed
@@ -459,7 +459,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting " + "Node Name" + " to Factory Default" });
                             status = ranger.EdgeNode.SetNameFactoryDefault();
-                            if (status != CommandStatus.Okay)
+                            if (status != CommandStatus.Succeeded)
                             {
                                 continue;
                             }
@@ -472,7 +472,7 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting " + "Node Name" });
                                 string text = (string)Invoke(new TextBoxDelegate(getTextBoxText), new object[] { tbNodeName });
                                 status = ranger.EdgeNode.SetName(text.Trim());
-                                if (status != CommandStatus.Okay)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -483,7 +483,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting Report Interval to Factory Default" });
                             status = ranger.EdgeNode.SetReportIntervalFactoryDefault();
-                            if (status != CommandStatus.Okay)
+                            if (status != CommandStatus.Succeeded)
                             {
                                 continue;
                             }
@@ -507,7 +507,7 @@ namespace rucksack
                                 // Narrowed to 16 bits. The upper limit of 43200 seconds used in
                                 // validation fits, since 43200 is below 65535.
                                 status = ranger.EdgeNode.SetReportInterval((UInt16)value);
-                                if (status != CommandStatus.Okay)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -524,7 +524,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting Sample Interval to Factory Default" });
                                 status = ranger.Sensor.SetSampleIntervalFactoryDefault();
-                                if (status != CommandStatus.Okay)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -537,7 +537,7 @@ namespace rucksack
                                     Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting " + "Sample Interval" });
                                     string text = (string)Invoke(new ComboBoxDelegate(getComboBoxText), new object[] { cbSampleInterval });
                                     status = ranger.Sensor.SetSampleInterval(text);
-                                    if (status != CommandStatus.Okay)
+                                    if (status != CommandStatus.Succeeded)
                                     {
                                         continue;
                                     }
@@ -551,7 +551,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting " + "Network Time (NTP) Server" + " to Factory Default" });
                                 status = ranger.NTP.SetServerFactoryDefault();
-                                if (status != CommandStatus.Okay)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -564,7 +564,7 @@ namespace rucksack
                                     Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting " + "Network Time (NTP) Server" });
                                     string text = (string)Invoke(new TextBoxDelegate(getTextBoxText), new object[] { tbNTPServer });
                                     status = ranger.NTP.SetServer(text.Trim());
-                                    if (status != CommandStatus.Okay)
+                                    if (status != CommandStatus.Succeeded)
                                     {
                                         continue;
                                     }
@@ -580,21 +580,21 @@ namespace rucksack
                     // succeeded. The tabs are refilled only when every read succeeds. If any read
                     // fails, the "Updating" placeholders stay until a later pass succeeds.
                     status = ranger.RefreshInfo();
-                    if (status == CommandStatus.Okay)
+                    if (status == CommandStatus.Succeeded)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Reading System Uptime" });
                         status = ranger.RefreshUptime();
-                        if (status == CommandStatus.Okay)
+                        if (status == CommandStatus.Succeeded)
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Reading Node Settings" });
                             status = ranger.EdgeNode.Refresh();
-                            if (status == CommandStatus.Okay)
+                            if (status == CommandStatus.Succeeded)
                             {
                                 if (ranger.Sensor.SupportsNewAINFlowUnits)
                                 {
                                     Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Reading Sample Interval" });
                                     status = ranger.Sensor.RefreshSampleInterval();
-                                    if (status != CommandStatus.Okay)
+                                    if (status != CommandStatus.Succeeded)
                                     {
                                         continue;
                                     }
@@ -604,7 +604,7 @@ namespace rucksack
                                 {
                                     Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Reading NTP Settings" });
                                     status = ranger.NTP.Refresh();
-                                    if (status != CommandStatus.Okay)
+                                    if (status != CommandStatus.Succeeded)
                                     {
                                         continue;
                                     }
@@ -644,7 +644,7 @@ namespace rucksack
 
                 // The task has finished by this point because the modal busy dialog only closes
                 // after busyWait.Done accepts a status.
-                if (task.Result == CommandStatus.Okay)
+                if (task.Result == CommandStatus.Succeeded)
                 {
                     btnTestNTPServer.Text = "Test OK";
                     btnTestNTPServer.ForeColor = Color.LimeGreen;
@@ -679,7 +679,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew<CommandStatus>(() =>
             {
-                CommandStatus status = CommandStatus.Okay;
+                CommandStatus status = CommandStatus.Succeeded;
 
                 do
                 {
@@ -721,7 +721,7 @@ namespace rucksack
             modemInfo.Items[2].SubItems[1].Text = ranger.Modem.IMSI;
             modemInfo.Items[3].SubItems[1].Text = ranger.Modem.ICCID;
 
-            if (ranger.Modem.State == SFCore.Modem.STATE.Online || ranger.Modem.State == SFCore.Modem.STATE.Connecting)
+            if (ranger.Modem.State == SFCore.Modem.STATE.ONLINE || ranger.Modem.State == SFCore.Modem.STATE.CONNECTING)
             {
                 if (ranger.Modem.SIMOperatorID == "Unidentified")
                 {
@@ -745,7 +745,7 @@ namespace rucksack
             // synced 30 s ago shows 2 minutes.
             modemInfo.Items[6].SubItems[1].Text = ranger.Modem.StateString + " (" + Ranger.FormatTimeSpan(ranger.Modem.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.Modem.StateElapsedLastSynced).TotalSeconds))) + ")";
             
-            btnModemGoOnline.Visible = (ranger.Modem.State == SFCore.Modem.STATE.Offline || ranger.Modem.State == SFCore.Modem.STATE.Idle);
+            btnModemGoOnline.Visible = (ranger.Modem.State == SFCore.Modem.STATE.OFFLINE || ranger.Modem.State == SFCore.Modem.STATE.POWERED_DOWN);
             btnModemGoOnline.Enabled = true;
 
             if (ranger.Modem.SIMHasFailed || ranger.Modem.RegistrationStatus == SFCore.Modem.REGISTRATION_STATUS.RegistrationDenied)
@@ -759,7 +759,7 @@ namespace rucksack
                 modemInfo.Items[7].SubItems[1].ForeColor = Color.Black;
             }
 
-            if (ranger.Modem.State == SFCore.Modem.STATE.Online)
+            if (ranger.Modem.State == SFCore.Modem.STATE.ONLINE)
             {
                 if (string.IsNullOrEmpty(ranger.Modem.OperatorName))
                 {
@@ -818,7 +818,7 @@ namespace rucksack
                 modemInfo.Items[11].SubItems[1].Text = "--";
             }
 
-            if (ranger.Modem.State == SFCore.Modem.STATE.Online)
+            if (ranger.Modem.State == SFCore.Modem.STATE.ONLINE)
             {
                 modemInfo.Items[12].SubItems[1].Text = ranger.Modem.AccessTechnologyString;
                 modemInfo.Items[MODEM_INFO_BAND].SubItems[0].Text = ranger.Modem.AccessTechnologyString + " Frequency Band";
@@ -944,7 +944,7 @@ namespace rucksack
                     case SFCore.Modem.RADIO_MODE.LTE_M:
                         cbModemRadioMode.Text = "LTE-M Only (default)";
                         break;
-                    case SFCore.Modem.RADIO_MODE.NB_IoT:
+                    case SFCore.Modem.RADIO_MODE.NB_IOT:
                         cbModemRadioMode.Text = "NB-IoT Only";
                         break;
                     case SFCore.Modem.RADIO_MODE.DUAL:

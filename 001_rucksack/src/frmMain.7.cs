@@ -195,7 +195,7 @@ namespace rucksack
             // can lead to a retry or an exit.
             return Task.Factory.StartNew(() =>
             {
-                CommandStatus status = CommandStatus.DONE;
+                CommandStatus status = CommandStatus.Succeeded;
                 Boolean data_changed = false;
                 Boolean reboot_required = false;
                 // The loop starts with data_changed and reboot_required both false. Once a step
@@ -216,7 +216,7 @@ namespace rucksack
 
                             Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Setting Access Point Name to Factory Default" });
                             status = ranger.Modem.SetCustomAPNFactoryDefault();
-                            if (status != CommandStatus.DONE)
+                            if (status != CommandStatus.Succeeded)
                             {
                                 continue;
                             }
@@ -234,7 +234,7 @@ namespace rucksack
                             // UI thread.
                             String apn = (String)Invoke(new TextBoxDelegate(getTextBoxText), new Object[] { tbModemAPN });
                             status = ranger.Modem.SetCustomAPN(apn.Trim());
-                            if (status != CommandStatus.DONE)
+                            if (status != CommandStatus.Succeeded)
                             {
                                 continue;
                             }
@@ -253,7 +253,7 @@ namespace rucksack
 
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Setting Cellular Radio Mode to Factory Default" });
                                 status = ranger.Modem.SetRadioModeFactoryDefault();
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -269,7 +269,7 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Setting Cellular Radio Mode" });
                                 String mode = (String)Invoke(new ComboBoxDelegate(getComboBoxText), new Object[] { cbModemRadioMode });
                                 status = ranger.Modem.SetRadioMode(mode);
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -289,9 +289,9 @@ namespace rucksack
                                 UInt32 features = ranger.EdgeNode.NodeFeatureFlags;
                                 // This step never sets data_changed or reboot_required, so on its
                                 // own it brings up no reboot or reconnect prompt.
-                                features &= ~(UInt32)Ranger.NODE_FEATURE_FLAG.NO_POWER_SAVING;
+                                features &= ~(UInt32)EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
                                 status = ranger.EdgeNode.SetNodeFeaturesFlags(features);
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -305,14 +305,14 @@ namespace rucksack
                                 // it. This must match the test in cbModemPowerSavingMode_Changed.
                                 if (mode == "Low Latency")
                                 {
-                                    features |= (UInt32)Ranger.NODE_FEATURE_FLAG.NO_POWER_SAVING;
+                                    features |= (UInt32)EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
                                 }
                                 else
                                 {
-                                    features &= ~(UInt32)Ranger.NODE_FEATURE_FLAG.NO_POWER_SAVING;
+                                    features &= ~(UInt32)EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
                                 }
                                 status = ranger.EdgeNode.SetNodeFeaturesFlags(features);
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -327,7 +327,7 @@ namespace rucksack
 
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Setting Fallback DNS Server to Factory Default" });
                                 status = ranger.Modem.SetSecondaryDNSFactoryDefault();
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -341,7 +341,7 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Setting Fallback DNS Server" });
                                 String custom_dns = (String)Invoke(new TextBoxDelegate(getTextBoxText), new Object[] { tbFallbackDNS });
                                 status = ranger.Modem.SetSecondaryDNS(custom_dns.Trim());
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -354,7 +354,7 @@ namespace rucksack
                     }
                     // The prompt is shown only when every apply step succeeded and something
                     // changed. A plain refresh (apply false) never reaches it.
-                    if (apply && (status == CommandStatus.DONE) && (data_changed || reboot_required))
+                    if (apply && (status == CommandStatus.Succeeded) && (data_changed || reboot_required))
                     {
                         // Refill the settings before the dialog so the yellow markers clear and
                         // reflect the values the device now holds.
@@ -366,16 +366,16 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Rebooting " + Skin.device_name_capitalize });
                                 status = ranger.Reboot();
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
                                 // After a reboot the console may come back locked. If busyWait
-                                // accepts CONSOLE_LOCKED as final, the loop exits without reading
+                                // accepts AuthenticationRequired as final, the loop exits without reading
                                 // modem status.
-                                if (ranger.ConsoleIsLocked && (Boolean)Invoke(new TaskDoneDelegate(busyWait.Done), new Object[] { CommandStatus.CONSOLE_LOCKED }))
+                                if (ranger.ConsoleIsLocked && (Boolean)Invoke(new TaskDoneDelegate(busyWait.Done), new Object[] { CommandStatus.AuthenticationRequired }))
                                 {
-                                    status = CommandStatus.CONSOLE_LOCKED;
+                                    status = CommandStatus.AuthenticationRequired;
                                     break;
                                 }
                             }
@@ -383,7 +383,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Reconnecting to Cellular Network" });
                                 status = ranger.Modem.BounceConnection();
-                                if (status != CommandStatus.DONE)
+                                if (status != CommandStatus.Succeeded)
                                 {
                                     continue;
                                 }
@@ -396,7 +396,7 @@ namespace rucksack
                     Invoke(new StringDelegate(ClearModemTabStatus), new Object[] { "Updating" });
                     Invoke(new StringDelegate(busyWait.DisplayMessage), new Object[] { "Reading Modem Status" });
                     status = ranger.Modem.Refresh();
-                    if (status == CommandStatus.DONE)
+                    if (status == CommandStatus.Succeeded)
                     {
                         Invoke(new VoidDelegate(FillModemStatus));
                         Invoke(new VoidDelegate(FillModemTabStatus));
@@ -464,7 +464,7 @@ namespace rucksack
                 {
                     msg += "\n  -Fallback DNS Server";
                 }
-                if ((ranger.Modem.State == Modem.STATE.ONLINE) || (ranger.Modem.State == Modem.STATE.REGISTERED) || (ranger.Modem.State == Modem.STATE.REGISTERING))
+                if ((ranger.Modem.State == Modem.STATE.ONLINE) || (ranger.Modem.State == Modem.STATE.CONNECTING))
                 {
                     msg += "\n\nWould you like to reconnect now?";
                     frmDialog dialog = new frmDialog(msg, "Reconnect to Cellular Network?", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -525,7 +525,7 @@ namespace rucksack
                 // "Connect" is offered only when the modem is online, the broker is not connected,
                 // and the device supports a forced connect. In other cases the button is hidden,
                 // unless the link is fully up.
-                if ((ranger.Modem.State == Modem.STATE.ONLINE) && (ranger.MQTT.State == MQTT.STATE.NOT_CONNECTED) && ranger.MQTT.SupportsForcedConnect)
+                if ((ranger.Modem.State == Modem.STATE.ONLINE) && (ranger.MQTT.State == MQTT.STATE.DISCONNECTED) && ranger.MQTT.SupportsForcedConnect)
                 {
                     btnReconnectMQTT.Text = "Connect";
                     btnReconnectMQTT.Visible = true;
@@ -650,16 +650,16 @@ namespace rucksack
                     case MQTT.TLS_LEVEL.DISABLED:
                         cbTLSLevel.Text = "Disabled";
                         break;
-                    case MQTT.TLS_LEVEL.ENABLED:
+                    case MQTT.TLS_LEVEL.NO_VALIDATION:
                         cbTLSLevel.Text = "Enabled";
                         break;
-                    case MQTT.TLS_LEVEL.ENABLED_VERIFY_CA:
+                    case MQTT.TLS_LEVEL.CA_VALIDATION:
                         cbTLSLevel.Text = "Enabled, Verify CA";
                         break;
-                    case MQTT.TLS_LEVEL.ENABLED_VERIFY_CA_AND_HOSTNAME:
+                    case MQTT.TLS_LEVEL.FULL_VALIDATION:
                         cbTLSLevel.Text = "Enabled, Verify CA and Hostname";
                         break;
-                    case MQTT.TLS_LEVEL.ENABLED_VERIFY_HOSTNAME:
+                    case MQTT.TLS_LEVEL.HOSTNAME_VALIDATION:
                         cbTLSLevel.Text = "Enabled, Verify Hostname";
                         break;
                     default:
@@ -671,7 +671,7 @@ namespace rucksack
                 cbTLSLevel_Changed(this, new EventArgs());
                 switch (ranger.MQTT.Credentials.TLSSecurityTag)
                 {
-                    case MQTT.TLS_SEC_TAG.NOT_USED:
+                    case MQTT.TLS_SEC_TAG.NO_CERT:
                         cbTLSCertificate.Text = "No Certificate";
                         break;
                     case MQTT.TLS_SEC_TAG.FACTORY_CERT:

@@ -300,16 +300,16 @@ namespace rucksack {
                             tlsLevel = MQTT.TLS_LEVEL.DISABLED;
                             break;
                         case "Enabled":
-                            tlsLevel = MQTT.TLS_LEVEL.ENABLED;
+                            tlsLevel = MQTT.TLS_LEVEL.NO_VALIDATION;
                             break;
                         case "Enabled, Verify CA":
-                            tlsLevel = MQTT.TLS_LEVEL.VERIFY_CA;
+                            tlsLevel = MQTT.TLS_LEVEL.CA_VALIDATION;
                             break;
                         case "Enabled, Verify CA and Hostname":
                         // Any other text, including "Enabled, Verify Hostname", falls to
-                        // VALIDATE_CERT. Only DISABLED matters for the checks that follow.
+                        // FULL_VALIDATION. Only DISABLED matters for the checks that follow.
                         default:
-                            tlsLevel = MQTT.TLS_LEVEL.VALIDATE_CERT;
+                            tlsLevel = MQTT.TLS_LEVEL.FULL_VALIDATION;
                             break;
                     }
                     if (port == 1883 && tlsLevel != MQTT.TLS_LEVEL.DISABLED) {
@@ -340,7 +340,7 @@ namespace rucksack {
         /// </summary>
         public Task<CommandStatus> ApplyRefreshMQTTTask(bool apply, bool setDefaults) {
             return Task.Factory.StartNew(() => {
-                CommandStatus status = CommandStatus.SUCCESS;
+                CommandStatus status = CommandStatus.Succeeded;
                 bool applied = false;
 
                 // continue jumps to the loop condition, so a failed write goes straight to
@@ -355,17 +355,17 @@ namespace rucksack {
                     if (apply) {
                         if (setDefaults) {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Credentials to Factory Defaults");
-                            if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetFactoryDefaultCredentials()))
+                            if (CommandStatus.Succeeded != (status = ranger.MQTT.SetFactoryDefaultCredentials()))
                                 continue;
                             // The edge node ID and require-primary-host defaults are written here
                             // only when the device lacks custom group ID support. Otherwise
                             // SetFactoryDefaultCredentials is relied on for them.
                             if (!ranger.SparkPlug.SupportsCustomGroupID) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Edge Node ID to Factory Default");
-                                if (CommandStatus.SUCCESS != (status = ranger.SparkPlug.SetEdgeNodeIDFactoryDefault()))
+                                if (CommandStatus.Succeeded != (status = ranger.SparkPlug.SetEdgeNodeIDFactoryDefault()))
                                     continue;
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Require Primary Host ONLINE to Publish to Factory Default");
-                                if (CommandStatus.SUCCESS != (status = ranger.SparkPlug.SetRequireServerStateDefault()))
+                                if (CommandStatus.Succeeded != (status = ranger.SparkPlug.SetRequireServerStateDefault()))
                                     continue;
                             }
                             applied = true;
@@ -374,7 +374,7 @@ namespace rucksack {
                             if (tbBrokerHostname1.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Broker 1 Hostname");
                                 string hostname = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbBrokerHostname1);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetHostname(0, hostname.Trim())))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetHostname(0, hostname.Trim())))
                                     continue;
                                 applied = true;
                             }
@@ -383,7 +383,7 @@ namespace rucksack {
                             if (tbBrokerPort1.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Broker 1 Port");
                                 ushort port; ushort.TryParse(((string)Invoke(new TextBoxDelegate(getTextBoxText), tbBrokerPort1)).Trim(), out port);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetPort(0, port)))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetPort(0, port)))
                                     continue;
                                 applied = true;
                             }
@@ -396,7 +396,7 @@ namespace rucksack {
                                 if (tbBrokerHostname2.BackColor == Color.Yellow) {
                                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Broker 2 Hostname");
                                     string hostname = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbBrokerHostname2);
-                                    if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetHostname(1, hostname.Trim())))
+                                    if (CommandStatus.Succeeded != (status = ranger.MQTT.SetHostname(1, hostname.Trim())))
                                         continue;
                                 }
 
@@ -411,7 +411,7 @@ namespace rucksack {
                                         status = ranger.MQTT.SetPort(1, port);
                                     }
 
-                                    if (CommandStatus.SUCCESS != status)
+                                    if (CommandStatus.Succeeded != status)
                                         continue;
                                 }
 
@@ -419,7 +419,7 @@ namespace rucksack {
                                 if (tbBrokerHostname3.BackColor == Color.Yellow) {
                                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Broker 3 Hostname");
                                     string hostname = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbBrokerHostname3);
-                                    if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetHostname(2, hostname.Trim())))
+                                    if (CommandStatus.Succeeded != (status = ranger.MQTT.SetHostname(2, hostname.Trim())))
                                         continue;
                                 }
 
@@ -434,7 +434,7 @@ namespace rucksack {
                                         status = ranger.MQTT.SetPort(2, port);
                                     }
 
-                                    if (CommandStatus.SUCCESS != status)
+                                    if (CommandStatus.Succeeded != status)
                                         continue;
                                 }
                             }
@@ -442,7 +442,7 @@ namespace rucksack {
                             if (tbUsername.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Username");
                                 string username = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbUsername);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetUsername(username.Trim())))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetUsername(username.Trim())))
                                     continue;
                                 applied = true;
                             }
@@ -451,7 +451,7 @@ namespace rucksack {
                             if (tbPassword.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Password");
                                 string password = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbPassword);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetPassword(password.Trim())))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetPassword(password.Trim())))
                                     continue;
                                 applied = true;
                             }
@@ -460,7 +460,7 @@ namespace rucksack {
                             if (tbClientID.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT Client ID");
                                 string clientID = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbClientID);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetClientID(clientID.Trim())))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetClientID(clientID.Trim())))
                                     continue;
                                 applied = true;
                             }
@@ -473,7 +473,7 @@ namespace rucksack {
                                 // keepalive. The cast to UInt16 is lossless within the accepted 30
                                 // to 1500 range.
                                 UInt32 keepalive; Ranger.TryParseTimeSpan((string)Invoke(new TextBoxDelegate(getTextBoxText), tbKeepalive), out keepalive);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetKeepalive((UInt16)keepalive)))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetKeepalive((UInt16)keepalive)))
                                     continue;
                                 applied = true;
                             }
@@ -482,7 +482,7 @@ namespace rucksack {
                             if (cbTLSLevel.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT TLS Mode");
                                 string tlsLevel = (string)Invoke(new ComboBoxDelegate(getComboBoxText), cbTLSLevel);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetTLSLevel(tlsLevel)))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetTLSLevel(tlsLevel)))
                                     continue;
                                 applied = true;
                             }
@@ -491,7 +491,7 @@ namespace rucksack {
                             if (cbTLSCertificate.BackColor == Color.Yellow) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting MQTT TLS Certificate");
                                 string cert = (string)Invoke(new ComboBoxDelegate(getComboBoxText), cbTLSCertificate);
-                                if (CommandStatus.SUCCESS != (status = ranger.MQTT.SetTLSSecurityTag(cert)))
+                                if (CommandStatus.Succeeded != (status = ranger.MQTT.SetTLSSecurityTag(cert)))
                                     continue;
                                 applied = true;
                             }
@@ -503,10 +503,10 @@ namespace rucksack {
                     // methods.
                     Invoke(new StringDelegate(ClearMQTTTabStatus), "Updating");
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading MQTT Status");
-                    if (CommandStatus.SUCCESS == (status = ranger.MQTT.Refresh())) {
+                    if (CommandStatus.Succeeded == (status = ranger.MQTT.Refresh())) {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading MQTT Credentials");
                         
-                        if (CommandStatus.SUCCESS == (status = ranger.MQTT.RefreshCredentials())) {
+                        if (CommandStatus.Succeeded == (status = ranger.MQTT.RefreshCredentials())) {
                             Invoke(new VoidDelegate(FillMQTTStatus));
                             Invoke(new VoidDelegate(FillMQTTTabStatus));
                             Invoke(new VoidDelegate(FillMQTTTabSettings));
@@ -514,7 +514,7 @@ namespace rucksack {
 
                             // The reconnect prompt appears only after a successful write of a
                             // field that sets applied, and after a successful read-back.
-                            if (applied && (status == CommandStatus.SUCCESS)) {
+                            if (applied && (status == CommandStatus.Succeeded)) {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "MQTT Settings Changed");
                                 if (((bool)Invoke(new BoolDelegate(MQTTReconnectDialog)))) {
                                     // If the link is connected, a successful disconnect loops back
@@ -524,7 +524,7 @@ namespace rucksack {
                                     do {
                                         if (ranger.MQTT.State == MQTT.STATE.CONNECTED) {
                                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Reconnecting MQTT");
-                                            if (CommandStatus.SUCCESS == (status = ranger.MQTT.Disconnect()))
+                                            if (CommandStatus.Succeeded == (status = ranger.MQTT.Disconnect()))
                                                 continue;
                                         } else if (ranger.MQTT.State == MQTT.STATE.DISCONNECTED) {
                                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Connecting MQTT");

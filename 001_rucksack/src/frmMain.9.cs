@@ -112,13 +112,13 @@ namespace rucksack
                     tbPassword.Text = new String('*', ranger.MQTT.Credentials.Password.Length);
                     switch (ranger.MQTT.Credentials.TLSSecurityTag)
                     {
-                        case MQTT.TLS_SEC_TAG.NONE:
+                        case MQTT.TLS_SEC_TAG.NO_CERT:
                             cbTLSCertificate.Text = "No Certificate";
                             break;
-                        case MQTT.TLS_SEC_TAG.FACTORY:
+                        case MQTT.TLS_SEC_TAG.FACTORY_CERT:
                             cbTLSCertificate.Text = "Factory Certificate (default)";
                             break;
-                        case MQTT.TLS_SEC_TAG.USER:
+                        case MQTT.TLS_SEC_TAG.USER_CERT:
                             cbTLSCertificate.Text = "User Certificate";
                             break;
                         default:
@@ -147,16 +147,16 @@ namespace rucksack
                     case MQTT.TLS_LEVEL.DISABLED:
                         cbTLSLevel.Text = "Disabled";
                         break;
-                    case MQTT.TLS_LEVEL.ENABLED:
+                    case MQTT.TLS_LEVEL.NO_VALIDATION:
                         cbTLSLevel.Text = "Enabled";
                         break;
-                    case MQTT.TLS_LEVEL.VERIFY_CA:
+                    case MQTT.TLS_LEVEL.CA_VALIDATION:
                         cbTLSLevel.Text = "Enabled, Verify CA";
                         break;
-                    case MQTT.TLS_LEVEL.VERIFY_BOTH:
+                    case MQTT.TLS_LEVEL.FULL_VALIDATION:
                         cbTLSLevel.Text = "Enabled, Verify CA and Hostname";
                         break;
-                    case MQTT.TLS_LEVEL.VERIFY_HOSTNAME:
+                    case MQTT.TLS_LEVEL.HOSTNAME_VALIDATION:
                         cbTLSLevel.Text = "Enabled, Verify Hostname";
                         break;
                     default:
@@ -424,7 +424,7 @@ namespace rucksack
             return Task.Factory.StartNew<SFCore.CommandStatus>(() =>
             {
                 bool somethingChanged = false;
-                SFCore.CommandStatus status = SFCore.CommandStatus.SUCCESS;
+                SFCore.CommandStatus status = SFCore.CommandStatus.Succeeded;
 
                 // The whole apply-then-read pass repeats until busyWait.Done accepts the latest
                 // status. Each `continue` skips straight to that check, so one failed command
@@ -448,7 +448,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Group ID to Factory Default");
                                 status = ranger.SparkPlug.SetGroupIDFactoryDefault();
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                                 somethingChanged = true;
                             }
@@ -459,7 +459,7 @@ namespace rucksack
                                 // UI thread.
                                 string groupID = ((string)Invoke(new TextBoxDelegate(getTextBoxText), new object[] { tbGroupID }));
                                 status = ranger.SparkPlug.SetGroupID(groupID.Trim());
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                                 somethingChanged = true;
                             }
@@ -469,7 +469,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Edge Node ID to Factory Default");
                             status = ranger.SparkPlug.SetEdgeNodeIDFactoryDefault();
-                            if (SFCore.CommandStatus.SUCCESS != status)
+                            if (SFCore.CommandStatus.Succeeded != status)
                                 continue;
                             somethingChanged = true;
                         }
@@ -478,7 +478,7 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Edge Node ID");
                             string edgeNodeID = ((string)Invoke(new TextBoxDelegate(getTextBoxText), new object[] { tbEdgeNodeID }));
                             status = ranger.SparkPlug.SetEdgeNodeID(edgeNodeID.Trim());
-                            if (SFCore.CommandStatus.SUCCESS != status)
+                            if (SFCore.CommandStatus.Succeeded != status)
                                 continue;
                             somethingChanged = true;
                         }
@@ -489,7 +489,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Require Primary Host ONLINE to Publish to Factory Default");
                                 status = ranger.SparkPlug.SetRequireServerStateDefault();
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                                 somethingChanged = true;
                             }
@@ -498,7 +498,7 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Require Primary Host ONLINE to Publish");
                                 bool requireOnlineState = ((bool)Invoke(new CheckBoxDelegate(getCheckBoxState), new object[] { RequireServerState }));
                                 status = ranger.SparkPlug.SetRequireServerState(requireOnlineState);
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                                 somethingChanged = true;
                             }
@@ -510,7 +510,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Sparkplug Primary Host ID List to Factory Default");
                                 status = ranger.SparkPlug.SetHostIDListFactoryDefault();
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                                 somethingChanged = true;
                             }
@@ -529,7 +529,7 @@ namespace rucksack
                                     hostIDList = hostIDList + s.Trim() + ",";
                                 }
                                 status = ranger.SparkPlug.SetHostIDList(hostIDList.TrimEnd(','));
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                                 somethingChanged = true;
                             }
@@ -544,26 +544,26 @@ namespace rucksack
 
                     // If the first status read fails, no further reads or fills happen. The
                     // non-success status then sends control straight to the Done check.
-                    if (SFCore.CommandStatus.SUCCESS == status)
+                    if (SFCore.CommandStatus.Succeeded == status)
                     {
                         if (ranger.SparkPlug.SupportsCustomGroupID)
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Group ID");
                             status = ranger.SparkPlug.RefreshGroupID();
-                            if (SFCore.CommandStatus.SUCCESS != status)
+                            if (SFCore.CommandStatus.Succeeded != status)
                                 continue;
                         }
 
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Edge Node ID");
                         status = ranger.SparkPlug.RefreshEdgeNodeID();
 
-                        if (SFCore.CommandStatus.SUCCESS == status)
+                        if (SFCore.CommandStatus.Succeeded == status)
                         {
                             if (ranger.SparkPlug.SupportsRequireServerState)
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Require Primary Host ONLINE to Publish");
                                 status = ranger.SparkPlug.RefreshRequireServerState();
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                             }
 
@@ -571,7 +571,7 @@ namespace rucksack
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Sparkplug Host ID List");
                                 status = ranger.SparkPlug.RefreshHostIDList();
-                                if (SFCore.CommandStatus.SUCCESS != status)
+                                if (SFCore.CommandStatus.Succeeded != status)
                                     continue;
                             }
 
@@ -583,7 +583,7 @@ namespace rucksack
 
                             // The reconnect offer appears only for custom brokers, and only after
                             // a write succeeded and every read-back succeeded.
-                            if ((somethingChanged) && (ranger.MQTT.HostnameIsCustom) && (status == SFCore.CommandStatus.SUCCESS))
+                            if ((somethingChanged) && (ranger.MQTT.HostnameIsCustom) && (status == SFCore.CommandStatus.Succeeded))
                             {
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Sparkplug Settings Changed");
                                 bool disconnect = ((bool)Invoke(new BoolDelegate(SparkplugReconnectDialog)));
@@ -623,7 +623,7 @@ namespace rucksack
                     return true;
                 }
             }
-            else if ((ranger.MQTT.State == MQTT.STATE.NOT_CONNECTED) && (ranger.MQTT.SupportsForcedConnect))
+            else if ((ranger.MQTT.State == MQTT.STATE.DISCONNECTED) && (ranger.MQTT.SupportsForcedConnect))
             {
                 question = question + "\n\nWould you like to connect now?";
                 frmDialog connectMQTTDialog = new frmDialog(question, "Connect MQTT?", MessageBoxButtons.YesNo, MessageBoxIcon.Question);

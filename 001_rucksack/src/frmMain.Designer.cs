@@ -39,7 +39,7 @@ namespace rucksack
             if (!String.IsNullOrEmpty(cbDIN2TimebaseUnits.Text.Trim()))
                 flowNode.Nodes.Add("DIN2TimebaseUnits", XMLSettings.Flow["DIN2TimebaseUnits"].Text + cbDIN2TimebaseUnits.Text.Trim()).Checked = true;
 
-            if (getOfflineVariant() == SFCore.Ranger.Variant.EightDIN || getOfflineVariant() == SFCore.Ranger.Variant.Extended)
+            if (getOfflineVariant() == SFCore.Ranger.Variant.DIN || getOfflineVariant() == SFCore.Ranger.Variant.HART)
             {
                 if (cbDIN3FlowMeasurement.CheckState != CheckState.Indeterminate)
                     flowNode.Nodes.Add("DIN3FlowMeasurement", XMLSettings.Flow["DIN3FlowMeasurement"].Text + (cbDIN3FlowMeasurement.Checked ? "Enabled" : "Disabled")).Checked = true;
@@ -62,7 +62,7 @@ namespace rucksack
             if (!String.IsNullOrEmpty(cbAIN1TimebaseUnits.Text.Trim()))
                 flowNode.Nodes.Add("AIN1TimebaseUnits", XMLSettings.Flow["AIN1TimebaseUnitss"].Text + cbAIN1TimebaseUnits.Text.Trim()).Checked = true;
 
-            if (getOfflineVariant() == SFCore.Ranger.Variant.EightDIN)
+            if (getOfflineVariant() == SFCore.Ranger.Variant.DIN)
             {
                 if (cbAIN2FlowMeasurement.CheckState != CheckState.Indeterminate)
                     flowNode.Nodes.Add("AIN2FlowMeasurement", XMLSettings.Flow["AIN2FlowMeasurement"].Text + (cbAIN2FlowMeasurement.Checked ? "Enabled" : "Disabled")).Checked = true;
@@ -114,7 +114,7 @@ namespace rucksack
             if (!String.IsNullOrEmpty(reportTriggers.tbTriggerReportInterval.Text.Trim()))
                 fastReportingNode.Nodes.Add("FastReportingReportInterval", XMLSettings.FastReporting["FastReportingReportInterval"].Text + reportTriggers.tbTriggerReportInterval.Text.Trim()).Checked = true;
 
-            if (getOfflineVariant() != SFCore.Ranger.Variant.SingleAnalog && !String.IsNullOrEmpty(reportTriggers.tbTriggerReportInterval.Text.Trim()))
+            if (getOfflineVariant() != SFCore.Ranger.Variant.Pressure && !String.IsNullOrEmpty(reportTriggers.tbTriggerReportInterval.Text.Trim()))
                 fastReportingNode.Nodes.Add("FastReportingAnalogSensorOnTime", XMLSettings.FastReporting["FastReportingAnalogSensorOnTime"].Text + (reportTriggers.cbTriggerSensorAlwaysOn.Checked ? "Always On" : reportTriggers.tbTriggerSensorOnTime.Text.Trim())).Checked = true;
 
             if (fastReportingNode.Nodes.Count > 0)

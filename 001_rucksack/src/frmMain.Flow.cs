@@ -24,7 +24,7 @@ namespace rucksack {
 
                 // The daily handler runs before the hourly button is set, so it sees the new daily
                 // state while the hourly button still holds its old state.
-                rbDaily.Checked                 = (ranger.Sensor.ContractMode == Sensor.CONTRACT_MODE.DAILY);
+                rbDaily.Checked                 = (ranger.Sensor.ContractMode == Sensor.CONTRACT_MODE.Daily);
                 rbDaily_CheckedChanged(this, new EventArgs());
                 // Hourly is always the opposite of daily here. Any contract mode other than DAILY
                 // shows as hourly.
@@ -46,7 +46,7 @@ namespace rucksack {
                 // Units at or above CUSTOM get a one-item list holding only the current unit name,
                 // and the box is disabled. The unit's own setting is then shown but cannot be
                 // swapped for a listed unit.
-                if (ranger.Sensor.DIN[0].KFactorUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                if (ranger.Sensor.DIN[0].KFactorUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                     cbDIN1KfactorUnits.DataSource = new string[] { ranger.Sensor.DIN[0].KFactorUnitsString };   // Disable ability to change if the connected sensor is using the new units
                     cbDIN1KfactorUnits.Enabled = false;
                 }
@@ -83,7 +83,7 @@ namespace rucksack {
                 // earlier list and text.
                 if (ranger.Sensor.SupportsNewDINFlowUnits) {     // New FlowRate Lists instead of copying the Volume List!
                     cbDIN1FlowRateUnits.BeginUpdate();
-                    if (ranger.Sensor.DIN[0].FlowRateVolumeUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                    if (ranger.Sensor.DIN[0].FlowRateVolumeUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                         cbDIN1FlowRateUnits.DataSource = new string[] { ranger.Sensor.DIN[0].FlowRateVolumeUnitsString };   // Disable ability to change if the connected sensor is using the new units
                         cbDIN1FlowRateUnits.Enabled = false;
                     }
@@ -111,7 +111,7 @@ namespace rucksack {
                 tbDIN2Kfactor.Text              = ranger.Sensor.DIN[1].KFactor.ToString("0.######");
                 tbDIN2Kfactor_TextChanged(this, new EventArgs());
                 cbDIN2KfactorUnits.BeginUpdate();
-                if (ranger.Sensor.DIN[1].KFactorUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                if (ranger.Sensor.DIN[1].KFactorUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                     cbDIN2KfactorUnits.DataSource = new string[] { ranger.Sensor.DIN[1].KFactorUnitsString };   // Disable ability to change if the connected sensor is using the new units
                     cbDIN2KfactorUnits.Enabled = false;
                 }
@@ -135,7 +135,7 @@ namespace rucksack {
                 cbDIN2TimebaseUnits_Changed(this, new EventArgs());
                 if (ranger.Sensor.SupportsNewDINFlowUnits) {     // New FlowRate Lists instead of copying the Volume List!
                     cbDIN2FlowRateUnits.BeginUpdate();
-                    if (ranger.Sensor.DIN[1].FlowRateVolumeUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                    if (ranger.Sensor.DIN[1].FlowRateVolumeUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                         cbDIN2FlowRateUnits.DataSource = new string[] { ranger.Sensor.DIN[1].FlowRateVolumeUnitsString };   // Disable ability to change if the connected sensor is using the new units
                         cbDIN2FlowRateUnits.Enabled = false;
                     }
@@ -161,7 +161,7 @@ namespace rucksack {
                 tbDIN3Kfactor.Text              = ranger.Sensor.DIN[2].KFactor.ToString("0.######");
                 tbDIN3Kfactor_TextChanged(this, new EventArgs());
                 cbDIN3KfactorUnits.BeginUpdate();
-                if (ranger.Sensor.DIN[2].KFactorUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                if (ranger.Sensor.DIN[2].KFactorUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                     cbDIN3KfactorUnits.DataSource = new string[] { ranger.Sensor.DIN[2].KFactorUnitsString };   // Disable ability to change if the connected sensor is using the new units
                     cbDIN3KfactorUnits.Enabled = false;
                 }
@@ -185,7 +185,7 @@ namespace rucksack {
                 cbDIN3TimebaseUnits_Changed(this, new EventArgs());
                 if (ranger.Sensor.SupportsNewDINFlowUnits) {     // New FlowRate Lists instead of copying the Volume List!
                     cbDIN3FlowRateUnits.BeginUpdate();
-                    if (ranger.Sensor.DIN[2].FlowRateVolumeUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                    if (ranger.Sensor.DIN[2].FlowRateVolumeUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                         cbDIN3FlowRateUnits.DataSource = new string[] { ranger.Sensor.DIN[2].FlowRateVolumeUnitsString };   // Disable ability to change if the connected sensor is using the new units
                         cbDIN3FlowRateUnits.Enabled = false;
                     }
@@ -211,7 +211,7 @@ namespace rucksack {
                 cbAIN1VolumeUnits.BeginUpdate();
                 // The AIN volume box is locked on the flow rate volume units value, and the single
                 // item shown is the volume units string.
-                if (ranger.Sensor.AIN[0].FlowRateVolumeUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                if (ranger.Sensor.AIN[0].FlowRateVolumeUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                     cbAIN1VolumeUnits.DataSource = new string[] { ranger.Sensor.AIN[0].VolumeUnitsString };   // Disable ability to change if the connected sensor is using the new units
                     cbAIN1VolumeUnits.Enabled = false;
                 }
@@ -250,7 +250,7 @@ namespace rucksack {
                 cbAIN2FlowMeasurement.CheckState = cbAIN2FlowMeasurement.Checked ? CheckState.Checked : CheckState.Unchecked;
                 cbAIN2FlowMeasurement_CheckedChanged(this, new EventArgs());
                 cbAIN2VolumeUnits.BeginUpdate();
-                if (ranger.Sensor.AIN[1].FlowRateVolumeUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                if (ranger.Sensor.AIN[1].FlowRateVolumeUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                     cbAIN2VolumeUnits.DataSource = new string[] { ranger.Sensor.AIN[1].VolumeUnitsString };   // Disable ability to change if the connected sensor is using the new units
                     cbAIN2VolumeUnits.Enabled = false;
                 }
@@ -287,7 +287,7 @@ namespace rucksack {
                 cbAIN3FlowMeasurement.CheckState = cbAIN3FlowMeasurement.Checked ? CheckState.Checked : CheckState.Unchecked;
                 cbAIN3FlowMeasurement_CheckedChanged(this, new EventArgs());
                 cbAIN3VolumeUnits.BeginUpdate();
-                if (ranger.Sensor.AIN[2].FlowRateVolumeUnits >= ENUM_FLOW_VOLUME_UNITS.CUSTOM) {
+                if (ranger.Sensor.AIN[2].FlowRateVolumeUnits >= Sensor.VOLUME_UNITS.CustomUnits) {
                     cbAIN3VolumeUnits.DataSource = new string[] { ranger.Sensor.AIN[2].VolumeUnitsString };   // Disable ability to change if the connected sensor is using the new units
                     cbAIN3VolumeUnits.Enabled = false;
                 }

@@ -366,7 +366,7 @@ namespace rucksack
             {
                 bool sensorTimeChanged = false, pollingMapChanged = false;
 
-                CommandStatus status = CommandStatus.SUCCESS;
+                CommandStatus status = CommandStatus.Succeeded;
                 // Each pass of this loop runs the whole sequence once; any failed step jumps via
                 // continue straight to the busyWait.Done check, which decides from the status
                 // whether to retry the pass or finish.
@@ -391,7 +391,7 @@ namespace rucksack
                             // continue inside do-while still evaluates the loop condition, so a
                             // failed write skips the remaining writes and the refresh and lets
                             // busyWait.Done see the failing status.
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (cbHARTSensorVoltage.BackColor == Color.Yellow)
@@ -401,7 +401,7 @@ namespace rucksack
                             // Invoke rather than touched directly.
                             string sval = (string)this.Invoke(new ComboBoxDelegate(getComboBoxText), cbHARTSensorVoltage);
                             status = ranger.Sensor.SetSensorVoltage(sval);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -409,7 +409,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting HART Sensor On Time to Factory Default");
                             status = ranger.Sensor.SetSensorOnTimeFactoryDefault();
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
 
                             // Marks that report triggers must be reloaded once the loop ends.
@@ -432,7 +432,7 @@ namespace rucksack
                                 // becomes 1.
                                 status = ranger.Sensor.SetSensorOnTime((int)(val * 1000));
                             }
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
 
                             sensorTimeChanged = true;
@@ -442,7 +442,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN3 Report On Change to Factory Default");
                             status = ranger.Sensor.SetDINReportOnChangeFactoryDefault(2u);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (cbDIN3HARTReportOnChange.BackColor == Color.Yellow)
@@ -450,7 +450,7 @@ namespace rucksack
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN3 Report On Change");
                             bool bval = (bool)this.Invoke(new CheckBoxDelegate(getCheckBoxState), cbDIN3HARTReportOnChange);
                             status = ranger.Sensor.SetDINReportOnChange(2u, bval);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -458,7 +458,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN3 Debounce Delay Units to Factory Default");
                             status = ranger.Sensor.SetDINDebounceDelayFactoryDefault(2u);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (tbDIN3HARTDebounceDelay.BackColor == Color.Yellow)
@@ -469,7 +469,7 @@ namespace rucksack
                             // box, which is highlighted yellow, sends a delay of 0.
                             uint.TryParse(((string)this.Invoke(new TextBoxDelegate(getTextBoxText), tbDIN3HARTDebounceDelay)).Trim(), out val);
                             status = ranger.Sensor.SetDINDebounceDelay(2u, val);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -477,7 +477,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting HART Device Polling Addresses to Factory Default");
                             status = ranger.HART.SetDeviceBitmapFactoryDefault();
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
 
                             pollingMapChanged = true;
@@ -504,7 +504,7 @@ namespace rucksack
                             }
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting HART Device Polling Addresses");
                             status = ranger.HART.SetDeviceBitmap(dev_bitmap);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
 
                             pollingMapChanged = true;
@@ -514,7 +514,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting HART Multimaster Support to Factory Default");
                             status = ranger.HART.SetMultimasterSupportFactoryDefault();
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (cbHARTMultimasterSupport.BackColor == Color.Yellow)
@@ -522,7 +522,7 @@ namespace rucksack
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting HART Multimaster Support");
                             bool bval = (bool)this.Invoke(new CheckBoxDelegate(getCheckBoxState), cbHARTMultimasterSupport);
                             status = ranger.HART.SetMultimasterSupport(bval);
-                            if (status != CommandStatus.SUCCESS)
+                            if (status != CommandStatus.Succeeded)
                                 continue;
                         }
                     }
@@ -533,10 +533,10 @@ namespace rucksack
                     // are refilled only after both succeed, so the UI is never filled from a
                     // half-read state.
                     status = ranger.Sensor.Refresh();
-                    if (status == CommandStatus.SUCCESS)
+                    if (status == CommandStatus.Succeeded)
                     {
                         status = ranger.HART.Refresh();
-                        if (status == CommandStatus.SUCCESS)
+                        if (status == CommandStatus.Succeeded)
                         {
                             // Refilling the tabs resets the highlight colours against the freshly
                             // read values, which in turn re-evaluates the Apply button.

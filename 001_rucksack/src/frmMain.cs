@@ -125,9 +125,9 @@ namespace rucksack
         /// </summary>
         bool offlineMode = false;
         /// <summary>
-        /// Variant assumed while offline. It stays UNKNOWN until one is chosen.
+        /// Variant assumed while offline. It stays Standard until one is chosen.
         /// </summary>
-        Ranger.Variant offlineVariant = Ranger.Variant.UNKNOWN;
+        Ranger.Variant offlineVariant = Ranger.Variant.Standard;
 
         #endregion
 

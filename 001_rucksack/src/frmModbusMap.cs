@@ -177,7 +177,7 @@ namespace rucksack
                 ranger.WakeAndResetConsole();
 
                 CommandStatus task_status = ranger.Modbus.RefreshMap();
-                if (task_status == CommandStatus.NO_ERROR)
+                if (task_status == CommandStatus.Succeeded)
                     task_status = ranger.Modbus.ReportShow();
                 // The grid is filled from ranger.Modbus.MapEntries even when RefreshMap or
                 // ReportShow fails.
@@ -219,7 +219,7 @@ namespace rucksack
         {
             return Task<CommandStatus>.Factory.StartNew(() =>
             {
-                var task_status = CommandStatus.NO_ERROR;
+                var task_status = CommandStatus.Succeeded;
                 // The whole sequence repeats for as long as busyWait.Done returns false for the
                 // final status.
                 do
@@ -230,7 +230,7 @@ namespace rucksack
 
                     this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modbus Map");
                     task_status = ranger.Modbus.RefreshMap();
-                    if (task_status == CommandStatus.NO_ERROR)
+                    if (task_status == CommandStatus.Succeeded)
                     {
                         this.Invoke(new MapEntryListDelegate(FillModbusAddressList), ranger.Modbus.MapEntries);
                         this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Updating Current Modbus Values");
@@ -241,7 +241,7 @@ namespace rucksack
                         // that finishes quickly, and the wait would then run to its full timeout.
                         waitReportFinished.Reset();
                         task_status = ranger.Sensor.StartReport();
-                        if (task_status == CommandStatus.NO_ERROR)
+                        if (task_status == CommandStatus.Succeeded)
                         {
                             this.Invoke(new StringDelegate(parent.ClearReportedMetrics), "Updating");
                             this.Invoke(new StringDelegate(ClearModbusAddressListCurrentValues), "Updating");
@@ -315,7 +315,7 @@ namespace rucksack
                         if (metric != null)
                         {
                             row.Cells[COL_VALUE].Value = metric.value;
-                            if (metric.status == REQUEST_STATUS.GOOD)
+                            if (metric.status == REQUEST_STATUS.SUCCESS)
                                 row.Cells[COL_VALUE].Style = current_value_style;
                             else if ((int)metric.status >= 128)
                                 row.Cells[COL_VALUE].Style = error_style;
@@ -343,7 +343,7 @@ namespace rucksack
                     if ((row.Index < mapEntryList.Count) && (metric.opcItemPath == mapEntryList[row.Index].opcItemPath))
                     {
                         row.Cells[COL_VALUE].Value = metric.value;
-                        if (metric.status == REQUEST_STATUS.GOOD)
+                        if (metric.status == REQUEST_STATUS.SUCCESS)
                             row.Cells[COL_VALUE].Style = current_value_style;
                         else if ((int)metric.status >= 128)
                             row.Cells[COL_VALUE].Style = error_style;
@@ -1249,24 +1249,24 @@ namespace rucksack
                                     mapEntry.writeable = (addressList[COL_ACCESS, row].Value?.ToString() != "Read Only");
                                     break;
                                 case "Discrete Input (02)":
-                                    mapEntry.RegisterType = MapEntry.REGISTER_TYPE.DISCRETE_INPUT;
+                                    mapEntry.RegisterType = MapEntry.REGISTER_TYPE.DISCRETE;
                                     // Discrete inputs and input registers are read-only whatever
                                     // the access cell says.
                                     mapEntry.writeable = false;
                                     break;
                                 case "Input Register (04)":
-                                    mapEntry.RegisterType = MapEntry.REGISTER_TYPE.INPUT_REG;
+                                    mapEntry.RegisterType = MapEntry.REGISTER_TYPE.INPUT;
                                     mapEntry.writeable = false;
                                     break;
                                 case "Holding Register (03)":
                                 // Unknown type text is treated as a holding register.
                                 default:
-                                    mapEntry.RegisterType = MapEntry.REGISTER_TYPE.HOLDING_REG;
+                                    mapEntry.RegisterType = MapEntry.REGISTER_TYPE.HOLDING;
                                     mapEntry.writeable = (addressList[COL_ACCESS, row].Value?.ToString() != "Read Only");
                                     break;
                             }
 
-                            if (mapEntry.RegisterType == MapEntry.REGISTER_TYPE.INPUT_REG || mapEntry.RegisterType == MapEntry.REGISTER_TYPE.HOLDING_REG)
+                            if (mapEntry.RegisterType == MapEntry.REGISTER_TYPE.INPUT || mapEntry.RegisterType == MapEntry.REGISTER_TYPE.HOLDING)
                             {
                                 switch (addressList[COL_DATATYPE, row].Value?.ToString())
                                 {
@@ -1274,13 +1274,13 @@ namespace rucksack
                                     // An empty or unknown datatype becomes INT16. BCD and BCD32
                                     // are mapped although neither datatype list offers them.
                                     default:
-                                        mapEntry.Datatype = MapEntry.DATATYPE.INT16;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.SINT16;
                                         break;
                                     case "UINT16":
                                         mapEntry.Datatype = MapEntry.DATATYPE.UINT16;
                                         break;
                                     case "INT32":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.INT32;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.SINT32;
                                         break;
                                     case "UINT32":
                                         mapEntry.Datatype = MapEntry.DATATYPE.UINT32;
@@ -1289,7 +1289,7 @@ namespace rucksack
                                         mapEntry.Datatype = MapEntry.DATATYPE.FLOAT;
                                         break;
                                     case "INT64":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.INT64;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.SINT64;
                                         break;
                                     case "UINT64":
                                         mapEntry.Datatype = MapEntry.DATATYPE.UINT64;
@@ -1298,58 +1298,58 @@ namespace rucksack
                                         mapEntry.Datatype = MapEntry.DATATYPE.DOUBLE;
                                         break;
                                     case "BCD":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BCD;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BCD16;
                                         break;
                                     case "BCD32":
                                         mapEntry.Datatype = MapEntry.DATATYPE.BCD32;
                                         break;
                                     case "Bit Pos 0":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_0;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS0;
                                         break;
                                     case "Bit Pos 1":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_1;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS1;
                                         break;
                                     case "Bit Pos 2":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_2;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS2;
                                         break;
                                     case "Bit Pos 3":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_3;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS3;
                                         break;
                                     case "Bit Pos 4":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_4;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS4;
                                         break;
                                     case "Bit Pos 5":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_5;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS5;
                                         break;
                                     case "Bit Pos 6":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_6;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS6;
                                         break;
                                     case "Bit Pos 7":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_7;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS7;
                                         break;
                                     case "Bit Pos 8":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_8;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS8;
                                         break;
                                     case "Bit Pos 9":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_9;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS9;
                                         break;
                                     case "Bit Pos 10":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_10;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS10;
                                         break;
                                     case "Bit Pos 11":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_11;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS11;
                                         break;
                                     case "Bit Pos 12":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_12;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS12;
                                         break;
                                     case "Bit Pos 13":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_13;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS13;
                                         break;
                                     case "Bit Pos 14":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_14;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS14;
                                         break;
                                     case "Bit Pos 15":
-                                        mapEntry.Datatype = MapEntry.DATATYPE.BIT_POS_15;
+                                        mapEntry.Datatype = MapEntry.DATATYPE.BITPOS15;
                                         break;
                                 }
                                 mapEntry.engUnit = addressList[COL_UNIT, row].Value?.ToString().Replace(",", string.Empty).Trim();
@@ -1357,7 +1357,7 @@ namespace rucksack
                             else
                             {
                                 // Coils and discrete inputs always get INT16 and an empty unit.
-                                mapEntry.Datatype = MapEntry.DATATYPE.INT16;
+                                mapEntry.Datatype = MapEntry.DATATYPE.SINT16;
                                 mapEntry.engUnit = string.Empty;
                             }
 
@@ -1560,7 +1560,7 @@ namespace rucksack
         {
             return Task<CommandStatus>.Factory.StartNew(() =>
             {
-                var task_status = CommandStatus.NO_ERROR;
+                var task_status = CommandStatus.Succeeded;
                 do
                 {
                     this.Invoke(new VoidDelegate(busyWait.DisplayMarquee));
@@ -1576,7 +1576,7 @@ namespace rucksack
                             // A failed write jumps with continue to the loop condition, as it does
                             // in any do-while. The read-back is skipped, and busyWait.Done gets
                             // the failure status to decide whether to go round again.
-                            if (task_status == CommandStatus.NO_ERROR)
+                            if (task_status == CommandStatus.Succeeded)
                                 System.Threading.Thread.Sleep(500);
                             else
                                 continue;
@@ -1587,7 +1587,7 @@ namespace rucksack
                             task_status = ranger.Modbus.ImportMap(addressList_GenerateCSV());
                             // There is a 500 ms pause between a successful write and reading the
                             // map back.
-                            if (task_status == CommandStatus.NO_ERROR)
+                            if (task_status == CommandStatus.Succeeded)
                                 System.Threading.Thread.Sleep(500);
                             else
                                 continue;
@@ -1596,14 +1596,14 @@ namespace rucksack
 
                     this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modbus Map");
                     task_status = ranger.Modbus.RefreshMap();
-                    if (task_status == CommandStatus.NO_ERROR)
+                    if (task_status == CommandStatus.Succeeded)
                     {
                         this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Modbus Metrics");
                         task_status = ranger.Modbus.ReportShow();
 
                         // Unlike RefreshModbusMapTask, the grid is refilled only when both the map
                         // read and the metric read succeed.
-                        if (task_status == CommandStatus.NO_ERROR)
+                        if (task_status == CommandStatus.Succeeded)
                             this.Invoke(new MapEntryListDelegate(FillModbusAddressList), ranger.Modbus.MapEntries);
                     }
 

@@ -111,7 +111,7 @@ namespace rucksack
             // set by an earlier revision match stays in the text box.
             btnStartFirmwareUpdate.Enabled = (!string.IsNullOrEmpty(firmwareFilename.Text) &&
                 ranger.IsConnected &&
-                (ranger.Modem.State == Modem.STATE.Connected));
+                (ranger.Modem.State == Modem.STATE.ONLINE));
         }
 
         private void btnStartFirmwareUpdate_Click(object sender, EventArgs e)
@@ -141,11 +141,11 @@ namespace rucksack
                 {
                     this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Detecting " + Skin.device_name_capitalize });
                     status = ranger.WakeAndResetConsole();
-                    if (status == CommandStatus.Success)
+                    if (status == CommandStatus.Succeeded)
                     {
                         this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Starting Firmware Update" });
                         status = ranger.FWUpdate.Start(fileName);
-                        if (status == CommandStatus.Success)
+                        if (status == CommandStatus.Succeeded)
                         {
                             this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Downloading Firmware Image" });
                             // The wait is 15 × 60 × 1000 = 900,000 ms, or 15 minutes. UpdateFailed
@@ -160,9 +160,9 @@ namespace rucksack
                                 {
                                     this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Timed Out Downloading Firmware Image" });
                                 }
-                                status = CommandStatus.Failure;
+                                status = CommandStatus.TimedOut;
                             }
-                            if (status == CommandStatus.Success && !updateFailed && !userCancelledUpdate)
+                            if (status == CommandStatus.Succeeded && !updateFailed && !userCancelledUpdate)
                             {
                                 this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Rebooting " + Skin.device_name_capitalize + " to Update Firmware...Please Wait" });
                                 // The wait is 2 × 60 × 1000 = 120,000 ms, or 2 minutes.
@@ -172,7 +172,7 @@ namespace rucksack
                                     {
                                         this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Timed Out Rebooting " + Skin.device_name_capitalize });
                                     }
-                                    status = CommandStatus.Failure;
+                                    status = CommandStatus.TimedOut;
                                 }
                             }
                             // The form is closing and waits on this task, so the final message and
@@ -194,13 +194,13 @@ namespace rucksack
                         // The Ranger could not be detected, notify user and abort update
                         this.Invoke(new VoidDelegate(PromptNotFound));
                         // A device that cannot be detected ends the loop without a retry prompt.
-                        status = CommandStatus.Failure;
+                        status = CommandStatus.NotConnected;
                     }
-                } while ((CommandStatus.Failure != status) && (CommandStatus.Success != status) &&
+                } while ((CommandStatus.TimedOut != status) && (CommandStatus.NotConnected != status) && (CommandStatus.Succeeded != status) &&
                          (bool)this.Invoke(new BoolDelegate(PromptRetry)));
 
                 // update failed; general error
-                if (CommandStatus.Failure == status)
+                if (CommandStatus.Succeeded != status)
                 {
                     // A value of 0 also clears the percentage label.
                     this.Invoke(new StringDelegate(SetProgressMessage), new object[] { "Modem Firmware Update Failed" });

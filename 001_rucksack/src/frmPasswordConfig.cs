@@ -74,7 +74,7 @@ namespace rucksack
             // reported.
             return Task.Factory.StartNew<CommandStatus>(() =>
             {
-                CommandStatus status = CommandStatus.Success;
+                CommandStatus status = CommandStatus.Succeeded;
                 ranger.WakeAndResetConsole();
                 status = ranger.SetConsolePassword(password);
 
@@ -90,11 +90,11 @@ namespace rucksack
 
         /// <summary>
         /// This returns bool only to fit TaskDoneDelegate. Failures other than
-        /// DeviceSpecificFailure leave the status label unchanged.
+        /// Exception leave the status label unchanged.
         /// </summary>
         private bool SetConsolePasswordTaskDone(CommandStatus status)
         {
-            if (status == CommandStatus.Success)
+            if (status == CommandStatus.Succeeded)
             {
                 lblPasswordStatus.Text = string.Empty;
                 DialogResult = DialogResult.OK;
@@ -102,7 +102,7 @@ namespace rucksack
             }
             else
             {
-                if (status == CommandStatus.DeviceSpecificFailure)
+                if (status == CommandStatus.Exception)
                 {
                     lblPasswordStatus.Text = "Failed setting password";
                 }

@@ -105,7 +105,7 @@ namespace rucksack
             return Task.Factory.StartNew<CommandStatus>(() =>
             {
                 // Default, in case there is a problem
-                CommandStatus cs = CommandStatus.Error;
+                CommandStatus cs = CommandStatus.Exception;
 
                 // Each pass wakes the device and retries with the current text. Looping stops only
                 // when busyWait.Done accepts the last status, and that status is returned.
@@ -136,9 +136,9 @@ namespace rucksack
                     }
                     else
                     {
-                        // Unparseable text still reaches Done as ZeroValueRange rather than ending
+                        // Unparseable text still reaches Done as InvalidArgument rather than ending
                         // the loop silently.
-                        cs = CommandStatus.ZeroValueRange;
+                        cs = CommandStatus.InvalidArgument;
                     }
 
                     // Do repeatedly until the user says they are done.

@@ -252,7 +252,7 @@ namespace rucksack
 		{
 			return Task.Factory.StartNew(() =>
 			{
-				CommandStatus status = CommandStatus.Success;
+				CommandStatus status = CommandStatus.Succeeded;
 
 				// The whole sequence repeats until busyWait.Done(status) returns true. Every
 				// "continue" below jumps straight to that check, so a failed step skips the
@@ -271,7 +271,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Relay Control Disabled");
 
 							status = ranger.RelayControl.SetEnabled(false);
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -282,7 +282,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Relay Min. Energize Time to Factory Default");
 
 							status = ranger.RelayControl.SetMinEnergizeSecsFactoryDefault();
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -295,7 +295,7 @@ namespace rucksack
 							Ranger.TryParseTimeSpan((string)Invoke(new TextBoxDelegate(getTextBoxText), tbMinEnergizeSeconds), out relayMinEnergizeSeconds);
 
 							status = ranger.RelayControl.SetMinEnergizeSecs(relayMinEnergizeSeconds);
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -306,7 +306,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Relay Control Condition to Factory Default");
 
 							status = ranger.RelayControl.SetConditionFactoryDefault();
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -317,7 +317,7 @@ namespace rucksack
 
 							string condition = (string)Invoke(new ComboBoxDelegate(getComboBoxText), cbTriggerCondition);
 							status = ranger.RelayControl.SetCondition(condition);
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -328,7 +328,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Failsafe to Factory Default");
 
 							status = ranger.RelayControl.SetFailsafeFactoryDefault();
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -338,7 +338,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Failsafe");
 
 							status = ranger.RelayControl.SetFailsafe(cbRelayControlFailsafe.Checked);
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -353,7 +353,7 @@ namespace rucksack
 								Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Latch to Factory Default");
 
 								status = ranger.RelayControl.SetLatchFactoryDefault();
-								if (status != CommandStatus.Success)
+								if (status != CommandStatus.Succeeded)
 								{
 									continue;
 								}
@@ -363,7 +363,7 @@ namespace rucksack
 								Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Latch");
 
 								status = ranger.RelayControl.SetLatch(cbRelayControlLatch.Checked);
-								if (status != CommandStatus.Success)
+								if (status != CommandStatus.Succeeded)
 								{
 									continue;
 								}
@@ -375,7 +375,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Clearing Relay Control Triggers");
 
 							status = ranger.RelayControl.ClearTriggers();
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -385,7 +385,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Relay Control Triggers");	
 
 							status = ranger.RelayControl.ImportTriggers(triggerList_GenerateCSV());
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -399,7 +399,7 @@ namespace rucksack
 						// Triggers are read back before enabling, so the form is filled from what
 						// the device actually holds.
 						status = ranger.RelayControl.Refresh();
-						if (status != CommandStatus.Success)
+						if (status != CommandStatus.Succeeded)
 						{
 							continue;
 						}
@@ -411,7 +411,7 @@ namespace rucksack
 							Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Relay Control Enabled");
 
 							status = ranger.RelayControl.SetEnabled(true);
-							if (status != CommandStatus.Success)
+							if (status != CommandStatus.Succeeded)
 							{
 								continue;
 							}
@@ -422,7 +422,7 @@ namespace rucksack
 						Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Relay Control Settings");
 
 						status = ranger.RelayControl.Refresh();
-						if (status != CommandStatus.Success)
+						if (status != CommandStatus.Succeeded)
 						{
 							continue;
 						}
@@ -904,9 +904,9 @@ namespace rucksack
 							// For ">" the energize threshold must be at least the de-energize
 							// threshold, for example 10 and 5. For "<" it must be at most, for
 							// example 5 and 10. "=" accepts any pair.
-							if (RelayControl.Trigger.TRIGGER_COMPARATOR.EQUAL == trigger.Comparator ||
-								(trigger.Comparator == RelayControl.Trigger.TRIGGER_COMPARATOR.GREATER && trigger.Threshold_energize >= trigger.Threshold_deenergize) ||
-								(RelayControl.Trigger.TRIGGER_COMPARATOR.LESS == trigger.Comparator && trigger.Threshold_energize <= trigger.Threshold_deenergize))
+							if (RelayControl.Trigger.TRIGGER_COMPARATOR.EQUAL_TO == trigger.Comparator ||
+								(trigger.Comparator == RelayControl.Trigger.TRIGGER_COMPARATOR.GREATER_THAN && trigger.Threshold_energize >= trigger.Threshold_deenergize) ||
+								(RelayControl.Trigger.TRIGGER_COMPARATOR.LESS_THAN == trigger.Comparator && trigger.Threshold_energize <= trigger.Threshold_deenergize))
 							{
 								trigger.TagPath = ranger.RelayControl.TriggerStringToTagPath(triggersList[COL_SOURCE, row].Value.ToString());
 
@@ -956,12 +956,12 @@ namespace rucksack
 						localErrorString += "\n  -Invalid De-energize Threshold";
 					}
 
-					if (ranger.RelayControl.TriggerComparatorToString(RelayControl.Trigger.TRIGGER_COMPARATOR.GREATER) == triggersList[COL_COMPARATOR, i].Value.ToString() && threshold_energize < threshold_deenergize)
+					if (ranger.RelayControl.TriggerComparatorToString(RelayControl.Trigger.TRIGGER_COMPARATOR.GREATER_THAN) == triggersList[COL_COMPARATOR, i].Value.ToString() && threshold_energize < threshold_deenergize)
 					{
 						localErrors++;
 						localErrorString += "\n  -Energize Threshold must be >= De-energize Threshold";
 					}
-					else if (ranger.RelayControl.TriggerComparatorToString(RelayControl.Trigger.TRIGGER_COMPARATOR.LESS) == triggersList[COL_COMPARATOR, i].Value.ToString() && threshold_energize > threshold_deenergize)
+					else if (ranger.RelayControl.TriggerComparatorToString(RelayControl.Trigger.TRIGGER_COMPARATOR.LESS_THAN) == triggersList[COL_COMPARATOR, i].Value.ToString() && threshold_energize > threshold_deenergize)
 					{
 						localErrors++;
 						localErrorString += "\n  -Energize Threshold must be <= De-energize Threshold";
@@ -1086,7 +1086,7 @@ namespace rucksack
 
 				switch(ranger.RelayControl.Condition)
 				{
-					case RelayControl.TRIGGERS_CONDITION.ALL:
+					case RelayControl.TRIGGERS_CONDITION.ALL_TRIGGERS_ACTIVE:
 						cbTriggerCondition.Text = "ALL";
 						break;
 					default:
@@ -1266,9 +1266,9 @@ namespace rucksack
 			DataGridViewComboBoxColumn cboxColumn = (DataGridViewComboBoxColumn)triggersList.Columns[COL_SOURCE];
 			List<string> sourcesList = new List<string>(new string[] { "None" });
 
-			// A MODBUS_RTU device offers only "None". The DIN entries depend on whether flow
+			// A Pressure device offers only "None". The DIN entries depend on whether flow
 			// measurement is checked for each input on the parent.
-			if(Ranger.Variant.MODBUS_RTU != variant)
+			if(Ranger.Variant.Pressure != variant)
 			{
 				if (parent.cbDIN1FlowMeasurement.Checked)
 				{
@@ -1288,7 +1288,7 @@ namespace rucksack
 				}
 				sourcesList.AddRange(new string[] { "AIN1" });
 
-				if(Ranger.Variant.HART == variant || Ranger.Variant.STANDARD == variant)
+				if(Ranger.Variant.HART == variant || Ranger.Variant.Standard == variant)
 				{
 					if (parent.cbDIN3FlowMeasurement.Checked)
 					{
@@ -1301,7 +1301,7 @@ namespace rucksack
 					sourcesList.AddRange(new string[] { "AIN2", "AIN3" });
 				}
 
-				if (Ranger.Variant.MODBUS == variant || Ranger.Variant.RS485 == variant)
+				if (Ranger.Variant.Modbus == variant || Ranger.Variant.DIN == variant)
 				{
 					foreach (Modbus.MapEntry e in ranger.Modbus.MapEntries)
 					{
@@ -1566,13 +1566,13 @@ namespace rucksack
 						switch (param[1])
 						{
 							case ">":
-								comparator = RelayControl.Trigger.TRIGGER_COMPARATOR.GREATER;
+								comparator = RelayControl.Trigger.TRIGGER_COMPARATOR.GREATER_THAN;
 								break;
 							case "<":
-								comparator = RelayControl.Trigger.TRIGGER_COMPARATOR.LESS;
+								comparator = RelayControl.Trigger.TRIGGER_COMPARATOR.LESS_THAN;
 								break;
 							case "=":
-								comparator = RelayControl.Trigger.TRIGGER_COMPARATOR.EQUAL;
+								comparator = RelayControl.Trigger.TRIGGER_COMPARATOR.EQUAL_TO;
 								break;
 							default:
 								continue;

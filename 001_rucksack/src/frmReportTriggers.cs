@@ -503,7 +503,7 @@ namespace rucksack
                                 {
                                     // For "=" the threshold is reduced to 0 or 1: zero stays 0 and
                                     // any other value, for example 2.5 or -1, becomes 1.
-                                    if (comparator == SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.EQ)
+                                    if (comparator == SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.EQUAL_TO)
                                     {
                                         threshold = (double)Convert.ToInt32(Convert.ToBoolean(threshold));
                                     }
@@ -617,7 +617,7 @@ namespace rucksack
 
                 switch(ranger.ReportTriggers.Mode)
                 {
-                    case SFCore.ReportTriggers.TRIGGERS_MODE.WHILE_TRIGGERED:
+                    case SFCore.ReportTriggers.TRIGGERS_MODE.UNTIL_CLEARED:
                     default:
                         cbTriggerMode.Text = "while Fast Reporting is triggered.";
                         break;
@@ -633,11 +633,11 @@ namespace rucksack
 
                 switch(ranger.ReportTriggers.Condition)
                 {
-                    case SFCore.ReportTriggers.TRIGGERS_CONDITION.ANY:
+                    case SFCore.ReportTriggers.TRIGGERS_CONDITION.ANY_TRIGGERS_ACTIVE:
                     default:
                         cbTriggerCondition.Text = "ANY";
                         break;
-                    case SFCore.ReportTriggers.TRIGGERS_CONDITION.ALL:
+                    case SFCore.ReportTriggers.TRIGGERS_CONDITION.ALL_TRIGGERS_ACTIVE:
                         cbTriggerCondition.Text = "ALL";
                         break;
                 }
@@ -773,7 +773,7 @@ namespace rucksack
             DataGridViewComboBoxColumn sourceColumn = (DataGridViewComboBoxColumn)triggerList.Columns[COL_SOURCE];
             List<string> sources = new List<string>(new string[] { "None" });
 
-            if(SFCore.Ranger.Variant.SENSORS_4 == variant)
+            if(SFCore.Ranger.Variant.Pressure == variant)
             {
                 sources.AddRange(new string[] { "PRESS1", "PRESS1 Minimum", "PRESS1 Maximum", "PRESS1 Average" });
             }
@@ -802,7 +802,7 @@ namespace rucksack
                 // The third digital input and the second and third analog inputs are offered only
                 // for these two variants.
                 if(SFCore.Ranger.Variant.HART == variant
-                   || SFCore.Ranger.Variant.RANGER_1_3V_LOG == variant)
+                   || SFCore.Ranger.Variant.Standard == variant)
                 {
                     if(parent.cbDIN3FlowMeasurement.Checked)
                     {
@@ -816,8 +816,8 @@ namespace rucksack
                     sources.Add("AIN3");
                 }
 
-                if(SFCore.Ranger.Variant.SENSORS == variant
-                   || SFCore.Ranger.Variant.MODBUS == variant)
+                if(SFCore.Ranger.Variant.DIN == variant
+                   || SFCore.Ranger.Variant.Modbus == variant)
                 {
                     // Each Modbus map entry adds one source named "Slave<id>/<name>".
                     foreach(SFCore.Modbus.MapEntry modbusEntry in ranger.Modbus.MapEntries)
@@ -1134,11 +1134,11 @@ namespace rucksack
                         SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR comparator;
                         switch(values[1])
                         {
-                            case ">": comparator = SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.GT;
+                            case ">": comparator = SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.GREATER_THAN;
                                 break;
-                            case "<": comparator = SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.LT;
+                            case "<": comparator = SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.LESS_THAN;
                                 break;
-                            case "=": comparator = SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.EQ;
+                            case "=": comparator = SFCore.ReportTriggers.Trigger.TRIGGER_COMPARATOR.EQUAL_TO;
                                 break;
                             // Inside the switch, continue moves on to the next node, so this node
                             // uses no row.
@@ -1208,7 +1208,7 @@ namespace rucksack
         /// </summary>
         private void cbTriggerMode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!parent.getOfflineMode() && (ranger.ReportTriggers.Mode == SFCore.ReportTriggers.TRIGGERS_MODE.WHILE_TRIGGERED && cbTriggerMode.Text != "while Fast Reporting is triggered." ||
+            if (!parent.getOfflineMode() && (ranger.ReportTriggers.Mode == SFCore.ReportTriggers.TRIGGERS_MODE.UNTIL_CLEARED && cbTriggerMode.Text != "while Fast Reporting is triggered." ||
                 ranger.ReportTriggers.Mode == SFCore.ReportTriggers.TRIGGERS_MODE.DURATION && cbTriggerMode.Text != "for Fast Reporting Duration."))
             {
                 cbTriggerMode.BackColor = Color.Yellow;
@@ -1332,7 +1332,7 @@ namespace rucksack
         }
 
         /// <summary>
-        /// Keeps the on-time box consistent with the always-on checkbox. Offline, the SENSORS_4
+        /// Keeps the on-time box consistent with the always-on checkbox. Offline, the Pressure
         /// variant is treated as hardware that cannot take an on-time value.
         /// </summary>
         public void cbTriggerSensorAlwaysOn_CheckedChanged(object sender, EventArgs e)
@@ -1340,7 +1340,7 @@ namespace rucksack
             // 3V boards have HW REV that forces SensorAlwaysOn.  These boards do not support the sensox on time field.
             // Disable the sensor on time boxes in this mode.
             // Should have already been handled in either fill function but handle in case it was changed since then.
-            bool has3vHW = ((!parent.getOfflineMode() && ranger.HWConfigIs3V) || (parent.getOfflineMode() && parent.getOfflineVariant() == Ranger.Variant.SENSORS_4));
+            bool has3vHW = ((!parent.getOfflineMode() && ranger.HWConfigIs3V) || (parent.getOfflineMode() && parent.getOfflineVariant() == Ranger.Variant.Pressure));
 
             if (cbTriggerSensorAlwaysOn.Checked)
             {
@@ -1451,7 +1451,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew(() =>
             {
-                CommandStatus ret = CommandStatus.OK;
+                CommandStatus ret = CommandStatus.Succeeded;
                 // Inside this do-while, continue jumps to the loop test. A failed step therefore
                 // skips the remaining steps and the form refill, and the loop repeats the whole
                 // sequence for as long as busyWait.Done returns false for the last status.
@@ -1470,7 +1470,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Disabled");
                             ret = ranger.ReportTriggers.SetEnabled(false);
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -1478,7 +1478,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Mode to Factory Default");
                             ret = ranger.ReportTriggers.SetModeFactoryDefault();
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (cbTriggerMode.BackColor == Color.Yellow)
@@ -1486,7 +1486,7 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Mode");
                             string mode = (string)Invoke(new ComboBoxDelegate(getComboBoxText), cbTriggerMode);
                             ret = ranger.ReportTriggers.SetMode(mode);
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -1494,7 +1494,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Duration to Factory Default");
                             ret = ranger.ReportTriggers.SetDurationFactoryDefault();
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if(tbTriggerDuration.BackColor == Color.Yellow)
@@ -1505,7 +1505,7 @@ namespace rucksack
                             // the parse here succeeds for yellow input.
                             Ranger.TryParseTimeSpan((string)Invoke(new TextBoxDelegate(getTextBoxText), tbTriggerDuration), out duration_sec);
                             ret = ranger.ReportTriggers.SetDuration(duration_sec);
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -1513,7 +1513,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Condition to Factory Default");
                             ret = ranger.ReportTriggers.SetConditionFactoryDefault();
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if(cbTriggerCondition.BackColor == Color.Yellow)
@@ -1521,7 +1521,7 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Condition");
                             string condition = (string)Invoke(new ComboBoxDelegate(getComboBoxText), cbTriggerCondition);
                             ret = ranger.ReportTriggers.SetCondition(condition);
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -1529,7 +1529,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Report Interval to Factory Default");
                             ret = ranger.ReportTriggers.SetReportIntervalFactoryDefault();
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (tbTriggerReportInterval.BackColor == Color.Yellow)
@@ -1538,7 +1538,7 @@ namespace rucksack
                             uint reportInterval_sec;
                             Ranger.TryParseTimeSpan((string)Invoke(new TextBoxDelegate(getTextBoxText), tbTriggerReportInterval), out reportInterval_sec);
                             ret = ranger.ReportTriggers.SetReportInterval(reportInterval_sec);
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -1546,7 +1546,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Sensor On Time to Factory Default");
                             ret = ranger.ReportTriggers.SetSensorOnTimeFactoryDefault();
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (tbTriggerSensorOnTime.BackColor == Color.Yellow || cbTriggerSensorAlwaysOn.BackColor == Color.Yellow)
@@ -1564,7 +1564,7 @@ namespace rucksack
                                 // is sent as 90.
                                 ret = ranger.ReportTriggers.SetSensorOnTime((int)(sensorOnTime_s * 1000));
                             }
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
 
@@ -1572,7 +1572,7 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Clearing Fast Reporting Triggers");
                             ret = ranger.ReportTriggers.ClearTriggers();
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                         }
                         else if (triggerList_HasChanged())
@@ -1581,7 +1581,7 @@ namespace rucksack
                             // The grid is sent as one table. Only complete rows are included, and
                             // sending it replaces the device's trigger list.
                             ret = ranger.ReportTriggers.ImportTriggers(triggerList_GenerateCSV());
-                            if (ret != CommandStatus.OK)
+                            if (ret != CommandStatus.Succeeded)
                                 continue;
                             // A fixed 500 ms pause separates the trigger import from the read-back
                             // below.
@@ -1592,7 +1592,7 @@ namespace rucksack
                         // what the device actually holds.
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Fast Reporting Triggers");
                         ret = ranger.ReportTriggers.Refresh();
-                        if (ret != CommandStatus.OK)
+                        if (ret != CommandStatus.Succeeded)
                             continue;
 
                         if(!setDefaults && rbTriggersEnable.BackColor == Color.Yellow && (bool)Invoke(new RadioButtonDelegate(getRadioButtonState), rbTriggersEnable))
@@ -1600,14 +1600,14 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Enabled");
                             ret = ranger.ReportTriggers.SetEnabled(true);
                         }
-                        if (ret != CommandStatus.OK)
+                        if (ret != CommandStatus.Succeeded)
                             continue;
                     }
                     else
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading Fast Reporting Settings");
                         ret = ranger.ReportTriggers.Refresh();
-                        if (ret != CommandStatus.OK)
+                        if (ret != CommandStatus.Succeeded)
                             continue;
                     }
                     // The form is refilled from the device after every successful pass, which

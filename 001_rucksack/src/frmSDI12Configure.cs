@@ -223,7 +223,7 @@ namespace rucksack
         }
         else
         {
-          return CommandStatus.Failed;
+          return CommandStatus.NotConnected;
         }
       });
     }
@@ -284,7 +284,7 @@ namespace rucksack
             status = this.ranger.SDI12.DetectSensor(addr);
           } while (!(bool)this.Invoke(new TaskDoneDelegate(busyWait.Done), status));
 
-          if (CommandStatus.Success == status)
+          if (CommandStatus.Succeeded == status)
           {
             this.Invoke(new LabelColorStringDelegate(updateStatus), lblAcknowledgeActiveStatus, Color.Green, "Sensor Address " + addr.ToString() + " Active");
           }
@@ -295,7 +295,7 @@ namespace rucksack
         }
         else
         {
-          status = CommandStatus.Failed;
+          status = CommandStatus.NotConnected;
         }
         return status;
       });
@@ -388,12 +388,12 @@ namespace rucksack
             // both addresses.
             status = ranger.WakeAndResetConsole();
 
-            if (CommandStatus.Success == status)
+            if (CommandStatus.Succeeded == status)
             {
               this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Checking for SDI12 Sensor Address " + fromAddress.ToString());
               status = ranger.SDI12.DetectSensor(fromAddress);
 
-              if (CommandStatus.Success == status)
+              if (CommandStatus.Succeeded == status)
               {
                 this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Checking for SDI12 Sensor Address " + toAddress.ToString());
                 status = ranger.SDI12.DetectSensor(toAddress);
@@ -401,20 +401,20 @@ namespace rucksack
                 // A sensor already answering at the 'to' address needs the user's consent. The
                 // dialog is owned by this form, so it has to be shown on the UI thread through
                 // Invoke.
-                if (CommandStatus.Success == status && !(bool)this.Invoke(new CharDelegateWithResponse(this.ShowDuplicateAddrWarning), toAddress))
+                if (CommandStatus.Succeeded == status && !(bool)this.Invoke(new CharDelegateWithResponse(this.ShowDuplicateAddrWarning), toAddress))
                 {
-                  status = CommandStatus.Cancel;
+                  status = CommandStatus.Cancelled;
                   this.Invoke(new LabelColorStringDelegate(updateStatus), lblChangeAddressStatus, SystemColors.WindowText, "Change Address Cancelled");
                 }
 
                 // A failed check of the 'to' address means no sensor answers there, so every
-                // status except Cancel goes on to the change.
-                if (CommandStatus.Cancel != status)
+                // status except Cancelled goes on to the change.
+                if (CommandStatus.Cancelled != status)
                 {
                   this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Changing SDI12 Sensor Address from " + fromAddress.ToString() + " to " + toAddress.ToString());
                   status = ranger.SDI12.ChangeAddress(fromAddress, toAddress);
 
-                  if (CommandStatus.Success == status)
+                  if (CommandStatus.Succeeded == status)
                   {
                     errorMessage = "Change Address Failed";
                   }
@@ -430,7 +430,7 @@ namespace rucksack
 
           } while (!(bool)this.Invoke(new TaskDoneDelegate(busyWait.Done), status));
 
-          if (CommandStatus.Success == status)
+          if (CommandStatus.Succeeded == status)
           {
             this.Invoke(new LabelColorStringDelegate(updateStatus), lblChangeAddressStatus, Color.Green, "Change Address Succeeded");
           }
@@ -438,7 +438,7 @@ namespace rucksack
           {
             // A cancel has already shown "Change Address Cancelled" and must not be overwritten
             // with an error.
-            if (CommandStatus.Cancel != status)
+            if (CommandStatus.Cancelled != status)
             {
               this.Invoke(new LabelColorStringDelegate(updateStatus), lblChangeAddressStatus, Color.Red, errorMessage);
             }
@@ -446,7 +446,7 @@ namespace rucksack
         }
         else
         {
-          status = CommandStatus.Failed;
+          status = CommandStatus.NotConnected;
         }
         return status;
       });
@@ -564,7 +564,7 @@ namespace rucksack
             status = this.ranger.SDI12.Query();
           } while (!(bool)this.Invoke(new TaskDoneDelegate(busyWait.Done), status));
 
-          if (CommandStatus.Success == status)
+          if (CommandStatus.Succeeded == status)
           {
             this.Invoke(new LabelColorStringDelegate(updateStatus), lblAddressQueryStatus, Color.Green, "Sensor Found at Address " + this.ranger.SDI12.AddressQueried.ToString());
           }
@@ -575,7 +575,7 @@ namespace rucksack
         }
         else
         {
-          status = CommandStatus.Failed;
+          status = CommandStatus.NotConnected;
         }
         return status;
       });
@@ -620,7 +620,7 @@ namespace rucksack
     {
       return Task.Factory.StartNew(() =>
       {
-        CommandStatus status = CommandStatus.Success;
+        CommandStatus status = CommandStatus.Succeeded;
         if (this.ranger.IsConnected)
         {
           do
@@ -629,7 +629,7 @@ namespace rucksack
             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Detecting Ranger");
             status = ranger.WakeAndResetConsole();
 
-            if (CommandStatus.Success == status)
+            if (CommandStatus.Succeeded == status)
             {
               this.Invoke(new StringDelegate(busyWait.DisplayMessage), "SDI12 Reading Sensor: " + address.ToString() + ", M" + measureRequestIndex.ToString() + "!");
               status = this.ranger.SDI12.ReadSensor(address, measureRequestIndex);
@@ -638,7 +638,7 @@ namespace rucksack
         }
         else
         {
-          status = CommandStatus.Failed;
+          status = CommandStatus.NotConnected;
         }
         return status;
       });
@@ -653,12 +653,12 @@ namespace rucksack
     private void handleReadResponse(string response)
     {
       // A failure reply has its reason after a colon. For example, "Failed SDI12 Read: timeout"
-      // shows "FAIL: timeout". busyWait is then told the read ended with Error.
+      // shows "FAIL: timeout". busyWait is then told the read ended with Exception.
       if (response.StartsWith("Failed SDI12 Read"))
       {
         String[] messages = response.Split(new Char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
         updateStatus(this.lblReadSensorStatus, Color.Red, "FAIL: " + messages[1].Trim());
-        this.Invoke(new TaskDoneDelegate(busyWait.Done), CommandStatus.Error);
+        this.Invoke(new TaskDoneDelegate(busyWait.Done), CommandStatus.Exception);
         return;
       }
 
@@ -845,7 +845,7 @@ namespace rucksack
           this.Invoke(new VoidDelegate(FillTransparentMode));
           this.Invoke(new VoidDelegate(this.parent.FillSensorPower));
 
-          if (CommandStatus.Success != status)
+          if (CommandStatus.Succeeded != status)
           {
             String errorMessage = (enable ? "Enabling" : "Disabling") + " Transparent Mode Failed";
             this.Invoke(new LabelColorStringDelegate(updateStatus), lblTransparentModeStatus, Color.Red, errorMessage);
@@ -854,7 +854,7 @@ namespace rucksack
         }
         else
         {
-          return CommandStatus.Failed;
+          return CommandStatus.NotConnected;
         }
       });
     }
@@ -1036,7 +1036,7 @@ namespace rucksack
         }
         else
         {
-          status = CommandStatus.Failed;
+          status = CommandStatus.NotConnected;
         }
         return status;
       });

@@ -162,7 +162,7 @@ namespace rucksack
                 ranger.WakeAndResetConsole();
 
                 CommandStatus status = ranger.SDI12.RefreshMap();
-                if (status == CommandStatus.OK)
+                if (status == CommandStatus.Succeeded)
                 {
                     status = ranger.SDI12.ReportShow();
                 }
@@ -213,7 +213,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew(() =>
             {
-                CommandStatus status = CommandStatus.OK;
+                CommandStatus status = CommandStatus.Succeeded;
 
                 // Each pass starts again from waking the console. busyWait.Done runs on the UI
                 // thread and decides from the final status whether to try again.
@@ -226,7 +226,7 @@ namespace rucksack
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading SDI12 Map");
                     status = ranger.SDI12.RefreshMap();
-                    if (status == CommandStatus.OK)
+                    if (status == CommandStatus.Succeeded)
                     {
                         Invoke(new SD12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
 
@@ -237,7 +237,7 @@ namespace rucksack
                         // signal and wait out the full timeout.
                         waitReportFinished.Reset();
                         status = ranger.Sensor.StartReport();
-                        if (status == CommandStatus.OK)
+                        if (status == CommandStatus.Succeeded)
                         {
                             // Both the main window's metrics and the Value cells show "Updating"
                             // until the report finishes.
@@ -328,13 +328,13 @@ namespace rucksack
                         {
                             row.Cells[COL_VALUE].Value = metric.value;
 
-                            // The colour depends on REQUEST_STATUS ordering: NO_ERROR is normal,
-                            // GENERAL_ERROR and above are red, and anything between is yellow.
-                            if (metric.status == SDI12.REQUEST_STATUS.REQUEST_NO_ERROR)
+                            // The colour depends on REQUEST_STATUS ordering: SUCCESS is normal,
+                            // TIMEOUT and above are red, and anything between is yellow.
+                            if (metric.status == SDI12.REQUEST_STATUS.SUCCESS)
                             {
                                 row.Cells[COL_VALUE].Style = current_value_style;
                             }
-                            else if (metric.status >= SDI12.REQUEST_STATUS.GENERAL_ERROR)
+                            else if (metric.status >= SDI12.REQUEST_STATUS.TIMEOUT)
                             {
                                 row.Cells[COL_VALUE].Style = error_style;
                             }
@@ -366,11 +366,11 @@ namespace rucksack
                     if (metric.name == mapEntryList[row.Index].Name)
                     {
                         row.Cells[COL_VALUE].Value = metric.value;
-                        if (metric.status == SDI12.REQUEST_STATUS.REQUEST_NO_ERROR)
+                        if (metric.status == SDI12.REQUEST_STATUS.SUCCESS)
                         {
                             row.Cells[COL_VALUE].Style = current_value_style;
                         }
-                        else if (metric.status >= SDI12.REQUEST_STATUS.GENERAL_ERROR)
+                        else if (metric.status >= SDI12.REQUEST_STATUS.TIMEOUT)
                         {
                             row.Cells[COL_VALUE].Style = error_style;
                         }
@@ -1601,7 +1601,7 @@ namespace rucksack
         {
             return Task.Factory.StartNew(() =>
             {
-                CommandStatus status = CommandStatus.OK;
+                CommandStatus status = CommandStatus.Succeeded;
 
                 // A continue inside this do-while jumps to the while test, not past it. So a
                 // failed clear or import still reaches busyWait.Done with the failing status. Done
@@ -1629,7 +1629,7 @@ namespace rucksack
                         // Nothing is read back after a failed clear or import. After a successful
                         // one, the task pauses 500 ms so the device has finished with the new map
                         // before it is read back.
-                        if (status != CommandStatus.OK)
+                        if (status != CommandStatus.Succeeded)
                         {
                             continue;
                         }
@@ -1640,12 +1640,12 @@ namespace rucksack
 
                     Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading SDI12 Map");
                     status = ranger.SDI12.RefreshMap();
-                    if (status == CommandStatus.OK)
+                    if (status == CommandStatus.Succeeded)
                     {
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reading SDI12 Metrics");
                         status = ranger.SDI12.ReportShow();
 
-                        if (status == CommandStatus.OK)
+                        if (status == CommandStatus.Succeeded)
                         {
                             Invoke(new SD12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
                         }

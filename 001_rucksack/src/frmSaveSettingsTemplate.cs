@@ -85,7 +85,7 @@ namespace rucksack
 
                 // The connection is checked again because the refresh may have lost it. On a lost
                 // connection or a failed refresh, the form closes without building a tree.
-                if ((ranger.IsConnected == true) && (t.Result == SFCore.CommandStatus.SUCCESS))
+                if ((ranger.IsConnected == true) && (t.Result == SFCore.CommandStatus.Succeeded))
                 {
                     settingsTree.Nodes.Clear();
 
@@ -222,9 +222,9 @@ namespace rucksack
                         TreeNode pressureNode = settingsTree.Nodes.Add("Pressure", "Pressure");
                         pressureNode.Checked = true;
                         pressureNode.Nodes.Add("PressureScaleUnits", XMLSettings.Pressure["PressureScaleUnits"].Text + ranger.Sensor.AIN[0].PressureUnitsString).Checked = true;
-                        if (ranger.Sensor.AIN[0].PressureUnits == Sensor.PRESSURE_UNITS.PSI)
+                        if (ranger.Sensor.AIN[0].PressureUnits == Sensor.PRESSURE_UNITS.Custom)
                         {
-                            // Scale low, high and units are listed only for PSI. "G9" keeps up to
+                            // Scale low, high and units are listed only for Custom units. "G9" keeps up to
                             // nine significant digits, so 14.6959 stays 14.6959.
                             pressureNode.Nodes.Add("ScaleLowValue", XMLSettings.Pressure["ScaleLowValue"].Text + ranger.Sensor.AIN[0].ScaleLow.ToString("G9")).Checked = true;
                             pressureNode.Nodes.Add("ScaleHighValue", XMLSettings.Pressure["ScaleHighValue"].Text + ranger.Sensor.AIN[0].ScaleHigh.ToString("G9")).Checked = true;
@@ -254,7 +254,7 @@ namespace rucksack
                         // The analog mode entry appears only when the firmware supports AIN ranges
                         // and the input is in analog mode.
                         if ((ranger.Sensor.SupportsAINRange == true)
-                            && (ranger.Sensor.AIN[0].Mode == Sensor.AIN_MODE.ANALOG))
+                            && (ranger.Sensor.AIN[0].Mode == Sensor.AIN_MODE.VOLTAGE_MODE))
                         {
                             ioNode.Nodes.Add("AIN1AnalogMode", XMLSettings.IO["AIN1AnalogMode"].Text + ranger.Sensor.AIN[0].ModeString).Checked = true;
                         }
@@ -285,7 +285,7 @@ namespace rucksack
                             TreeNode a2Node = settingsTree.Nodes.Add("A2", "A2");
                             a2Node.Checked = true;
                             if ((ranger.Sensor.SupportsAINRange == true)
-                                && (ranger.Sensor.AIN[1].Mode == Sensor.AIN_MODE.ANALOG))
+                                && (ranger.Sensor.AIN[1].Mode == Sensor.AIN_MODE.VOLTAGE_MODE))
                             {
                                 a2Node.Nodes.Add("AIN2AnalogMode", XMLSettings.A2["AIN2AnalogMode"].Text + ranger.Sensor.AIN[1].ModeString).Checked = true;
                             }
@@ -295,7 +295,7 @@ namespace rucksack
                             a2Node.Nodes.Add("AIN2LowAlarmThreshold", XMLSettings.A2["AIN2LowAlarmThreshold"].Text + ranger.Sensor.AIN[1].AlarmLowThreshold.ToString("0.###")).Checked = true;
                             a2Node.Nodes.Add("AIN2HighAlarmThreshold", XMLSettings.A2["AIN2HighAlarmThreshold"].Text + ranger.Sensor.AIN[1].AlarmHighThreshold.ToString("0.###")).Checked = true;
                             if ((ranger.Sensor.SupportsAINRange == true)
-                                && (ranger.Sensor.AIN[2].Mode == Sensor.AIN_MODE.ANALOG))
+                                && (ranger.Sensor.AIN[2].Mode == Sensor.AIN_MODE.VOLTAGE_MODE))
                             {
                                 a2Node.Nodes.Add("AIN3AnalogMode", XMLSettings.A2["AIN3AnalogMode"].Text + ranger.Sensor.AIN[2].ModeString).Checked = true;
                             }
@@ -586,10 +586,10 @@ namespace rucksack
                 TreeNode gpsNode = settingsTree.Nodes.Add("GPS", "GPS");
                 parent.saveGPSSettingsOffline(gpsNode);
 
-                // The offline variant chooses the sections. STD3V gets Pressure in place of I/O
+                // The offline variant chooses the sections. Pressure gets Pressure in place of I/O
                 // and all the card sections. Each section's children and check states come from
                 // the main form's save methods.
-                if (parent.getOfflineVariant() == SFCore.Ranger.Variant.STD3V) // this is a pressure-only ranger
+                if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Pressure) // this is a pressure-only ranger
                 {
                     TreeNode pressureNode = settingsTree.Nodes.Add("Pressure", "Pressure");
                     parent.savePressureSettingsOffline(pressureNode);
@@ -599,27 +599,27 @@ namespace rucksack
                     TreeNode ioNode = settingsTree.Nodes.Add("IO", "I/O");
                     parent.saveIOSettingsOffline(ioNode);
 
-                    // A2 is offered for STD and STDDINMOUNT, and Modbus for STDMODBUS and
-                    // STDDINMOUNT, so a DIN-mount profile gets both.
-                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.STD || parent.getOfflineVariant() == SFCore.Ranger.Variant.STDDINMOUNT)
+                    // A2 is offered for Standard and DIN, and Modbus for Modbus and
+                    // DIN, so a DIN-mount profile gets both.
+                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Standard || parent.getOfflineVariant() == SFCore.Ranger.Variant.DIN)
                     {
                         TreeNode a2Node = settingsTree.Nodes.Add("A2", "A2");
                         parent.saveA2SettingsOffline(a2Node);
                     }
 
-                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.STDHART)
+                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.HART)
                     {
                         TreeNode hartNode = settingsTree.Nodes.Add("HART", "HART");
                         parent.saveHARTSettingsOffline(hartNode);
                     }
 
-                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.STDMODBUS || parent.getOfflineVariant() == SFCore.Ranger.Variant.STDDINMOUNT)
+                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Modbus || parent.getOfflineVariant() == SFCore.Ranger.Variant.DIN)
                     {
                         TreeNode modbusNode = settingsTree.Nodes.Add("Modbus", "Modbus");
                         parent.saveModbusSettingsOffline(modbusNode);
                     }
 
-                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.STDSDI12)
+                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.SDI12)
                     {
                         TreeNode sdi12Node = settingsTree.Nodes.Add("SDI12", "SDI12");
                         parent.saveSDI12SettingsOffline(sdi12Node);
@@ -628,7 +628,7 @@ namespace rucksack
                     TreeNode flowNode = settingsTree.Nodes.Add("Flow", "Flow");
                     parent.saveFlowSettingsOffline(flowNode);
 
-                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.STD)
+                    if (parent.getOfflineVariant() == SFCore.Ranger.Variant.Standard)
                     {
                         TreeNode daughtercardSelectionNode = settingsTree.Nodes.Add("Daughtercard", "Daughtercard");  // Daughtercard selection
                         parent.saveDaughtercardSelectionOffline(daughtercardSelectionNode);

@@ -78,7 +78,7 @@ namespace rucksack
 
                 cbLegacyA.Enabled = false;
 
-                if (ranger.FirmwareVersion.HWRevision == Ranger.HWRevision.ONE)
+                if (ranger.FirmwareVersion.HWRevision == Ranger.HWRevision.v1)
                 {
                     rbPCBRev1.Checked = true;
                     cbLegacyA.Checked = ranger.UsesOldMemoryMap;
@@ -321,7 +321,7 @@ namespace rucksack
                 Invoke(new VoidDelegate(DisableUI));
 
                 CommandStatus result;
-                // ERROR_NAK ends the loop without a retry prompt, as does SUCCESS. Any other
+                // NotConnected ends the loop without a retry prompt, as does SUCCESS. Any other
                 // result asks the user to retry.
                 do
                 {
@@ -330,12 +330,12 @@ namespace rucksack
                     result = ranger.WakeAndResetConsole();
                     // A failed wake does not stop the attempt. It falls through to the bootloader
                     // check with only the console skipped.
-                    if (result == CommandStatus.SUCCESS)
+                    if (result == CommandStatus.Succeeded)
                     {
                         // Check if we need to send the serial loader command.
                         Invoke(new StringDelegate(SetProgressMessage), "Powering Down " + Skin.device_name_capitalize);
                         result = ranger.SerialLoader();
-                        if (result != CommandStatus.SUCCESS)
+                        if (result != CommandStatus.Succeeded)
                         {
                             // Start over and wake Ranger console.
                             continue;
@@ -349,16 +349,16 @@ namespace rucksack
                     // Check for console program.
                     Invoke(new StringDelegate(SetProgressMessage), "Detecting " + Skin.device_name_capitalize + " Bootloader");
                     // Only a SUCCESS here leads to the upload. Any other result is reported as not
-                    // found and ends the loop as ERROR_NAK.
+                    // found and ends the loop as NotConnected.
                     result = ranger.MCUBoot.ConsoleEchoControl();
 
-                    if (result == CommandStatus.SUCCESS)
+                    if (result == CommandStatus.Succeeded)
                     {
                         // Our console program is still running. Send the image file to MCU_Boot.
                         Invoke(new StringDelegate(SetProgressMessage), "Updating " + Skin.device_name_capitalize + " Firmware");
                         result = ranger.MCUBoot.ImageUpload(firmwareFileData);
 
-                        if (result == CommandStatus.SUCCESS)
+                        if (result == CommandStatus.Succeeded)
                         {
                             // Must come before MCUBoot.Reset, so a reboot event raised during the
                             // reset is not lost.
@@ -368,7 +368,7 @@ namespace rucksack
                             Invoke(new StringDelegate(SetProgressMessage), "Booting " + Skin.device_name_capitalize + " Firmware");
                             result = ranger.MCUBoot.Reset();
 
-                            if (result == CommandStatus.SUCCESS)
+                            if (result == CommandStatus.Succeeded)
                             {
                                 // Wait for the device to be rebooted.
                                 Invoke(new StringDelegate(SetProgressMessage), "Waiting for " + Skin.device_name_capitalize + " to Boot");
@@ -377,14 +377,14 @@ namespace rucksack
                                 if (waitReboot.WaitOne(10000))
                                 {
                                     // All successful!
-                                    result = CommandStatus.SUCCESS;
+                                    result = CommandStatus.Succeeded;
                                 }
                                 else
                                 {
                                     Invoke(new VoidDelegate(PromptNotFound));
-                                    // ERROR_NAK marks the attempt as failed, so the loop ends and
+                                    // NotConnected marks the attempt as failed, so the loop ends and
                                     // the failure prompt below is shown.
-                                    result = CommandStatus.ERROR_NAK;
+                                    result = CommandStatus.NotConnected;
                                 }
 
                                 // Account for RangerTK bug where device console gets stuck in access lockout
@@ -404,15 +404,15 @@ namespace rucksack
                     {
                         // Device not found.
                         Invoke(new VoidDelegate(PromptNotFound));
-                        result = CommandStatus.ERROR_NAK;
+                        result = CommandStatus.NotConnected;
                     }
-                } while (result != CommandStatus.ERROR_NAK &&
-                         result != CommandStatus.SUCCESS &&
+                } while (result != CommandStatus.NotConnected &&
+                         result != CommandStatus.Succeeded &&
                          (bool) Invoke(new BoolDelegate(PromptRetry)));
 
-                // Only ERROR_NAK shows the failure prompt. A result the user chose not to retry
+                // Only NotConnected shows the failure prompt. A result the user chose not to retry
                 // returns without it.
-                if (result == CommandStatus.ERROR_NAK)
+                if (result == CommandStatus.NotConnected)
                 {
                     Invoke(new StringDelegate(SetProgressMessage), Skin.device_name_capitalize + " Firmware Update Failed");
                     Invoke(new DecimalDelegate(SetProgressBarValue), (decimal) 0.0);
@@ -698,8 +698,8 @@ namespace rucksack
                     // On revision 1, HART and SDI-12 are unavailable with the legacy "-A" map.
                     // Availability is rechecked only when the version is not synced; otherwise the
                     // constructor's states stay.
-                    rbHARTVariant.Enabled = !cbLegacyA.Checked && !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.HART, out firmware));
-                    rbSDI12Variant.Enabled = !cbLegacyA.Checked && !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.SDI12, out firmware));
+                    rbHARTVariant.Enabled = !cbLegacyA.Checked && !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.HART, out firmware));
+                    rbSDI12Variant.Enabled = !cbLegacyA.Checked && !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.SDI12, out firmware));
                 }
                 // Drops a HART or SDI-12 selection that legacy firmware cannot use.
                 if (cbLegacyA.Checked)
@@ -716,23 +716,23 @@ namespace rucksack
                 {
                     // If findNewestFirmware returns an empty path, SetFirmwareFile clears the form
                     // and Start stays disabled.
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.Standard, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.Standard, out firmware));
                 }
                 else if (rbModbusVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.Modbus, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.Modbus, out firmware));
                 }
                 else if (rbHARTVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.HART, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.HART, out firmware));
                 }
                 else if (rbSDI12Variant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.SDI12, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.SDI12, out firmware));
                 }
                 else if (rbPressureVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.ONE, cbLegacyA.Checked, Ranger.Variant.Pressure, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v1, cbLegacyA.Checked, Ranger.Variant.Pressure, out firmware));
                 }
                 else
                 {
@@ -750,34 +750,34 @@ namespace rucksack
                 // Can not check special/unreleased firmware variants unless the SFCore firmware database is updated first.
                 if (!ranger.FirmwareVersionSynced)
                 {
-                    rbHARTVariant.Enabled = !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.HART, out firmware));
-                    rbSDI12Variant.Enabled = !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.SDI12, out firmware));
-                    rbDINMountVariant.Enabled = !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.DIN, out firmware));
+                    rbHARTVariant.Enabled = !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.HART, out firmware));
+                    rbSDI12Variant.Enabled = !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.SDI12, out firmware));
+                    rbDINMountVariant.Enabled = !string.IsNullOrEmpty(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.DIN, out firmware));
                 }
 
                 if (rbStandardVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.Standard, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.Standard, out firmware));
                 }
                 else if (rbModbusVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.Modbus, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.Modbus, out firmware));
                 }
                 else if (rbHARTVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.HART, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.HART, out firmware));
                 }
                 else if (rbSDI12Variant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.SDI12, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.SDI12, out firmware));
                 }
                 else if (rbPressureVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.Pressure, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.Pressure, out firmware));
                 }
                 else if (rbDINMountVariant.Checked)
                 {
-                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.TWO, false, Ranger.Variant.DIN, out firmware));
+                    btnStartFirmwareUpdate.Enabled = SetFirmwareFile(parent.findNewestFirmware(Ranger.HWRevision.v2, false, Ranger.Variant.DIN, out firmware));
                 }
                 else
                 {
@@ -824,7 +824,7 @@ namespace rucksack
                 {
                     // The out argument replaces the version parsed from the selected file with the
                     // newest one found.
-                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.ONE : Ranger.HWRevision.TWO, cbLegacyA.Checked, Ranger.Variant.Modbus, out version);
+                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.v1 : Ranger.HWRevision.v2, cbLegacyA.Checked, Ranger.Variant.Modbus, out version);
                     if (!string.IsNullOrEmpty(firmwareFilePath))
                     {
                         firmwareDirectory = Path.GetDirectoryName(firmwareFilePath);
@@ -838,7 +838,7 @@ namespace rucksack
                 }
                 else if (filename.Contains("-hart"))
                 {
-                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.ONE : Ranger.HWRevision.TWO, cbLegacyA.Checked, Ranger.Variant.HART, out version);
+                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.v1 : Ranger.HWRevision.v2, cbLegacyA.Checked, Ranger.Variant.HART, out version);
                     if (!string.IsNullOrEmpty(firmwareFilePath))
                     {
                         firmwareDirectory = Path.GetDirectoryName(firmwareFilePath);
@@ -852,7 +852,7 @@ namespace rucksack
                 }
                 else if (filename.Contains("-sdi12"))
                 {
-                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.ONE : Ranger.HWRevision.TWO, cbLegacyA.Checked, Ranger.Variant.SDI12, out version);
+                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.v1 : Ranger.HWRevision.v2, cbLegacyA.Checked, Ranger.Variant.SDI12, out version);
                     if (!string.IsNullOrEmpty(firmwareFilePath))
                     {
                         firmwareDirectory = Path.GetDirectoryName(firmwareFilePath);
@@ -866,7 +866,7 @@ namespace rucksack
                 }
                 else if (filename.Contains("-3v"))
                 {
-                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.ONE : Ranger.HWRevision.TWO, cbLegacyA.Checked, Ranger.Variant.Pressure, out version);
+                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.v1 : Ranger.HWRevision.v2, cbLegacyA.Checked, Ranger.Variant.Pressure, out version);
                     if (!string.IsNullOrEmpty(firmwareFilePath))
                     {
                         firmwareDirectory = Path.GetDirectoryName(firmwareFilePath);
@@ -880,7 +880,7 @@ namespace rucksack
                 }
                 else if (filename.Contains("-din"))
                 {
-                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.ONE : Ranger.HWRevision.TWO, cbLegacyA.Checked, Ranger.Variant.DIN, out version);
+                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.v1 : Ranger.HWRevision.v2, cbLegacyA.Checked, Ranger.Variant.DIN, out version);
                     if (!string.IsNullOrEmpty(firmwareFilePath))
                     {
                         firmwareDirectory = Path.GetDirectoryName(firmwareFilePath);
@@ -894,7 +894,7 @@ namespace rucksack
                 }
                 else
                 {
-                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.ONE : Ranger.HWRevision.TWO, cbLegacyA.Checked, Ranger.Variant.Standard, out version);
+                    firmwareFilePath = parent.findNewestFirmware(rbPCBRev1.Checked ? Ranger.HWRevision.v1 : Ranger.HWRevision.v2, cbLegacyA.Checked, Ranger.Variant.Standard, out version);
                     if (!string.IsNullOrEmpty(firmwareFilePath))
                     {
                         firmwareDirectory = Path.GetDirectoryName(firmwareFilePath);
