@@ -1,0 +1,270 @@
+// Stand-in device (test tool, not product code): the serial shell of the field device as
+// 003_SFCore's ConsoleVT102 expects it. Bytes come in on standard input, commands end in CR, the
+// shell echoes what is typed, replies are lines ending in CR NL, the prompt and errors carry VT102
+// colour codes. socat puts it behind a pseudo-terminal (COMn) or a TCP port. Device.cs holds the
+// state and the command handlers.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace RangerDevice
+{
+    public class Shell
+    {
+        const string Prompt = "\x1B[1;32muart:~$ \x1B[m";
+        const string Red = "\x1B[1;31m", Reset = "\x1B[m";
+
+        readonly Stream output = System.Console.OpenStandardOutput();
+        readonly BlockingCollection<byte[]> input = new BlockingCollection<byte[]>();
+        readonly StringBuilder line = new StringBuilder();
+        readonly object writeLock = new object();
+
+        // command handlers by their words ("node show"); a handler gets the words that follow
+        public readonly Dictionary<string, Action<string[]>> Commands = new Dictionary<string, Action<string[]>>();
+
+        // asked before a command runs (with its key, null when unknown); false stops it
+        public Func<string, bool> Gate;
+
+        // set while the shell reads a hidden answer (password prompts); null means ^D
+        Action<string> hiddenInput;
+        bool escape, lastWasCR, discard;
+
+        public void Run()
+        {
+            var reader = new Thread(() =>
+            {
+                Stream stdin = System.Console.OpenStandardInput();
+                var buffer = new byte[4096];
+                int n;
+                while ((n = stdin.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    var chunk = new byte[n];
+                    Array.Copy(buffer, chunk, n);
+                    input.Add(chunk);
+                }
+                input.CompleteAdding();
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            foreach (byte[] chunk in input.GetConsumingEnumerable())
+            {
+                discard = false;
+                foreach (byte b in chunk)
+                {
+                    if (discard) break;
+                    Receive((char)b);
+                }
+            }
+        }
+
+        void Receive(char c)
+        {
+            bool cr = lastWasCR;
+            lastWasCR = (c == '\r');
+            if (escape)
+            {
+                // skip typed VT102 sequences (arrow keys): ESC [ ... letter
+                escape = !char.IsLetter(c) && c != '~';
+                return;
+            }
+            switch (c)
+            {
+                case '\0':
+                    return;     // keepalive
+                case '\x1B':
+                    escape = true;
+                    return;
+                case '\n':
+                    if (cr) return;
+                    goto case '\r';
+                case '\r':
+                    string text = line.ToString();
+                    line.Clear();
+                    // a serial line takes a little while; the library also needs the reply to come
+                    // after it has started to wait for it
+                    Thread.Sleep(5);
+                    Write("\r\n");
+                    if (hiddenInput != null)
+                    {
+                        Action<string> answer = hiddenInput;
+                        hiddenInput = null;
+                        answer(text);
+                    }
+                    else
+                    {
+                        Execute(text);
+                    }
+                    if (hiddenInput == null)
+                    {
+                        Write(Prompt);
+                    }
+                    return;
+                case '\x03':    // ^C drops the line
+                    line.Clear();
+                    Write("^C\r\n" + Prompt);
+                    return;
+                case '\x04':    // ^D aborts a prompt
+                    if (hiddenInput != null)
+                    {
+                        Action<string> answer = hiddenInput;
+                        hiddenInput = null;
+                        line.Clear();
+                        Write("\r\n");
+                        answer(null);
+                        if (hiddenInput == null)
+                        {
+                            Write(Prompt);
+                        }
+                    }
+                    return;
+                case '\b':
+                case '\x7F':
+                    if (line.Length > 0)
+                    {
+                        line.Length--;
+                        if (hiddenInput == null)
+                        {
+                            Write("\x1B[D\x1B[J");
+                        }
+                    }
+                    return;
+                default:
+                    if (c < ' ') return;
+                    line.Append(c);
+                    if (hiddenInput == null)
+                    {
+                        Write(c.ToString());
+                    }
+                    return;
+            }
+        }
+
+        /// <summary>
+        /// Finds the handler of the longest run of leading words, e.g. "node report interval 60"
+        /// runs "node report interval" with { "60" }.
+        /// </summary>
+        public void Execute(string text)
+        {
+            string[] words = Split(text);
+            if (words.Length == 0)
+            {
+                return;
+            }
+            for (int n = words.Length; n > 0; n--)
+            {
+                string key = string.Join(" ", words, 0, n);
+                if (Commands.TryGetValue(key, out Action<string[]> handler))
+                {
+                    var args = new string[words.Length - n];
+                    Array.Copy(words, n, args, 0, args.Length);
+                    if (Gate == null || Gate(key))
+                    {
+                        handler(args);
+                    }
+                    return;
+                }
+            }
+            if (Gate != null && !Gate(null))
+            {
+                return;
+            }
+            // as the firmware's shell answers a command it lacks; names the first unknown word
+            int known = 0;
+            while (known < words.Length - 1 && IsPrefix(string.Join(" ", words, 0, known + 1)))
+            {
+                known++;
+            }
+            Error(words[known] + ": command not found");
+        }
+
+        bool IsPrefix(string words)
+        {
+            foreach (string key in Commands.Keys)
+            {
+                if (key == words || key.StartsWith(words + " ")) return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Splits at spaces; double quotes keep spaces inside one word.
+        /// </summary>
+        static string[] Split(string text)
+        {
+            var words = new List<string>();
+            var word = new StringBuilder();
+            bool quoted = false, any = false;
+            foreach (char c in text)
+            {
+                if (c == '"')
+                {
+                    quoted = !quoted;
+                    any = true;
+                }
+                else if (c == ' ' && !quoted)
+                {
+                    if (any) words.Add(word.ToString());
+                    word.Clear();
+                    any = false;
+                }
+                else
+                {
+                    word.Append(c);
+                    any = true;
+                }
+            }
+            if (any) words.Add(word.ToString());
+            return words.ToArray();
+        }
+
+        /// <summary>
+        /// Prints the question as a line and hands the next typed line (not echoed) to answer;
+        /// ^D gives null.
+        /// </summary>
+        public void Ask(string question, Action<string> answer)
+        {
+            Print(question);
+            hiddenInput = answer;
+        }
+
+        public void Print(string text)
+        {
+            Write(text + "\r\n");
+        }
+
+        public void Error(string text)
+        {
+            Write(Red + text + Reset + "\r\n");
+        }
+
+        public void ShowPrompt()
+        {
+            Write(Prompt);
+        }
+
+        /// <summary>
+        /// Drops what arrived while the device was not listening (during a reboot).
+        /// </summary>
+        public void DiscardInput()
+        {
+            while (input.TryTake(out _)) { }
+            discard = true;
+            line.Clear();
+            hiddenInput = null;
+        }
+
+        public void Write(string text)
+        {
+            byte[] data = Encoding.UTF8.GetBytes(text);
+            lock (writeLock)
+            {
+                output.Write(data, 0, data.Length);
+                output.Flush();
+            }
+        }
+    }
+}
