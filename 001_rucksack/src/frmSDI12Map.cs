@@ -110,7 +110,7 @@ namespace rucksack
             // import limits match this count.
             for (int i = 0; i < 16; i++)
             {
-                map.Rows.Add(new object[] { false, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty });
+                map.Rows.Add(new object[] { String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty });
                 map.Rows[i].HeaderCell.Value = (i + 1).ToString();
             }
 
