@@ -235,11 +235,12 @@ namespace BralaDor
             if (e.Button == MouseButtons.Left)
             {
                 // NotifyIcon opens its menu on right click only. Calling its non-public
-                // ShowContextMenu through reflection makes a left click open the same menu. If the
-                // running framework has no such member, GetMethod returns null and the Invoke call
-                // throws.
+                // ShowContextMenu through reflection makes a left click open the same menu. Where
+                // the running framework has no such member (Mono), a left click opens nothing and
+                // the menu stays on the right click.
                 MethodInfo mi = typeof(NotifyIcon).GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
-                mi.Invoke(this.notifyIcon, null);
+                if (mi != null)
+                    mi.Invoke(this.notifyIcon, null);
             }
         }
         private void notifyIcon_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -303,6 +304,7 @@ namespace BralaDor
             if (virtualSerialPort2ReaderThread != null)
                 virtualSerialPort2ReaderThread.Abort();
 
+            notifyIcon.Visible = false;
             Application.Exit();
         }
 
@@ -359,6 +361,56 @@ namespace BralaDor
             // go through Invoke.
             CreateVirtualSerialPort1();
             CreateVirtualSerialPort2();
+        }
+
+        private void CreateVirtualSerialPort1()
+        {
+            // The marquee bar and an orange status light show while the port is created. The
+            // fill then shows the port's state, and the reader thread starts forwarding.
+            this.Invoke(new ProgressBarDelegate(ShowProgressBar), new object[] { ProgressBar1, true });
+            this.Invoke(new LEDDelegate(SetLEDColor), new object[] { StatusLED1, System.Drawing.Color.Orange });
+            this.Invoke(new LabelDelegate(SetLabelText), new object[] { ConnectionStatusMessage1, "Creating Virtual Serial Port..." });
+            virtualSerialPort1 = new VSPortAx();
+            virtualSerialPort1.OnOpenClose += new OnOpenCloseEventHandler(virtualSerialPort1_OnOpenClose);
+            virtualSerialPort1.OnBaudRate += new OnBaudRateEventHandler(virtualSerialPort1_OnBaudRate);
+            virtualSerialPort1.OnLineControl += new OnLineControlEventHandler(virtualSerialPort1_OnLineControl);
+            bool created = virtualSerialPort1.CreatePort("COM101");
+            this.Invoke(new VoidDelegate(FillVirtualSerialPort1));
+            if (!created)
+            {
+                this.Invoke(new ProgressBarDelegate(ShowProgressBar), new object[] { ProgressBar1, false });
+                this.Invoke(new LEDDelegate(SetLEDColor), new object[] { StatusLED1, System.Drawing.Color.Red });
+                this.Invoke(new LabelDelegate(SetLabelText), new object[] { ConnectionStatusMessage1, "Virtual Serial Port Creation Failed" });
+                return;
+            }
+            virtualSerialPort1ReaderEnabled = true;
+            virtualSerialPort1ReaderThread = new Thread(new ThreadStart(virtualSerialPort1ReaderThreadFunc));
+            virtualSerialPort1ReaderThread.IsBackground = true;
+            virtualSerialPort1ReaderThread.Start();
+        }
+
+        private void CreateVirtualSerialPort2()
+        {
+            this.Invoke(new ProgressBarDelegate(ShowProgressBar), new object[] { ProgressBar2, true });
+            this.Invoke(new LEDDelegate(SetLEDColor), new object[] { StatusLED2, System.Drawing.Color.Orange });
+            this.Invoke(new LabelDelegate(SetLabelText), new object[] { ConnectionStatusMessage2, "Creating Virtual Serial Port..." });
+            virtualSerialPort2 = new VSPortAx();
+            virtualSerialPort2.OnOpenClose += new OnOpenCloseEventHandler(virtualSerialPort2_OnOpenClose);
+            virtualSerialPort2.OnBaudRate += new OnBaudRateEventHandler(virtualSerialPort2_OnBaudRate);
+            virtualSerialPort2.OnLineControl += new OnLineControlEventHandler(virtualSerialPort2_OnLineControl);
+            bool created = virtualSerialPort2.CreatePort("COM102");
+            this.Invoke(new VoidDelegate(FillVirtualSerialPort2));
+            if (!created)
+            {
+                this.Invoke(new ProgressBarDelegate(ShowProgressBar), new object[] { ProgressBar2, false });
+                this.Invoke(new LEDDelegate(SetLEDColor), new object[] { StatusLED2, System.Drawing.Color.Red });
+                this.Invoke(new LabelDelegate(SetLabelText), new object[] { ConnectionStatusMessage2, "Virtual Serial Port Creation Failed" });
+                return;
+            }
+            virtualSerialPort2ReaderEnabled = true;
+            virtualSerialPort2ReaderThread = new Thread(new ThreadStart(virtualSerialPort2ReaderThreadFunc));
+            virtualSerialPort2ReaderThread.IsBackground = true;
+            virtualSerialPort2ReaderThread.Start();
         }
 
         private String VirtualSerialPortSettings(VSPortAx vsport)
@@ -440,7 +492,7 @@ namespace BralaDor
                         processName = "CodeWrights HART Communication DTM";
                     }
                     ConnectionStatusMessage1.Text = "Connected to " + processName;
-                    ConnectionDetailsMessage1.Text = string.Empty;
+                    ConnectionDetailsMessage1.Text = VirtualSerialPortSettings(virtualSerialPort1);
                     ConnectionDetailsMessage1.Visible = true;
                     // SerialPort1WasOpen turns state into edges: the "opened" balloon shows only
                     // on a closed-to-open change, and "closed" only on the reverse. Refreshes from
@@ -551,7 +603,7 @@ namespace BralaDor
                         processName = "CodeWrights HART Communication DTM";
                     }
                     ConnectionStatusMessage2.Text = "Connected to " + processName;
-                    ConnectionDetailsMessage2.Text = string.Empty;
+                    ConnectionDetailsMessage2.Text = VirtualSerialPortSettings(virtualSerialPort2);
                     ConnectionDetailsMessage2.Visible = true;
                     if (SerialPort2WasOpen == false)
                     {
