@@ -338,7 +338,7 @@ namespace rucksack
                 // reach disk.
                 writer.Close();
             }
-            catch { }
+            catch { throw; }
         }
 
         // Recurse and read nodes starting with the current element

@@ -197,7 +197,7 @@ namespace rucksack
 
         private void frmModbusMap_Load(object sender, EventArgs e)
         {
-            Hide();
+            BeginInvoke(new Action(Hide));
 
             this.ShowInTaskbar = false;
         }

@@ -558,13 +558,13 @@ namespace rucksack {
                             sensor_voltage,
                             gnss_automatic_update_interval_hrs);
                         // DIN mount shows supply currents derived from the 3.3 V figure instead of
-                        // a battery life. For ma = 0.5: at 12 VDC, 0.5 / 0.25 + 1.5 = 3.5 mA; at
-                        // 24 VDC, 0.5 / 0.51 + 1.5 ≈ 2.48 mA.
+                        // a battery life. For ma = 0.5: at 12 VDC, 0.5 / 2.5 + 1.5 = 1.7 mA; at
+                        // 24 VDC, 0.5 / 5.1 + 1.5 ≈ 1.6 mA.
                         if (cbRangerType.SelectedIndex == DINMountIndex) {
                             lblPowerConsumptionDesc1.Text = "Average Current @ 12 VDC:";
-                            lblPowerConsumptionValue1.Text = ((ma / (decimal)0.25) + (decimal)1.5).ToString("0.##") + " mA";
+                            lblPowerConsumptionValue1.Text = ((ma / (decimal)2.5) + (decimal)1.5).ToString("0.##") + " mA";
                             lblPowerConsumptionDesc2.Text = "Average Current @ 24 VDC:";
-                            lblPowerConsumptionValue2.Text = ((ma / (decimal)0.51) + (decimal)1.5).ToString("0.##") + " mA";
+                            lblPowerConsumptionValue2.Text = ((ma / (decimal)5.1) + (decimal)1.5).ToString("0.##") + " mA";
                         } else {
                             this.lblPowerConsumptionDesc1.Text = "New Battery Life Estimate:";
                             lblPowerConsumptionValue1.Text = Ranger.NewBatteryLifeEstimate_DCDC_years(

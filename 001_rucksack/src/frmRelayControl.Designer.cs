@@ -477,6 +477,7 @@ namespace rucksack
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmRelayControl";
+			this.ShowInTaskbar = false;
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "Relay Control";

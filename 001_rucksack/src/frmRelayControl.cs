@@ -133,7 +133,7 @@ namespace rucksack
 
 		private void frmRelayControl_Load(object sender, EventArgs e)
 		{
-			Hide();
+			BeginInvoke(new Action(Hide));
 			this.ShowInTaskbar = false;
 		}
 

@@ -133,7 +133,7 @@ namespace rucksack
         private void frmReportTriggers_Load(object sender, EventArgs e)
         {
             //hide the form on start
-            Hide();
+            BeginInvoke(new Action(Hide));
             ShowInTaskbar = false;
         }
 

@@ -189,7 +189,7 @@ namespace rucksack
 
         private void frmSDI12Map_Load(object sender, EventArgs e)
         {
-            Hide();
+            BeginInvoke(new Action(Hide));
             ShowInTaskbar = false;
         }
 
