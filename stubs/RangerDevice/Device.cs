@@ -7,8 +7,10 @@
 //        [--password X] [--firmware v0.1.24-15-g3f9a2c1] [--hwrev v1|v2] [--key K]
 //
 // Commands answered: "" (wake), info, info key, uptime, time, node show, node name,
-// node report interval, password, password set, password disable, lock, unlock, reboot,
-// factory_reset erase everything. Anything else gets the shell's "command not found".
+// node report interval, node feature_flag, password, password set, password disable, lock,
+// unlock, reboot, factory_reset erase everything; the network side (ntp, modem, mqtt, sparkplug,
+// gnss) in Device.Network.cs; the reads of sensors, triggers, relay control and the daughtercards
+// in Device.Sensors.cs. Anything else gets the shell's "command not found".
 // A later job adds its commands to the Commands table in the constructor, and its settings with
 // their factory values to Defaults, so that factory reset restores them.
 using System;
@@ -19,7 +21,7 @@ using System.Threading;
 
 namespace RangerDevice
 {
-    public class Device
+    public partial class Device
     {
         readonly Shell shell = new Shell();
 
@@ -33,6 +35,36 @@ namespace RangerDevice
         {
             { "node.name", "Ranger" },
             { "node.report_interval", "300" },
+            { "node.features", "0" },
+            { "deva2.features", "0" },
+            { "devhart.features", "0" },
+            { "ntp.server", "pool.ntp.org" },
+            { "modem.apn", "" },
+            { "modem.mode", "LTE-M" },
+            { "modem.operator", "Automatic" },
+            { "modem.dns", "Not Set" },
+            { "modem.cert2.0", "" },    // the user certificate (security tag 2): key, public, CA
+            { "modem.cert2.1", "" },
+            { "modem.cert2.2", "" },
+            { "mqtt.hostname", "dev-mqtt1.broker.example" },
+            { "mqtt.port", "8883" },
+            { "mqtt.hostname2", "" },
+            { "mqtt.port2", "8883" },
+            { "mqtt.hostname3", "" },
+            { "mqtt.port3", "8883" },
+            { "mqtt.clientid", Imei },
+            { "mqtt.qos", "1" },
+            { "mqtt.keepalive", "Auto" },
+            { "mqtt.username", Imei },
+            { "mqtt.password", "X" },
+            { "mqtt.tls_level", "3" },
+            { "mqtt.sec_tag", "1" },
+            { "sparkplug.groupid", "" },
+            { "sparkplug.nodeid", Imei },
+            { "sparkplug.req_state", "Enabled" },
+            { "sparkplug.write_protect", "Disabled" },
+            { "sparkplug.hostid_list", "" },
+            { "gnss.interval", "0" },
         };
         public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
 
@@ -104,6 +136,7 @@ namespace RangerDevice
             }
             firmware = firmwareBase + "-" + hwRev + suffix;
             locked = password.Length != 0;
+            AddSensorDefaults();
             foreach (var pair in Defaults)
             {
                 Settings[pair.Key] = pair.Value;
@@ -116,6 +149,9 @@ namespace RangerDevice
             shell.Commands["node show"] = NodeShow;
             shell.Commands["node name"] = NodeName;
             shell.Commands["node report interval"] = NodeReportInterval;
+            shell.Commands["node feature_flag"] = Setting("node.features", Flags, () => PrintFlags("Node Features", "node.features"));
+            shell.Commands["deva2 feature_flag"] = Setting("deva2.features", Flags, () => PrintFlags("DevA2 Features", "deva2.features"));
+            shell.Commands["devhart feature_flag"] = Setting("devhart.features", Flags, () => PrintFlags("DevHART Features", "devhart.features"));
             shell.Commands["password"] = a => shell.Print(password.Length != 0 ? "Shell password enabled" : "Shell password disabled");
             shell.Commands["password set"] = PasswordSet;
             shell.Commands["password disable"] = PasswordDisable;
@@ -123,6 +159,8 @@ namespace RangerDevice
             shell.Commands["unlock"] = Unlock;
             shell.Commands["reboot"] = a => Reboot(Hint_ShellRequest);
             shell.Commands["factory_reset"] = FactoryReset;
+            AddNetworkCommands();
+            AddSensorCommands();
 
             // a locked shell runs only lock and unlock, and answers anything else with its lock message
             shell.Gate = name =>
@@ -134,9 +172,73 @@ namespace RangerDevice
                 }
                 return true;
             };
+            Boot();
         }
 
         TimeSpan Uptime { get { return sinceBoot.Elapsed; } }
+
+        // the battery drains slowly with time powered
+        double Battery { get { return 3.62 - 0.002 * sincePowerUp.Elapsed.TotalHours - (jitter % 7) * 0.001; } }
+
+        // the board warms a little after boot
+        int Temperature
+        {
+            get
+            {
+                double seconds = sinceBoot.Elapsed.TotalSeconds;
+                return 21 + (int)Math.Round(3 * (1 - Math.Exp(-seconds / 600)) + Math.Sin((seconds + jitter) / 300));
+            }
+        }
+
+        /// <summary>
+        /// The handler of a setting's command: no argument shows it, "factory_reset" restores its
+        /// factory value, anything else goes through parse (null refuses it) and is stored; then
+        /// show prints what it holds.
+        /// </summary>
+        Action<string[]> Setting(string key, Func<string, string> parse, Action show)
+        {
+            return args =>
+            {
+                if (args.Length == 1 && args[0] == "factory_reset")
+                {
+                    Settings[key] = Defaults[key];
+                }
+                else if (args.Length != 0)
+                {
+                    string value = (args.Length == 1) ? parse(args[0]) : null;
+                    if (value == null)
+                    {
+                        shell.Error("Invalid argument: " + string.Join(" ", args));
+                        return;
+                    }
+                    Settings[key] = value;
+                }
+                show();
+            };
+        }
+
+        /// <summary>
+        /// A whole number within min..max, as the setting keeps it; null otherwise.
+        /// </summary>
+        static Func<string, string> Number(long min, long max)
+        {
+            return text => (long.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out long n) && n >= min && n <= max) ? n.ToString(CultureInfo.InvariantCulture) : null;
+        }
+
+        static string Flags(string text)
+        {
+            return uint.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out uint flags) ? flags.ToString(CultureInfo.InvariantCulture) : null;
+        }
+
+        uint SettingFlags(string key)
+        {
+            return uint.Parse(Settings[key], CultureInfo.InvariantCulture);
+        }
+
+        void PrintFlags(string label, string key)
+        {
+            shell.Print(label + ": 0x" + SettingFlags(key).ToString("X8"));
+        }
 
         static bool ValidPassword(string p)
         {
@@ -150,28 +252,23 @@ namespace RangerDevice
 
         void NodeShow(string[] args)
         {
-            double hours = sincePowerUp.Elapsed.TotalHours;
-            double seconds = sinceBoot.Elapsed.TotalSeconds;
-            // the battery drains slowly with time powered; the board warms a little after boot
-            double battery = 3.62 - 0.002 * hours - (jitter % 7) * 0.001;
-            int temperature = 21 + (int)Math.Round(3 * (1 - Math.Exp(-seconds / 600)) + Math.Sin((seconds + jitter) / 300));
             shell.Print("HW Rev: " + hwRev);
             shell.Print("HW Config: " + hwConfig);
             shell.Print("SW Rev: " + firmware);
             shell.Print("Node Name: " + Settings["node.name"]);
             shell.Print("Report Interval: " + Settings["node.report_interval"] + " sec");
-            shell.Print("Node Features: 0x00000000");
+            PrintFlags("Node Features", "node.features");
             shell.Print("Subscription: RPT60");
             if (hwConfig == "DCDC-A2" || hwConfig == "DCDC-DIN")
             {
-                shell.Print("DevA2 Features: 0x00000000");
+                PrintFlags("DevA2 Features", "deva2.features");
             }
             if (hwConfig == "DCDC-HART")
             {
-                shell.Print("DevHART Features: 0x00000000");
+                PrintFlags("DevHART Features", "devhart.features");
             }
-            shell.Print("Temperature: " + temperature + " C");
-            shell.Print("Battery: " + battery.ToString("0.000", CultureInfo.InvariantCulture) + " V");
+            shell.Print("Temperature: " + Temperature + " C");
+            shell.Print("Battery: " + Battery.ToString("0.000", CultureInfo.InvariantCulture) + " V");
         }
 
         void NodeName(string[] args)
@@ -327,6 +424,7 @@ namespace RangerDevice
             }
             Thread.Sleep(20);
             shell.Print(Log("tp_main: Entering main loop..."));
+            Boot();
         }
 
         string Log(string text)

@@ -28,9 +28,15 @@ namespace RangerDevice
         // asked before a command runs (with its key, null when unknown); false stops it
         public Func<string, bool> Gate;
 
+        // held while a command runs; the device's timers take it too
+        public readonly object Sync = new object();
+
         // set while the shell reads a hidden answer (password prompts); null means ^D
         Action<string> hiddenInput;
         bool escape, lastWasCR, discard;
+
+        // the prompt is on screen, waiting for a line
+        volatile bool atPrompt;
 
         public void Run()
         {
@@ -84,6 +90,7 @@ namespace RangerDevice
                 case '\r':
                     string text = line.ToString();
                     line.Clear();
+                    atPrompt = false;
                     // a serial line takes a little while; the library also needs the reply to come
                     // after it has started to wait for it
                     Thread.Sleep(5);
@@ -100,11 +107,16 @@ namespace RangerDevice
                     }
                     if (hiddenInput == null)
                     {
-                        Write(Prompt);
+                        ShowPrompt();
                     }
                     return;
-                case '\x03':    // ^C drops the line
+                case '\x03':    // ^C drops the line; a prompt takes it as "skip"
                     line.Clear();
+                    if (hiddenInput != null)
+                    {
+                        line.Append(c);
+                        goto case '\r';
+                    }
                     Write("^C\r\n" + Prompt);
                     return;
                 case '\x04':    // ^D aborts a prompt
@@ -117,7 +129,7 @@ namespace RangerDevice
                         answer(null);
                         if (hiddenInput == null)
                         {
-                            Write(Prompt);
+                            ShowPrompt();
                         }
                     }
                     return;
@@ -163,7 +175,10 @@ namespace RangerDevice
                     Array.Copy(words, n, args, 0, args.Length);
                     if (Gate == null || Gate(key))
                     {
-                        handler(args);
+                        lock (Sync)
+                        {
+                            handler(args);
+                        }
                     }
                     return;
                 }
@@ -222,28 +237,44 @@ namespace RangerDevice
         }
 
         /// <summary>
-        /// Prints the question as a line and hands the next typed line (not echoed) to answer;
-        /// ^D gives null.
+        /// Prints the question as a line (none when null) and hands the next typed line (not
+        /// echoed) to answer; ^C gives "\x03", ^D gives null.
         /// </summary>
         public void Ask(string question, Action<string> answer)
         {
-            Print(question);
+            if (question != null)
+            {
+                Print(question);
+            }
             hiddenInput = answer;
         }
 
+        /// <summary>
+        /// A line printed while the prompt waits (the device's own log) goes in its place, as the
+        /// firmware's shell does it: the prompt line is erased, and drawn again after the text
+        /// with what was typed so far.
+        /// </summary>
         public void Print(string text)
         {
-            Write(text + "\r\n");
+            if (atPrompt)
+            {
+                Write("\x1B[132D\x1B[J" + text + "\r\n" + Prompt + line);
+            }
+            else
+            {
+                Write(text + "\r\n");
+            }
         }
 
         public void Error(string text)
         {
-            Write(Red + text + Reset + "\r\n");
+            Print(Red + text + Reset);
         }
 
         public void ShowPrompt()
         {
             Write(Prompt);
+            atPrompt = true;
         }
 
         /// <summary>

@@ -88,6 +88,30 @@ namespace SFCore.Tests
         }
 
         [Fact]
+        public void R6_MQTTSettingsReadBackAndFactoryDefaultsRestoreThem()
+        {
+            using (var device = new StandIn("Standard"))
+            {
+                Ranger ranger = device.Ranger;
+                MQTT mqtt = ranger.MQTT;
+                Assert.Equal(CommandStatus.Succeeded, ranger.WakeAndResetConsole());
+                Assert.Equal(CommandStatus.Succeeded, ranger.RefreshInfo());
+                Assert.Equal(CommandStatus.Succeeded, mqtt.SetHostname(1, "backup.example.net"));
+                Assert.Equal(CommandStatus.Succeeded, mqtt.SetKeepalive(120));
+                Assert.Equal(CommandStatus.Succeeded, mqtt.Refresh());
+                Assert.Equal(CommandStatus.Succeeded, mqtt.RefreshCredentials());
+                Assert.Equal("backup.example.net", mqtt.Credentials.Hostname[1]);
+                Assert.True(mqtt.Credentials.ManualKeepalive);
+                Assert.Equal((ushort)120, mqtt.Keepalive);
+
+                Assert.Equal(CommandStatus.Succeeded, mqtt.SetFactoryDefaultCredentials());
+                Assert.True(mqtt.Credentials.HostnameIsSFCloud);
+                Assert.Equal("", mqtt.Credentials.Hostname[1]);
+                Assert.False(mqtt.Credentials.ManualKeepalive);
+            }
+        }
+
+        [Fact]
         public void R23_LockedConsoleTakesOnlyTheRightPassword()
         {
             using (var device = new StandIn("Standard --card A2 --password opensesame"))
