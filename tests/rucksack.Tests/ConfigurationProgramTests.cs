@@ -13,24 +13,54 @@ namespace rucksack.Tests
 {
     // Runs the main window on its own UI thread, as Program.Main does, in a scratch working
     // directory (where the WMI stand-in finds the COM7 link) with the options stored in it too.
-    public sealed class RunningProgram : IDisposable
+    // Given device arguments, COM7 is the stand-in device (stubs/RangerDevice) behind a socat
+    // pseudo-terminal, and the program opens it and waits until the connect has read the device.
+    public class RunningProgram : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "rucksack-tests-" + Guid.NewGuid().ToString("N"));
+        // Mono takes the settings folder once per process, so every program of a run shares it.
+        public static readonly string SettingsFolder = Path.Combine(Path.GetTempPath(), "rucksack-tests-settings-" + Process.GetCurrentProcess().Id);
         public frmMain Main;
         private readonly Thread ui;
+        private readonly Process device;
 
-        public RunningProgram()
+        public RunningProgram() : this(null) { }
+
+        protected RunningProgram(string deviceArguments)
         {
             Directory.CreateDirectory(Folder);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", SettingsFolder);
             Environment.CurrentDirectory = Folder;
-            Process.Start("ln", "-s /dev/null COM7").WaitForExit();
+            if (deviceArguments == null)
+            {
+                Process.Start("ln", "-s /dev/null COM7").WaitForExit();
+            }
+            else
+            {
+                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RangerDevice.exe");
+                device = Process.Start(new ProcessStartInfo("socat", $"PTY,link=COM7,rawer \"EXEC:mono {exe} {deviceArguments}\"") { UseShellExecute = false });
+                Assert.True(SpinWait.SpinUntil(() => File.Exists("COM7"), 10000));
+            }
 
             ui = new Thread(() => { Main = new frmMain(); Application.Run(Main); });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
             Assert.True(SpinWait.SpinUntil(() => Main != null && Main.IsHandleCreated, 30000));
+            if (device != null)
+            {
+                UI(() => { Get<CheckBox>("cbShowAllCOMPorts").Checked = true; Get<ComboBox>("comList").SelectedValue = "COM7"; });
+                UI(() => Get<Button>("btnOpen").PerformClick());
+                WaitUntilIdle();
+                Assert.True(Get<Ranger>("ranger").FirmwareVersionSynced);
+            }
+        }
+
+        // Waits until the program's busy dialog has come and gone.
+        public void WaitUntilIdle(int timeout = 60000)
+        {
+            Thread.Sleep(500);
+            Assert.True(SpinWait.SpinUntil(() => UI(() => Application.OpenForms["frmBusyWait"] == null), timeout));
         }
 
         public static object Get(object form, string name)
@@ -65,6 +95,11 @@ namespace rucksack.Tests
         {
             UI(Handler("exitMenuItem_Click"));
             ui.Join(10000);
+            if (device != null && !device.HasExited)
+            {
+                device.Kill();
+                device.WaitForExit();
+            }
             Environment.CurrentDirectory = Path.GetTempPath();
             Directory.Delete(Folder, true);
         }
@@ -186,7 +221,7 @@ namespace rucksack.Tests
             settings.Reload();
             Assert.Equal("Pump7", settings["logFilename"]);
             Assert.Equal(false, settings["logTimestampEachLine"]);
-            Assert.NotEmpty(Directory.GetFiles(p.Folder, "user.config", SearchOption.AllDirectories));
+            Assert.NotEmpty(Directory.GetFiles(RunningProgram.SettingsFolder, "user.config", SearchOption.AllDirectories));
         }
 
         // R29: About names the program and its version.
