@@ -327,7 +327,7 @@ namespace rucksack {
 
                 // Defaults are written instead of the edited fields when the FenleTec cloud option
                 // is selected, or broker 1's hostname is that dev host or empty.
-                ApplyRefreshMQTTTask(true, rbFenleTecCloud.Checked || tbBrokerHostname1.Text.Trim() == "dev-mqtt1.fenletec.cloud" || tbBrokerHostname1.Text.Trim() == "");
+                ApplyRefreshMQTTTask(true, rbFenleTecCloud.Checked || tbBrokerHostname1.Text.Trim() == MQTT.DEFAULT_HOSTNAME || tbBrokerHostname1.Text.Trim() == "");
 
                 busyWait.ShowDialog(this);
             }

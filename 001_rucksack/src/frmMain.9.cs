@@ -25,7 +25,7 @@ namespace rucksack
             if (rbFenleTecCloud.Checked)
             {
                 tbBrokerHostname1.Enabled = false;
-                tbBrokerHostname1.Text = "dev-mqtt1.cloud.example";
+                tbBrokerHostname1.Text = MQTT.DEFAULT_HOSTNAME;
                 tbBrokerPort1.Enabled = false;
                 tbBrokerPort1.Text = ((ushort)8883).ToString();
 
@@ -240,7 +240,7 @@ namespace rucksack
                 sparkplugInfo.Items[5].SubItems[1].Text = ranger.SparkPlug.bdSeq.ToString();
                 sparkplugInfo.Items[6].SubItems[1].Text = ranger.SparkPlug.Sequence.ToString();
 
-                lblExpiredWarning.Visible = ranger.MQTT.Hostname == "dev-mqtt1.cloud.example" && ranger.SparkPlug.GroupID == "expd";
+                lblExpiredWarning.Visible = ranger.MQTT.Hostname == MQTT.DEFAULT_HOSTNAME && ranger.SparkPlug.GroupID == "expd";
             }
         }
 

@@ -359,8 +359,10 @@ namespace rucksack
                             {
                                 // The text is rewritten in the number's own format, so "05.50"
                                 // becomes "5.5", before it is compared numerically with the device
-                                // value.
-                                dgv[column, row].Value = threshold.ToString();
+                                // value. The text is set only when it differs, since setting a
+                                // cell raises this event again where the runtime does not compare.
+                                if (dgv[column, row].Value.ToString() != threshold.ToString())
+                                    dgv[column, row].Value = threshold.ToString();
                                 if (row < ranger.ReportTriggers.Triggers.Count)
                                 {
                                     if (threshold != ranger.ReportTriggers.Triggers[row].Threshold)

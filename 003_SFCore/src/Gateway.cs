@@ -155,9 +155,34 @@ namespace SFCore
             Command command = new Command("status", 5000, StatusParser, null);
             return SendCommand(command);
         }
+        /// <summary>
+        /// Reads "Name: value" lines into the status properties; "Last Reboot" is the last line.
+        /// </summary>
         private void StatusParser(Object sender, CommandLineEventArgs args)
         {
-            string[] items = args.Line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] items = args.Line.Split(new char[] { ':' }, 2);
+            if (items.Length < 2)
+            {
+                return;
+            }
+            string value = items[1].Trim();
+            string number = value.Split(' ')[0];
+            switch (items[0].Trim())
+            {
+                case "Supply Voltage": SupplyVoltage = float.Parse(number, CultureInfo.InvariantCulture); break;
+                case "HW Version": HardwareVersion = (HWVersion)int.Parse(number); break;
+                case "Slave ID": SlaveID = byte.Parse(number); break;
+                case "Extended Slave ID": ExtendedSlaveID = UInt16.Parse(number); break;
+                case "RS485 Baud Rate": RS485_BaudRate = (BaudRate)int.Parse(number); break;
+                case "RS485 UART Mode": RS485_UARTMode = (UARTMode)Convert.ToByte(number, 16); break;
+                case "Radio Power": Radio.Power = sbyte.Parse(number); break;
+                case "Packets Per Minute": PacketsPerMinute = int.Parse(number); break;
+                case "Last Power On": LastPowerOn = DateTime.Parse(value, CultureInfo.InvariantCulture); break;
+                case "Last Reboot":
+                    LastReboot = DateTime.Parse(value, CultureInfo.InvariantCulture);
+                    args.Success = true;
+                    break;
+            }
         }
 
     }

@@ -1602,11 +1602,11 @@ namespace SFCore
                     StatusChanged?.Invoke(this, new EventArgs());
                     // Going online clears the APN list and asks for "modem apn" again through the
                     // queue. The APN lines that come back are handled further down in this same
-                    // parser, not by ModemAPNParser.
+                    // parser; ModemAPNParser ends the command on its last line.
                     APNs = new List<APN>();
                     CustomAPNSet = false;
                     CustomAPN = string.Empty;
-                    ranger.EnqueueCommand(new Command("modem apn"));
+                    ranger.EnqueueCommand(new Command("modem apn", timeout_ms: 5000, line_received: ModemAPNParser));
                 }
                 else if (args.Line.Contains("tp_modem: CEREG:"))
                 {

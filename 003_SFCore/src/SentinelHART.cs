@@ -414,9 +414,8 @@ namespace SFCore
                     //Device ID
                     uint deviceID;
                     string[] idParts = parts[5].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-                    // Parses as a decimal uint, so dotted hex like "00.7B.93" fails and leaves the
-                    // device ID and registers unchanged.
-                    if (idParts.Length >= 2 && uint.TryParse(idParts[1], out deviceID))
+                    // Dotted hex, "00.7B.93)" at the end of the line.
+                    if (idParts.Length >= 2 && uint.TryParse(idParts[1].TrimEnd(')').Replace(".", ""), System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture, out deviceID))
                     {
                         this.HARTDevice.DeviceID = deviceID;
                         // Bytes come out little-endian on common .NET platforms. This puts the

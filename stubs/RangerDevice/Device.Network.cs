@@ -2,7 +2,8 @@
 // Modem, MQTT, Sparkplug and GPS tabs read and set it - network time, the modem and its user TLS
 // certificate, the MQTT link, Sparkplug and GNSS. The modem registers a few seconds after boot or
 // "modem online" (on a private test network, 999-99); MQTT connects once the modem is online,
-// with the settings of that moment; a GNSS fix takes a few seconds, runs at boot and at the
+// with the settings of that moment, and comes back by itself a moment after a disconnect (the
+// program's Reconnect is a disconnect); a GNSS fix takes a few seconds, runs at boot and at the
 // auto-update interval, and moves the position by a few metres. State changes are logged as the
 // firmware logs them, which the library follows.
 using System;
@@ -33,7 +34,6 @@ namespace RangerDevice
         string mqttState = "DISCONNECTED";
         DateTime mqttSince = DateTime.UtcNow;
         DateTime mqttLastConnect;
-        bool mqttWanted;                // cleared by "mqtt disconnect", set by "mqtt connect" and boot
         Dictionary<string, string> mqttLink;    // the settings the link was made with
         uint bdSeq;
         int mqttEpoch;
@@ -101,6 +101,8 @@ namespace RangerDevice
             Action<string[]> interval = Setting("gnss.interval", Number(0, 43200), PrintGnssInterval);
             shell.Commands["gnss interval"] = a => { interval(a); ScheduleGnss(); };
             shell.Commands["gnss trigger"] = a => GnssStart();
+
+            shell.Commands["sensor report"] = SensorReport;
         }
 
         /// <summary>
@@ -115,7 +117,6 @@ namespace RangerDevice
             gnssEpoch++;
             mqttState = "DISCONNECTED";
             mqttEpoch++;
-            mqttWanted = true;
             mqttLink = null;
             ModemTo("CONNECTING");
             GnssStart();
@@ -212,7 +213,7 @@ namespace RangerDevice
             else if (state == "ONLINE")
             {
                 hadService = true;
-                if (mqttWanted) MqttTo("CONNECTING");
+                MqttTo("CONNECTING");
             }
             if (state != "ONLINE" && mqttState != "DISCONNECTED")
             {
@@ -238,7 +239,7 @@ namespace RangerDevice
             bool nbiot = Settings["modem.mode"] == "NB-IoT";
             shell.Print("Modem Manufacturer: Nordic Semiconductor ASA");
             shell.Print("Modem Model: nRF9160-SICA");
-            shell.Print("Modem Revision: mfw_nrf9160_1.3.5");
+            shell.Print("Modem Revision: " + modemRevision);
             shell.Print("Modem IMEI: " + Imei);
             shell.Print("SIM ICCID: 89999012012341234012");
             shell.Print("SIM IMSI: 999990123456789");
@@ -426,7 +427,6 @@ namespace RangerDevice
 
         void MqttConnect(string[] args)
         {
-            mqttWanted = true;
             if (mqttState != "DISCONNECTED")
             {
                 shell.Print(mqttState == "CONNECTED" ? "MQTT is already connected" : "MQTT is connecting");
@@ -438,7 +438,6 @@ namespace RangerDevice
 
         void MqttDisconnect(string[] args)
         {
-            mqttWanted = false;
             if (mqttState == "DISCONNECTED")
             {
                 shell.Print("MQTT is already disconnected");
@@ -446,6 +445,8 @@ namespace RangerDevice
             }
             shell.Print("MQTT disconnect requested");
             MqttTo("DISCONNECTED");
+            int epoch = mqttEpoch;
+            Later(1500 + random.Next(1500), () => { if (epoch == mqttEpoch && modemState == "ONLINE") MqttTo("CONNECTING"); });
         }
 
         // the setting's line tells automatic (a little over the report interval) from manual;
@@ -532,6 +533,24 @@ namespace RangerDevice
             PrintSetting("SparkPlug Edge Node ID", "sparkplug.nodeid");
             shell.Print("SparkPlug bdSeq: " + bdSeq);
             shell.Print("SparkPlug Sequence: " + (connected ? (1 + (int)reports) % 256 : 0));
+        }
+
+        /// <summary>
+        /// A report as the device sends it: the sensor is powered for its on time, then the values
+        /// (those "sensor report show" gives) are logged, and the report ends with its duration.
+        /// </summary>
+        void SensorReport(string[] args)
+        {
+            shell.Print("Shell requested Device1 Report");
+            shell.Print(Log("tp_sensor: Running Device1 Report..."));
+            DateTime start = DateTime.UtcNow;
+            Later(SettingNumber("sensor.on_time"), () =>
+            {
+                shell.LinePrefix = Log("tp_sensor: ");
+                SensorReportShow(args);
+                shell.LinePrefix = string.Empty;
+                shell.Print(Log("tp_sensor: Device1 Report Finished in " + (int)(DateTime.UtcNow - start).TotalMilliseconds + " ms"));
+            });
         }
 
         void PrintGnssInterval()

@@ -3,7 +3,7 @@
 // settings, as the program reads them on connect. The inputs read a slowly varying process:
 // each analogue input swings across its span over some minutes, each digital input counts pulses
 // at its own steady rate from power-up. Triggers, relay rules and the Modbus and SDI-12 maps are
-// empty lists until set; no Modbus, HART or SDI-12 device answers on the daughtercard yet.
+// empty lists until set; the Modbus, HART and SDI-12 cards are in Device.Cards.cs.
 using System;
 using System.Globalization;
 
@@ -52,19 +52,9 @@ namespace RangerDevice
             Defaults["relay.enabled"] = "Disabled";
             Defaults["relay.failsafe"] = "Disabled";
             Defaults["relay.latch"] = "Disabled";
-            Defaults["relay.min_energize"] = "0";
+            Defaults["relay.min_energize"] = "1";
             Defaults["relay.condition"] = "Any Triggers Active";
             Defaults["relay.list"] = "";
-            Defaults["modbus.baud"] = "9600";
-            Defaults["modbus.mode"] = "8N1";
-            Defaults["modbus.delay"] = "100";
-            Defaults["modbus.timeout"] = "1000";
-            Defaults["modbus.format"] = "ABCD";
-            Defaults["modbus.write_multiple"] = "Disabled";
-            Defaults["modbus.map"] = "";
-            Defaults["hart.multimaster"] = "Disabled";
-            Defaults["hart.devices"] = "0";
-            Defaults["sdi12.map"] = "";
             Defaults["rtd.zero"] = "0";
         }
 
@@ -77,49 +67,9 @@ namespace RangerDevice
             shell.Commands["sensor contract hour"] = Setting("contract.hour", Number(0, 23), () => PrintSetting("Contract Hour", "contract.hour"));
             shell.Commands["sensor contract minute"] = Setting("contract.minute", Number(0, 59), () => PrintSetting("Contract Minute", "contract.minute"));
 
-            shell.Commands["trigger show"] = a =>
-            {
-                PrintSetting("Triggers", "trigger.enabled");
-                shell.Print("Triggers State: Inactive");
-                shell.Print("Triggers State Elapsed: " + Uptime.ToString(@"d\.hh\:mm\:ss", Invariant));
-                shell.Print("Triggers Report Interval: " + Settings["trigger.report_interval"] + " sec");
-                shell.Print("Triggers Sensor On Time: " + Settings["trigger.sensor_on_time"] + " msec");
-                PrintSetting("Triggers Mode", "trigger.mode");
-                shell.Print("Triggers Duration: " + Settings["trigger.duration"] + " sec");
-                PrintSetting("Triggers Condition", "trigger.condition");
-                ShowList("trigger.list", "Trigger", "End of Report Triggers");
-            };
-            shell.Commands["relay_control show"] = a =>
-            {
-                PrintSetting("Relay Control", "relay.enabled");
-                PrintSetting("Relay Control Failsafe", "relay.failsafe");
-                PrintSetting("Relay Control Latch", "relay.latch");
-                shell.Print("Relay Control State: Inactive");
-                shell.Print("Relay Control Min Energize: " + Settings["relay.min_energize"] + " sec");
-                PrintSetting("Relay Control Condition", "relay.condition");
-                ShowList("relay.list", "Trigger", "End of Relay Control Triggers");
-            };
+            // "trigger show" and "relay_control show" are in Device.Rules.cs
 
-            shell.Commands["modbus show"] = a =>
-            {
-                PrintSetting("Modbus Baud Rate", "modbus.baud");
-                PrintSetting("Modbus Mode", "modbus.mode");
-                shell.Print("Modbus Request Delay: " + Settings["modbus.delay"] + " msec");
-                shell.Print("Modbus Response Timeout: " + Settings["modbus.timeout"] + " msec");
-                PrintSetting("Modbus Format", "modbus.format");
-                PrintSetting("Modbus Write Multiple", "modbus.write_multiple");
-            };
-            shell.Commands["modbus map show"] = a => ShowList("modbus.map", "Entry", "End of Modbus Map Entries");
-            shell.Commands["modbus report show"] = a => shell.Print("End of Reported Modbus Metrics");
-            shell.Commands["hart show"] = a =>
-            {
-                shell.Print("HART Config Mode: Off");
-                PrintSetting("HART Multimaster Support", "hart.multimaster");
-                shell.Print("HART Device Bitmap: " + SettingNumber("hart.devices").ToString("X4"));
-            };
-            shell.Commands["hart report show"] = a => shell.Print("End of Reported HART Metrics");
-            shell.Commands["sdi12 map show"] = a => ShowList("sdi12.map", "Entry", "End of SDI12 Map Entries");
-            shell.Commands["sdi12 report show"] = a => shell.Print("End of Reported SDI12 Metrics");
+            // the Modbus, HART and SDI-12 commands are in Device.Cards.cs
             shell.Commands["rtd show"] = a => PrintRtd(": ", "RTD: Detected", "RTD Fault Status: 00", true);
             shell.Commands["rtd report show"] = a => PrintRtd("=", "RTD=Detected", null, false);
         }

@@ -5,6 +5,8 @@
 //
 //   mono RangerDevice.exe [Standard|Modbus|HART|SDI12|Pressure|DIN] [--card A2|RS485|HART|SDI12|DIN|RTD]
 //        [--password X] [--firmware v0.1.24-15-g3f9a2c1] [--hwrev v1|v2] [--key K]
+//        [--modem mfw_nrf9160_1.1.1]
+//   mono RangerDevice.exe --role gateway|sentinel|sentinelhart    (a wireless node: Device.Node.cs)
 //
 // Commands answered: "" (wake), info, info key, uptime, time, node show, node name,
 // node report interval, node feature_flag, password, password set, password disable, lock,
@@ -25,7 +27,7 @@ namespace RangerDevice
     {
         readonly Shell shell = new Shell();
 
-        readonly string firmware;     // full version string, e.g. v0.1.24-15-g3f9a2c1-v2-modbus
+        string firmware;              // full version string, e.g. v0.1.24-15-g3f9a2c1-v2-modbus
         readonly string hwRev;
         readonly string key;
         string hwConfig;
@@ -94,7 +96,7 @@ namespace RangerDevice
 
         public Device(string[] args)
         {
-            string variant = "Standard", card = null, firmwareBase = "v0.1.24-15-g3f9a2c1";
+            string variant = "Standard", card = null, firmwareBase = "v0.1.24-15-g3f9a2c1", role = null;
             hwRev = "v2";
             key = "fl";
             for (int i = 0; i < args.Length; i++)
@@ -107,8 +109,15 @@ namespace RangerDevice
                     case "--firmware": firmwareBase = value; i++; break;
                     case "--hwrev": hwRev = value; i++; break;
                     case "--key": key = value; i++; break;
+                    case "--modem": modemRevision = value; i++; break;
+                    case "--role": role = value; i++; break;
                     default: variant = args[i]; break;
                 }
+            }
+            if (role != null)
+            {
+                AddNodeCommands(role);
+                return;
             }
 
             string suffix;
@@ -161,6 +170,9 @@ namespace RangerDevice
             shell.Commands["factory_reset"] = FactoryReset;
             AddNetworkCommands();
             AddSensorCommands();
+            AddCardCommands();
+            AddFirmwareCommands();
+            AddRulesCommands();
 
             // a locked shell runs only lock and unlock, and answers anything else with its lock message
             shell.Gate = name =>

@@ -14,8 +14,10 @@ namespace RangerDevice
 {
     public class Shell
     {
-        const string Prompt = "\x1B[1;32muart:~$ \x1B[m";
-        const string Red = "\x1B[1;31m", Reset = "\x1B[m";
+        // a node (Device.Node.cs) has a plain "> " prompt, no colours and no echo
+        public string Prompt = "\x1B[1;32muart:~$ \x1B[m";
+        public string Red = "\x1B[1;31m", Reset = "\x1B[m";
+        public bool Echo = true;
 
         readonly Stream output = System.Console.OpenStandardOutput();
         readonly BlockingCollection<byte[]> input = new BlockingCollection<byte[]>();
@@ -30,6 +32,14 @@ namespace RangerDevice
 
         // held while a command runs; the device's timers take it too
         public readonly object Sync = new object();
+
+        // put before each printed line (a log prefix, while a report logs its values)
+        public string LinePrefix = string.Empty;
+
+        // set while the device is in its serial loader (binary mode): what comes in are SMP frames,
+        // each request message goes to Loader, which returns the reply message (null: none)
+        public Func<byte[], byte[]> Loader;
+        readonly List<byte> frame = new List<byte>();
 
         // set while the shell reads a hidden answer (password prompts); null means ^D
         Action<string> hiddenInput;
@@ -62,7 +72,14 @@ namespace RangerDevice
                 foreach (byte b in chunk)
                 {
                     if (discard) break;
-                    Receive((char)b);
+                    if (Loader != null)
+                    {
+                        ReceiveFrame(b);
+                    }
+                    else
+                    {
+                        Receive((char)b);
+                    }
                 }
             }
         }
@@ -105,7 +122,7 @@ namespace RangerDevice
                     {
                         Execute(text);
                     }
-                    if (hiddenInput == null)
+                    if (hiddenInput == null && Loader == null)
                     {
                         ShowPrompt();
                     }
@@ -138,7 +155,7 @@ namespace RangerDevice
                     if (line.Length > 0)
                     {
                         line.Length--;
-                        if (hiddenInput == null)
+                        if (hiddenInput == null && Echo)
                         {
                             Write("\x1B[D\x1B[J");
                         }
@@ -147,12 +164,91 @@ namespace RangerDevice
                 default:
                     if (c < ' ') return;
                     line.Append(c);
-                    if (hiddenInput == null)
+                    if (hiddenInput == null && Echo)
                     {
                         Write(c.ToString());
                     }
                     return;
             }
+        }
+
+        /// <summary>
+        /// Serial loader framing: a frame is the start bytes 6 9, then base64 of the big-endian
+        /// length (message and CRC), the message and its big-endian CRC-16/CCITT, then a newline.
+        /// A frame that fails a check is dropped, as the loader does; a reply goes back the same
+        /// way, ended by newline and carriage return. Bytes outside a frame are ignored.
+        /// </summary>
+        void ReceiveFrame(byte b)
+        {
+            if (b != '\n')
+            {
+                frame.Add(b);
+                return;
+            }
+            byte[] bytes = frame.ToArray();
+            frame.Clear();
+            int start = bytes.Length - 2;
+            while (start >= 0 && !(bytes[start] == 6 && bytes[start + 1] == 9))
+            {
+                start--;
+            }
+            if (start < 0)
+            {
+                return;
+            }
+            byte[] packet;
+            try
+            {
+                packet = Convert.FromBase64String(Encoding.ASCII.GetString(bytes, start + 2, bytes.Length - start - 2));
+            }
+            catch (FormatException)
+            {
+                return;
+            }
+            if (packet.Length < 4 || (packet[0] << 8 | packet[1]) != packet.Length - 2)
+            {
+                return;
+            }
+            var message = new byte[packet.Length - 4];
+            Array.Copy(packet, 2, message, 0, message.Length);
+            if ((packet[packet.Length - 2] << 8 | packet[packet.Length - 1]) != Crc16(message))
+            {
+                return;
+            }
+            // the reply goes out before anything the device's timers print next
+            lock (Sync)
+            {
+                byte[] reply = Loader(message);
+                if (reply == null)
+                {
+                    return;
+                }
+                ushort crc = Crc16(reply);
+                packet = new byte[reply.Length + 4];
+                packet[0] = (byte)((reply.Length + 2) >> 8);
+                packet[1] = (byte)(reply.Length + 2);
+                reply.CopyTo(packet, 2);
+                packet[packet.Length - 2] = (byte)(crc >> 8);
+                packet[packet.Length - 1] = (byte)crc;
+                Write("\x06\x09" + Convert.ToBase64String(packet) + "\n\r");
+            }
+        }
+
+        /// <summary>
+        /// CRC-16/CCITT: polynomial 0x1021, initial value 0, no reflection, no final XOR.
+        /// </summary>
+        static ushort Crc16(byte[] data)
+        {
+            int crc = 0;
+            foreach (byte b in data)
+            {
+                crc ^= b << 8;
+                for (int bit = 0; bit < 8; bit++)
+                {
+                    crc = ((crc & 0x8000) != 0) ? (crc << 1) ^ 0x1021 : crc << 1;
+                }
+            }
+            return (ushort)crc;
         }
 
         /// <summary>
@@ -256,6 +352,11 @@ namespace RangerDevice
         /// </summary>
         public void Print(string text)
         {
+            if (Loader != null)
+            {
+                return;     // the firmware is not running
+            }
+            text = LinePrefix + text;
             if (atPrompt)
             {
                 Write("\x1B[132D\x1B[J" + text + "\r\n" + Prompt + line);
