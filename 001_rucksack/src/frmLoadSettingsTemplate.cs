@@ -1665,7 +1665,7 @@ namespace rucksack
                 changeNodeCheck = true;
             }
             if (GetTreeNodeSetting(nodes, "RelayControlFailsafe", out value)
-                && ranger.RelayControl.Failsafe.ToString() != value)
+                && ranger.RelayControl.Failsafe.ToString().ToLower() != value)
             {
                 nodes["RelayControlFailsafe"].BackColor = System.Drawing.Color.Yellow;
                 changeNodeCheck = true;
@@ -1673,7 +1673,7 @@ namespace rucksack
             if (ranger.RelayControl.SupportsLatching)
             {
                 if (GetTreeNodeSetting(nodes, "RelayControlLatch", out value)
-                    && ranger.RelayControl.Latch.ToString() != value)
+                    && ranger.RelayControl.Latch.ToString().ToLower() != value)
                 {
                     nodes["RelayControlLatch"].BackColor = System.Drawing.Color.Yellow;
                     changeNodeCheck = true;

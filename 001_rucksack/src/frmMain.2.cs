@@ -332,8 +332,6 @@ namespace rucksack
 
             // The UI starts in the closed-console state, before any port is opened.
             ConsoleClosed_UpdateUI();
-
-            CheckForUpdatesTask();
         }
 
         /// <summary>
@@ -348,6 +346,9 @@ namespace rucksack
 
             // Set the Maximum size of the form to stop at the bounds of the primary screen
             this.MaximumSize = new System.Drawing.Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
+
+            // The check ends on this window's thread (Invoke), so it starts once the window exists.
+            CheckForUpdatesTask();
         }
 
         bool SerialIsRanger(string serial)

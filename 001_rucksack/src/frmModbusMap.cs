@@ -197,6 +197,10 @@ namespace rucksack
 
         private void frmModbusMap_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again when the first View/Edit sets ShowInTaskbar (a new handle); only
+            // the Load at start-up hides the window.
+            if (HasBeenShown)
+                return;
             BeginInvoke(new Action(Hide));
 
             this.ShowInTaskbar = false;
@@ -491,7 +495,10 @@ namespace rucksack
                             {
                                 // The value is written back in normalised form, so "007" becomes
                                 // "7" and compares equal to the device value.
-                                table[col, row].Value = value.ToString();
+                                // Mono raises CellValueChanged again for an equal new string, so only a
+                                // change is written back.
+                                if (table[col, row].Value.ToString() != value.ToString())
+                                    table[col, row].Value = value.ToString();
                                 if (row < ranger.Modbus.MapEntries.Count && value != ranger.Modbus.MapEntries[row].SlaveID && !parent.getOfflineMode())
                                     table[col, row].Style = changed_style;
                                 else
@@ -513,7 +520,8 @@ namespace rucksack
                                 table[col, row].Style = invalid_style;
                             else
                             {
-                                table[col, row].Value = value.ToString();
+                                if (table[col, row].Value.ToString() != value.ToString())
+                                    table[col, row].Value = value.ToString();
 
                                 if (row < ranger.Modbus.MapEntries.Count && value != ranger.Modbus.MapEntries[row].BaseAddress && !parent.getOfflineMode())
                                     table[col, row].Style = changed_style;

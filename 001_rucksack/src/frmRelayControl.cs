@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -133,8 +134,12 @@ namespace rucksack
 
 		private void frmRelayControl_Load(object sender, EventArgs e)
 		{
-			BeginInvoke(new Action(Hide));
-			this.ShowInTaskbar = false;
+			// Mono runs Load again when the first opening recreates the handle; only the start hides it.
+			if (!HasBeenShown)
+			{
+				BeginInvoke(new Action(Hide));
+				this.ShowInTaskbar = false;
+			}
 		}
 
 		private string getTextBoxText(TextBox tb)
@@ -559,9 +564,9 @@ namespace rucksack
 
 										// This relies on the comparator list for the source having
 										// at least one entry.
-										if (string.IsNullOrEmpty(dgv[COL_COMPARATOR, row].Value?.ToString()) || !comboCell.Items.Contains(dgv[COL_COMPARATOR, row].Value.ToString()))
+										if (string.IsNullOrEmpty(dgv[COL_COMPARATOR, row].Value?.ToString()) || !((IList)comboCell.DataSource ?? comboCell.Items).Contains(dgv[COL_COMPARATOR, row].Value.ToString()))
 										{
-											dgv[COL_COMPARATOR, row].Value = comboCell.Items[0].ToString();
+											dgv[COL_COMPARATOR, row].Value = ((IList)comboCell.DataSource ?? comboCell.Items)[0].ToString();
 										}
 
 										dgv[COL_THRESHOLD_ENERGIZE, row].Value = string.Empty;
@@ -586,7 +591,7 @@ namespace rucksack
 										dgv[col, row].Style = dgv.DefaultCellStyle;
 									}
 
-									dgv[COL_COMPARATOR, row].Value = comboCell.Items[0].ToString();
+									dgv[COL_COMPARATOR, row].Value = ((IList)comboCell.DataSource ?? comboCell.Items)[0].ToString();
 								}
 							}
 						}
@@ -1351,6 +1356,7 @@ namespace rucksack
 				// comparator and thresholds.
 				relayTriggersList = triggers;
 				DataGridViewComboBoxColumn cboxColumn = (DataGridViewComboBoxColumn)triggersList.Columns[COL_SOURCE];
+				// The choices are read from DataSource, which Mono does not copy into Items.
 				cboxColumn.DataSource = ranger.RelayControl.TriggerStringList();
 
 				List<string> invalidMemberStrings = new List<string>();
@@ -1370,7 +1376,7 @@ namespace rucksack
 					{
 						string dataMemberString = ranger.RelayControl.TagPathToTriggerString(relayTriggersList[r.Index].TagPath);
 
-						if (dataMemberString != "None" && cboxColumn.Items.Contains(dataMemberString))
+						if (dataMemberString != "None" && ((IList)cboxColumn.DataSource ?? cboxColumn.Items).Contains(dataMemberString))
 						{
 							// The source is set first so the change handler loads this source's
 							// comparator list. The comparator and thresholds are then overwritten
@@ -1384,13 +1390,13 @@ namespace rucksack
 							comboCell.DataSource = ranger.RelayControl.TriggerStringComparatorList(r.Cells[COL_SOURCE].Value.ToString());
 
 							string comparatorString = ranger.RelayControl.TriggerComparatorToString(relayTriggersList[r.Index].Comparator);
-							if (comboCell.Items.Contains(comparatorString))
+							if (((IList)comboCell.DataSource ?? comboCell.Items).Contains(comparatorString))
 							{
 								r.Cells[COL_COMPARATOR].Value = comparatorString;
 							}
 							else
 							{
-								r.Cells[COL_COMPARATOR].Value = comboCell.Items[0];
+								r.Cells[COL_COMPARATOR].Value = ((IList)comboCell.DataSource ?? comboCell.Items)[0];
 							}
 
 							r.Cells[COL_THRESHOLD_ENERGIZE].Value = relayTriggersList[r.Index].Threshold_energize.ToString();
@@ -1583,7 +1589,7 @@ namespace rucksack
 						// The thresholds are parsed with the invariant culture, the format the
 						// export writes. A source that is not in the current Source list rejects
 						// the node.
-						if(double.TryParse(param[2].Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out threshold_energize) && double.TryParse(param[3].Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out threshold_deenergize) && ((DataGridViewComboBoxColumn)triggersList.Columns[COL_SOURCE]).Items.Contains(dataMemberString))
+						if(double.TryParse(param[2].Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out threshold_energize) && double.TryParse(param[3].Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out threshold_deenergize) && ((IList)((DataGridViewComboBoxColumn)triggersList.Columns[COL_SOURCE]).DataSource ?? ((DataGridViewComboBoxColumn)triggersList.Columns[COL_SOURCE]).Items).Contains(dataMemberString))
 						{
 							triggersList.Rows[row].Cells[COL_SOURCE].Value = dataMemberString;
 
@@ -1591,13 +1597,13 @@ namespace rucksack
 							comboCell.DataSource = ranger.RelayControl.TriggerStringComparatorList(dataMemberString);
 
 							string comparatorString = ranger.RelayControl.TriggerComparatorToString(comparator);
-							if (comboCell.Items.Contains(comparatorString))
+							if (((IList)comboCell.DataSource ?? comboCell.Items).Contains(comparatorString))
 							{
 								triggersList.Rows[row].Cells[COL_COMPARATOR].Value = comparatorString;
 							}
 							else
 							{
-								triggersList.Rows[row].Cells[COL_COMPARATOR].Value = comboCell.Items[0];
+								triggersList.Rows[row].Cells[COL_COMPARATOR].Value = ((IList)comboCell.DataSource ?? comboCell.Items)[0];
 							}
 
 							// The cells hold current-culture text, which is the culture
@@ -1772,7 +1778,7 @@ namespace rucksack
 							r.Cells[COL_VALUE].Value = columnValueClip[COL_VALUE];//Fill value
 
 							DataGridViewComboBoxCell comboCell = (DataGridViewComboBoxCell)r.Cells[COL_COMPARATOR];
-							if (comboCell.Items.Contains(columnValueClip[COL_COMPARATOR]))//Check if comparator is valid
+							if (((IList)comboCell.DataSource ?? comboCell.Items).Contains(columnValueClip[COL_COMPARATOR]))//Check if comparator is valid
 							{
 								r.Cells[COL_COMPARATOR].Value = columnValueClip[COL_COMPARATOR];//Fill comparator
 							}

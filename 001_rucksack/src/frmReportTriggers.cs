@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -132,9 +133,13 @@ namespace rucksack
         /// </summary>
         private void frmReportTriggers_Load(object sender, EventArgs e)
         {
-            //hide the form on start
-            BeginInvoke(new Action(Hide));
-            ShowInTaskbar = false;
+            // Mono runs Load again when the first opening recreates the handle; only the start hides it.
+            if (!HasBeenShown)
+            {
+                //hide the form on start
+                BeginInvoke(new Action(Hide));
+                ShowInTaskbar = false;
+            }
         }
 
         /// <summary>
@@ -268,9 +273,9 @@ namespace rucksack
                                             dgv[column, row].Style = changed_style;
                                         else
                                             dgv[column, row].Style = dgv.DefaultCellStyle;
-                                        if (String.IsNullOrEmpty(dgv[COL_COMPARATOR, row].Value?.ToString()) || !comparatorCell.Items.Contains(dgv[COL_COMPARATOR, row].Value.ToString()))
+                                        if (String.IsNullOrEmpty(dgv[COL_COMPARATOR, row].Value?.ToString()) || !((IList)comparatorCell.DataSource ?? comparatorCell.Items).Contains(dgv[COL_COMPARATOR, row].Value.ToString()))
                                         {
-                                            dgv[COL_COMPARATOR, row].Value = comparatorCell.Items[0].ToString();
+                                            dgv[COL_COMPARATOR, row].Value = ((IList)comparatorCell.DataSource ?? comparatorCell.Items)[0].ToString();
                                         }
                                         dgv[COL_THRESHOLD, row].Value = string.Empty;
                                     }
@@ -292,7 +297,7 @@ namespace rucksack
                                         dgv[column, row].Style = changed_style;
                                     else
                                         dgv[column, row].Style = dgv.DefaultCellStyle;
-                                    dgv[COL_COMPARATOR, row].Value = comparatorCell.Items[0].ToString();
+                                    dgv[COL_COMPARATOR, row].Value = ((IList)comparatorCell.DataSource ?? comparatorCell.Items)[0].ToString();
                                 }
                             }
                         }
@@ -892,6 +897,7 @@ namespace rucksack
                 DataGridViewComboBoxColumn sourceColumn = (DataGridViewComboBoxColumn)triggerList.Columns[COL_SOURCE];
                 // The source list must be set before the rows, because a source is only used if it
                 // appears in this list.
+                // The choices are read from DataSource, which Mono does not copy into Items.
                 sourceColumn.DataSource = ranger.ReportTriggers.TriggerStringList();
 
                 List<string> badTriggers = new List<string>();
@@ -915,7 +921,7 @@ namespace rucksack
                         // its row is cleared. Each entry is listed only once. If the source string
                         // is "None", the raw tag path is listed instead, since "None" would tell
                         // the user nothing.
-                        if (t != "None" && sourceColumn.Items.Contains(t))
+                        if (t != "None" && ((IList)sourceColumn.DataSource ?? sourceColumn.Items).Contains(t))
                         {
                             row.Cells[COL_SOURCE].Value = t;
                             row.Cells[COL_VALUE].Value = ranger.ReportTriggers.TriggerStringValue(t);
@@ -923,7 +929,7 @@ namespace rucksack
                             DataGridViewComboBoxCell comparatorCell = (DataGridViewComboBoxCell)row.Cells[COL_COMPARATOR];
                             comparatorCell.DataSource = ranger.ReportTriggers.TriggerStringComparatorList(row.Cells[COL_SOURCE].Value.ToString());
                             string c = ranger.ReportTriggers.TriggerComparatorToString(reportTriggerList[row.Index].Comparator);
-                            if (comparatorCell.Items.Contains(c))
+                            if (((IList)comparatorCell.DataSource ?? comparatorCell.Items).Contains(c))
                             {
                                 row.Cells[COL_COMPARATOR].Value = c;
                             }
@@ -931,7 +937,7 @@ namespace rucksack
                             {
                                 // If the stored comparator is not allowed for this source, the row
                                 // falls back to the first allowed comparator.
-                                row.Cells[COL_COMPARATOR].Value = comparatorCell.Items[0];
+                                row.Cells[COL_COMPARATOR].Value = ((IList)comparatorCell.DataSource ?? comparatorCell.Items)[0];
                             }
                             row.Cells[COL_THRESHOLD].Value = reportTriggerList[row.Index].Threshold.ToString();
                         }
@@ -1153,13 +1159,13 @@ namespace rucksack
                         if(Double.TryParse(values[2].Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out threshold))
                         {
                             DataGridViewComboBoxColumn sourceColumn = (DataGridViewComboBoxColumn)triggerList.Columns[COL_SOURCE];
-                            if (sourceColumn.Items.Contains(source))
+                            if (((IList)sourceColumn.DataSource ?? sourceColumn.Items).Contains(source))
                             {
                                 triggerList.Rows[cnt].Cells[COL_SOURCE].Value = source;
                                 DataGridViewComboBoxCell comparatorCell = (DataGridViewComboBoxCell)triggerList.Rows[cnt].Cells[COL_COMPARATOR];
                                 comparatorCell.DataSource = ranger.ReportTriggers.TriggerStringComparatorList(source);
                                 string comparatorString = ranger.ReportTriggers.TriggerComparatorToString(comparator);
-                                if (comparatorCell.Items.Contains(comparatorString))
+                                if (((IList)comparatorCell.DataSource ?? comparatorCell.Items).Contains(comparatorString))
                                 {
                                     triggerList.Rows[cnt].Cells[COL_COMPARATOR].Value = comparatorString;
                                 }
@@ -1167,7 +1173,7 @@ namespace rucksack
                                 {
                                     // If the comparator is not allowed for this source, the first
                                     // allowed one is used instead.
-                                    triggerList.Rows[cnt].Cells[COL_COMPARATOR].Value = comparatorCell.Items[0];
+                                    triggerList.Rows[cnt].Cells[COL_COMPARATOR].Value = ((IList)comparatorCell.DataSource ?? comparatorCell.Items)[0];
                                 }
                                 triggerList.Rows[cnt].Cells[COL_THRESHOLD].Value = threshold.ToString();
                                 ++cnt;

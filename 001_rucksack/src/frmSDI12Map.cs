@@ -189,6 +189,10 @@ namespace rucksack
 
         private void frmSDI12Map_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again when the first View/Edit sets ShowInTaskbar (a new handle); only
+            // the Load at start-up hides the window.
+            if (HasBeenShown)
+                return;
             BeginInvoke(new Action(Hide));
             ShowInTaskbar = false;
         }
@@ -532,7 +536,10 @@ namespace rucksack
                             }
                             else
                             {
-                                dgv[columnIndex, rowIndex].Value = value.ToString();
+                                // Mono raises CellValueChanged again for an equal new string, so only a
+                                // change is written back.
+                                if (dgv[columnIndex, rowIndex].Value.ToString() != value.ToString())
+                                    dgv[columnIndex, rowIndex].Value = value.ToString();
 
                                 // Check for change
                                 if ((rowIndex < ranger.SDI12.MapEntries.Count) &&
@@ -600,7 +607,8 @@ namespace rucksack
                             }
                             else
                             {
-                                dgv[columnIndex, rowIndex].Value = value.ToString();
+                                if (dgv[columnIndex, rowIndex].Value.ToString() != value.ToString())
+                                    dgv[columnIndex, rowIndex].Value = value.ToString();
 
                                 // Check for change
                                 if ((rowIndex < ranger.SDI12.MapEntries.Count) &&

@@ -498,10 +498,10 @@ namespace rucksack
                             CheckUncheckTreeNode(relayControlNode.Nodes, "RelayControlTriggers", (ranger.RelayControl.Enabled == true));
                             relayControlNode.Nodes.Add("RelayControlCondition", XMLSettings.RelayControl["RelayControlCondition"].Text + ranger.RelayControl.ConditionString).Checked = true;
                             relayControlNode.Nodes.Add("RelayControlMinEnergizeTime", XMLSettings.RelayControl["RelayControlMinEnergizeTime"].Text + ranger.RelayControl.Min_Energize_Secs.ToString()).Checked = true;
-                            relayControlNode.Nodes.Add("RelayControlFailsafe", XMLSettings.RelayControl["RelayControlFailsafe"].Text + ranger.RelayControl.Failsafe.ToString()).Checked = true;
+                            relayControlNode.Nodes.Add("RelayControlFailsafe", XMLSettings.RelayControl["RelayControlFailsafe"].Text + ranger.RelayControl.Failsafe.ToString().ToLower()).Checked = true;
                             if (ranger.RelayControl.SupportsLatching)
                             {
-                                relayControlNode.Nodes.Add("RelayControlLatch", XMLSettings.RelayControl["RelayControlLatch"].Text + ranger.RelayControl.Latch.ToString()).Checked = true;
+                                relayControlNode.Nodes.Add("RelayControlLatch", XMLSettings.RelayControl["RelayControlLatch"].Text + ranger.RelayControl.Latch.ToString().ToLower()).Checked = true;
                             }
                             // The section is expanded only when relay control is enabled.
                             // Condition, energize time, failsafe and latch start checked only in

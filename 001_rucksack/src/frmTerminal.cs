@@ -545,8 +545,12 @@ namespace rucksack
             // The main form shows this window once at start-up to create it; it stays hidden
             // until the Terminal menu shows it. The hide waits until Show has finished, which Mono
             // needs; ShowInTaskbar is set in InitializeComponent, as changing it here rebuilds the
-            // window handle.
-            BeginInvoke(new Action(Hide));
+            // window handle. The Terminal menu's ShowInTaskbar change rebuilds it too, and Mono
+            // loads the form again then, so only the start-up load hides it.
+            if (!HasBeenShown)
+            {
+                BeginInvoke(new Action(Hide));
+            }
         }
 
         private void frmTerminal_Shown(object sender, EventArgs e)

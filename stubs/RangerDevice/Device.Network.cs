@@ -409,13 +409,25 @@ namespace RangerDevice
             int epoch = ++mqttEpoch;
             if (state == "CONNECTING")
             {
+                // the client logs the link it makes with the settings of now, which the library follows
+                mqttLink = new Dictionary<string, string>(Settings);
+                string host = mqttLink["mqtt.hostname"];
                 shell.Print(Log("tp_sparkplug: Connecting MQTT client..."));
+                shell.Print(Log("tp_sparkplug: Resolving broker hostname: " + host));
+                shell.Print(Log("tp_sparkplug: Using IPv4 broker address " + BrokerAddress(host) + ", port " + mqttLink["mqtt.port"]));
+                shell.LinePrefix = Log("tp_sparkplug: ");
+                shell.Print("MQTT Client ID: " + mqttLink["mqtt.clientid"]);
+                shell.Print("MQTT QoS: " + mqttLink["mqtt.qos"]);
+                PrintKeepalive(false, mqttLink);
+                shell.Print("MQTT Username: " + mqttLink["mqtt.username"]);
+                shell.Print("MQTT TLS Level: " + TlsLevels[int.Parse(mqttLink["mqtt.tls_level"], Invariant)]);
+                shell.Print("MQTT TLS Security Tag: " + SecTags[int.Parse(mqttLink["mqtt.sec_tag"], Invariant)]);
+                shell.LinePrefix = string.Empty;
                 Later(1500 + random.Next(1500), () => { if (epoch == mqttEpoch) MqttTo("CONNECTED"); });
             }
             else if (state == "CONNECTED")
             {
                 mqttLastConnect = DateTime.UtcNow;
-                mqttLink = new Dictionary<string, string>(Settings);
                 bdSeq++;
                 shell.Print(Log("tp_sparkplug: MQTT client connected!"));
             }
@@ -449,6 +461,14 @@ namespace RangerDevice
             Later(1500 + random.Next(1500), () => { if (epoch == mqttEpoch && modemState == "ONLINE") MqttTo("CONNECTING"); });
         }
 
+        // the resolved address stands in a documentation range
+        static string BrokerAddress(string host)
+        {
+            int hash = 0;
+            foreach (char c in host) hash = (hash * 31 + c) & 0xFFFF;
+            return "198.51.100." + (1 + hash % 254);
+        }
+
         // the setting's line tells automatic (a little over the report interval) from manual;
         // the status line gives the value in use
         void PrintKeepalive(bool mode, Dictionary<string, string> settings)
@@ -467,14 +487,11 @@ namespace RangerDevice
             bool connected = mqttState == "CONNECTED";
             Dictionary<string, string> link = mqttLink ?? Settings;
             string host = link["mqtt.hostname"];
-            int hash = 0;
-            foreach (char c in host) hash = (hash * 31 + c) & 0xFFFF;
             shell.Print("MQTT State: " + mqttState);
             shell.Print("MQTT State Elapsed: " + Elapsed(mqttSince));
             if (bdSeq != 0) shell.Print("MQTT Last Connect Time: " + TimeText(mqttLastConnect));
             shell.Print("MQTT Broker Hostname: " + host);
-            // the resolved address stands in a documentation range
-            shell.Print("MQTT Broker IP Address: " + (connected ? "198.51.100." + (1 + hash % 254) : "0.0.0.0"));
+            shell.Print("MQTT Broker IP Address: " + (connected ? BrokerAddress(host) : "0.0.0.0"));
             shell.Print("MQTT Broker Port: " + link["mqtt.port"]);
             shell.Print("MQTT Client ID: " + link["mqtt.clientid"]);
             shell.Print("MQTT QoS: " + link["mqtt.qos"]);
@@ -544,11 +561,12 @@ namespace RangerDevice
             shell.Print("Shell requested Device1 Report");
             shell.Print(Log("tp_sensor: Running Device1 Report..."));
             DateTime start = DateTime.UtcNow;
-            Later(SettingNumber("sensor.on_time"), () =>
+            Later(OnTimeMs, () =>
             {
                 shell.LinePrefix = Log("tp_sensor: ");
                 SensorReportShow(args);
                 shell.LinePrefix = string.Empty;
+                ReportCards();
                 shell.Print(Log("tp_sensor: Device1 Report Finished in " + (int)(DateTime.UtcNow - start).TotalMilliseconds + " ms"));
             });
         }

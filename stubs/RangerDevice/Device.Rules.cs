@@ -2,7 +2,9 @@
 // the daughtercard selection. Triggers and rules are kept as lists in Settings (one
 // "tag,comparator,threshold[,threshold]" entry a line) and arrive as CSV tables on the console;
 // each read compares them with the inputs as they read now, so the state it shows follows the
-// running clock. A relay rule energizes past its first threshold and lets go past its second.
+// running clock. A relay rule energizes past its first threshold and lets go past its second;
+// DOUT1 follows whichever moved last, the enabled relay control or "sensor dout1 set". A latching
+// relay that lets go stays off until DOUT1 is set on by hand.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,7 +15,9 @@ namespace RangerDevice
     {
         const int MaxReportTriggers = 4, MaxRelayTriggers = 8;
 
-        bool triggersActive, relayActive;
+        bool triggersActive, relayActive, relayLatched;
+        int dout1;
+        DateTime dout1SetAt = DateTime.MinValue;
         DateTime triggersSince = DateTime.UtcNow, relaySince = DateTime.UtcNow;
         readonly HashSet<int> relayRulesOn = new HashSet<int>();
 
@@ -46,6 +50,18 @@ namespace RangerDevice
             shell.Commands["relay_control clear"] = a => { Settings["relay.list"] = ""; relayRulesOn.Clear(); shell.Print("Relay Control Triggers Cleared"); };
 
             shell.Commands["node hwconfig"] = NodeHwConfig;
+            shell.Commands["sensor dout1 set"] = a =>
+            {
+                if (a.Length != 1 || (a[0] != "0" && a[0] != "1"))
+                {
+                    shell.Error("Invalid argument: " + string.Join(" ", a));
+                    return;
+                }
+                dout1 = int.Parse(a[0], Invariant);
+                dout1SetAt = DateTime.UtcNow;
+                relayLatched &= dout1 == 0;
+                shell.Print("DOUT1 State: " + Dout1);
+            };
         }
 
         static string Condition(string text)
@@ -117,32 +133,30 @@ namespace RangerDevice
             shell.Print("End of Report Triggers");
         }
 
+        int Dout1
+        {
+            get
+            {
+                RelayRules();
+                return DoutLevel;
+            }
+        }
+
+        int DoutLevel
+        {
+            get { return (Settings["relay.enabled"] == "Enabled" && relaySince > dout1SetAt) ? (relayActive ? 1 : 0) : dout1; }
+        }
+
         void RelayControlShow(string[] args)
         {
-            string[] entries = Entries("relay.list");
-            var on = new bool[entries.Length];
-            for (int i = 0; i < entries.Length; i++)
-            {
-                string[] f = entries[i].Split(',');
-                // a rule that is on stays on until its input passes the second threshold
-                if (relayRulesOn.Contains(i) ? Holds(f[0], Opposite(f[1]), f[3]) : Holds(f[0], f[1], f[2]))
-                {
-                    relayRulesOn.SymmetricExceptWith(new[] { i });
-                }
-                on[i] = relayRulesOn.Contains(i);
-            }
-            bool active = Settings["relay.enabled"] == "Enabled" && Met(on, "relay.condition");
-            if (active != relayActive && (active || (DateTime.UtcNow - relaySince).TotalSeconds >= SettingNumber("relay.min_energize")))
-            {
-                relayActive = active;
-                relaySince = DateTime.UtcNow;
-            }
+            bool[] on = RelayRules();
             PrintSetting("Relay Control", "relay.enabled");
             PrintSetting("Relay Control Failsafe", "relay.failsafe");
             PrintSetting("Relay Control Latch", "relay.latch");
             shell.Print("Relay Control State: " + (relayActive ? "Active" : "Inactive"));
             shell.Print("Relay Control Min Energize: " + Settings["relay.min_energize"] + " sec");
             PrintSetting("Relay Control Condition", "relay.condition");
+            string[] entries = Entries("relay.list");
             for (int i = 0; i < entries.Length; i++)
             {
                 shell.Print("Trigger " + (i + 1) + ": " + (on[i] ? "*" : "") + entries[i]);
@@ -150,9 +164,38 @@ namespace RangerDevice
             shell.Print("End of Relay Control Triggers");
         }
 
+        /// <summary>
+        /// Brings each rule and the relay up to the inputs as they read now; gives which rules are on.
+        /// </summary>
+        bool[] RelayRules()
+        {
+            string[] entries = Entries("relay.list");
+            var on = new bool[entries.Length];
+            for (int i = 0; i < entries.Length; i++)
+            {
+                string[] f = entries[i].Split(',');
+                // a rule that is on stays on until its input passes the second threshold, or with
+                // failsafe, until its input is missing
+                bool off = Holds(f[0], Opposite(f[1]), f[3]) || (Settings["relay.failsafe"] == "Enabled" && Measured(f[0]) == null);
+                if (relayRulesOn.Contains(i) ? off : Holds(f[0], f[1], f[2]))
+                {
+                    relayRulesOn.SymmetricExceptWith(new[] { i });
+                }
+                on[i] = relayRulesOn.Contains(i);
+            }
+            bool active = Settings["relay.enabled"] == "Enabled" && !relayLatched && Met(on, "relay.condition");
+            if (active != relayActive && (active || (DateTime.UtcNow - relaySince).TotalSeconds >= SettingNumber("relay.min_energize")))
+            {
+                relayActive = active;
+                relaySince = DateTime.UtcNow;
+                relayLatched = !active && Settings["relay.latch"] == "Enabled";
+            }
+            return on;
+        }
+
         static string Opposite(string comparator)
         {
-            return comparator == ">" ? "<" : comparator == "<" ? ">" : comparator;
+            return comparator == ">" ? "<=" : comparator == "<" ? ">=" : comparator;
         }
 
         bool Met(bool[] on, string conditionKey)
@@ -166,7 +209,14 @@ namespace RangerDevice
         {
             double? value = Measured(tag);
             double limit = double.Parse(threshold, Invariant);
-            return value.HasValue && (comparator == ">" ? value > limit : comparator == "<" ? value < limit : value == limit);
+            switch (comparator)
+            {
+                case ">": return value > limit;
+                case "<": return value < limit;
+                case ">=": return value >= limit;
+                case "<=": return value <= limit;
+                default: return value == limit;
+            }
         }
 
         /// <summary>
@@ -179,7 +229,7 @@ namespace RangerDevice
             {
                 case "Temperature": return Temperature;
                 case "Battery": return Battery;
-                case "Dev1/DOUT1": return hwConfig == "3V" ? (double?)null : 0;
+                case "Dev1/DOUT1": return hwConfig == "3V" ? (double?)null : DoutLevel;
                 case "Dev1/AIN1": return hwConfig == "3V" ? (double?)null : Scaled(1, AinFraction(1));
                 case "DevA2/AIN2": return HasA2Inputs ? Scaled(2, AinFraction(2)) : (double?)null;
                 case "DevA2/AIN3": return HasA2Inputs ? Scaled(3, AinFraction(3)) : (double?)null;

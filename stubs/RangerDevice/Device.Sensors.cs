@@ -20,7 +20,7 @@ namespace RangerDevice
             Defaults["contract.minute"] = "0";
             Defaults["sensor.on_time"] = "2000";
             Defaults["sensor.sample_interval"] = "0";
-            Defaults["sensor.voltage"] = "24";
+            Defaults["sensor.voltage"] = "13";
             Defaults["ain1.pressure_span"] = "100";
             Defaults["ain1.pressure_units"] = "psi";
             Defaults["ain1.scale_adjust"] = "1";
@@ -41,6 +41,8 @@ namespace RangerDevice
                 Defaults["din" + n + ".kfactor"] = "1";
                 Defaults["din" + n + ".units"] = "gal";
             }
+            Defaults["ain1.mode"] = (hwConfig == "DCDC-HART") ? "Current" : "Voltage";
+            Defaults["ain3.mode"] = "Voltage";
             Defaults["dout1.failsafe"] = "0";
             Defaults["trigger.enabled"] = "Disabled";
             Defaults["trigger.report_interval"] = "60";
@@ -100,7 +102,7 @@ namespace RangerDevice
         void PrintRtd(string separator, string status, string faultStatus, bool zeroLines)
         {
             double zero = double.Parse(Settings["rtd.zero"], Invariant);
-            double degC = 18 + 3 * Math.Sin((sincePowerUp.Elapsed.TotalSeconds + jitter) / 900) - zero;
+            double degC = RtdDegC;
             shell.Print(status);
             shell.Print("RTD Temperature" + separator + degC.ToString("0.00", Invariant) + " °C");
             shell.Print("RTD Temperature" + separator + (degC * 1.8 + 32).ToString("0.00", Invariant) + " °F");
@@ -111,6 +113,12 @@ namespace RangerDevice
                 shell.Print("RTD Zero Offset: " + zero.ToString("0.00", Invariant) + " °C");
                 shell.Print("RTD Zero Offset: " + (zero * 1.8).ToString("0.00", Invariant) + " °F");
             }
+        }
+
+        // the probe's temperature now, less its zero offset
+        double RtdDegC
+        {
+            get { return 18 + 3 * Math.Sin((sincePowerUp.Elapsed.TotalSeconds + jitter) / 900) - double.Parse(Settings["rtd.zero"], Invariant); }
         }
 
         bool HasA2Inputs { get { return hwConfig == "DCDC-A2" || hwConfig == "DCDC-DIN"; } }
@@ -136,12 +144,12 @@ namespace RangerDevice
         double Scaled(int n, double fraction)
         {
             double low = double.Parse(Settings["ain" + n + ".scale_low"], Invariant);
-            return low + fraction * (double.Parse(Settings["ain" + n + ".scale_high"], Invariant) - low);
+            return low + Calibrated(n, fraction) * (double.Parse(Settings["ain" + n + ".scale_high"], Invariant) - low) - SettingReal("ain" + n + ".zero");
         }
 
         string Raw(int n)
         {
-            double f = AinFraction(n);
+            double f = Calibrated(n, AinFraction(n));
             if (Settings["ain" + n + ".mode"] == "Current")
             {
                 return (4 + 16 * f).ToString("0.000", Invariant) + " mA";
@@ -153,18 +161,26 @@ namespace RangerDevice
 
         /// <summary>
         /// What a steady rate (per second) adds up to since power-up: in all, in this contract
-        /// period and in the one before it.
+        /// period and in the one before it; the periods count from a reset (Device.IO.cs).
         /// </summary>
-        double[] PeriodAmounts(double perSecond)
+        double[] PeriodAmounts(double perSecond, Totalizer reset = null)
         {
+            reset = reset ?? new Totalizer();
             DateTime now = DateTime.Now;
             DateTime powerUp = now - sincePowerUp.Elapsed;
-            TimeSpan length = Settings["contract.mode"] == "Hourly" ? TimeSpan.FromHours(1) : TimeSpan.FromDays(1);
+            DateTime start = PeriodStart(now, out TimeSpan length);
+            Func<DateTime, DateTime, DateTime, double> between = (from, a, b) => perSecond * Math.Max(0, ((b < now ? b : now) - (a > from ? a : from)).TotalSeconds);
+            DateTime periodFrom = reset.ThisFrom > powerUp ? reset.ThisFrom : powerUp;
+            return new[] { between(powerUp, powerUp, now), between(periodFrom, start, now), reset.LastClearedFor == start ? 0 : between(periodFrom, start - length, start) };
+        }
+
+        DateTime PeriodStart(DateTime now, out TimeSpan length)
+        {
+            length = Settings["contract.mode"] == "Hourly" ? TimeSpan.FromHours(1) : TimeSpan.FromDays(1);
             DateTime start = (length.TotalHours == 1) ? now.Date.AddHours(now.Hour) : now.Date.AddHours(SettingNumber("contract.hour"));
             start = start.AddMinutes(SettingNumber("contract.minute"));
             while (start > now) start -= length;
-            Func<DateTime, DateTime, double> between = (a, b) => perSecond * Math.Max(0, ((b < now ? b : now) - (a > powerUp ? a : powerUp)).TotalSeconds);
-            return new[] { between(powerUp, now), between(start, now), between(start - length, start) };
+            return start;
         }
 
         string Number3(double value)
@@ -184,7 +200,7 @@ namespace RangerDevice
             }
             ShowDin(1);
             ShowDin(2);
-            shell.Print("DOUT1 State: 0");
+            shell.Print("DOUT1 State: " + Dout1);
             shell.Print("DOUT1 Failsafe Timer: " + Settings["dout1.failsafe"] + " sec");
             if (HasA2Inputs || hwConfig == "DCDC-HART")
             {
@@ -215,9 +231,9 @@ namespace RangerDevice
             PrintSetting(p + "Scale High", "ain" + n + ".scale_high");
             PrintSetting(p + "Scale Units", "ain" + n + ".scale_units");
             string rawUnits = Settings["ain" + n + ".mode"] == "Current" ? " mA" : " V";
-            shell.Print(p + "Zero Offset: 0.000" + rawUnits);
-            shell.Print(p + "Gain: 1.000000");
-            shell.Print(p + "Offset: 0.000" + rawUnits);
+            shell.Print(p + "Zero Offset: " + Number3(SettingReal("ain" + n + ".zero")) + " " + units);
+            shell.Print(p + "Gain: " + SettingReal("ain" + n + ".gain").ToString("0.000000", Invariant));
+            shell.Print(p + "Offset: " + Number3(SettingReal("ain" + n + ".offset")) + rawUnits);
             PrintSetting(p + "Alarm Low State", "ain" + n + ".alarm_low_state");
             PrintSetting(p + "Alarm Low", "ain" + n + ".alarm_low");
             PrintSetting(p + "Alarm High State", "ain" + n + ".alarm_high_state");
@@ -230,45 +246,34 @@ namespace RangerDevice
             if (hwConfig != "3V")
             {
                 // as a flow input, the scaled value is a rate per minute
-                double[] flow = PeriodAmounts(Scaled(n, 0.5) / 60);
-                shell.Print(p + "Flow Total: " + Number3(flow[0]) + " gal");
-                shell.Print(p + "Flow This Period: " + Number3(flow[1]) + " gal");
-                shell.Print(p + "Flow Last Period: " + Number3(flow[2]) + " gal");
-                shell.Print(p + "Volume Units: gal");
-                shell.Print(p + "Timebase Units: min");
-                shell.Print(p + "Flowrate Units: gal");
+                PrintAinFlow(n, ": ");
+                PrintAinUnits(n);
             }
             if (n == 1)
             {
-                shell.Print(p + "Sensor On Time: " + Settings["sensor.on_time"] + " msec");
+                PrintOnTime();
                 PrintSampleInterval();
                 shell.Print(p + "Sensor Voltage: " + Settings["sensor.voltage"] + " V");
-                shell.Print(p + "Sensor Power: Off");
+                PrintSensorPower();
             }
         }
 
         void ShowDin(int n)
         {
             string p = "DIN" + n + " ";
-            double rate = DinRate_Hz[n - 1], k = double.Parse(Settings["din" + n + ".kfactor"], Invariant);
-            string units = Settings["din" + n + ".units"];
-            double[] counts = Array.ConvertAll(PeriodAmounts(rate), Math.Floor);
+            double rate = DinRate_Hz[n - 1], k = double.Parse(Settings["din" + n + ".kfactor"], Invariant) / PerTimebase(n);
+            string units = Settings["din" + n + ".flowrate_units"] + "/" + Settings["din" + n + ".timebase_units"];
+            double[] counts = DinAmounts(n);
             shell.Print(p + "State: " + ((ulong)counts[0] % 2));
             shell.Print(p + "Count: " + (ulong)counts[0]);
             shell.Print(p + "Avg Freq: " + rate.ToString("0.000", Invariant) + " Hz");
             shell.Print(p + "Inst Freq: " + InstantRate(n).ToString("0.000", Invariant) + " Hz");
             shell.Print(p + "Debounce Delay: " + Settings["din" + n + ".debounce"] + " msec");
             PrintSetting(p + "Report on Change", "din" + n + ".report_on_change");
-            shell.Print(p + "Flow Total: " + Number3(counts[0] / k) + " " + units);
-            shell.Print(p + "Flow This Period: " + Number3(counts[1] / k) + " " + units);
-            shell.Print(p + "Flow Last Period: " + Number3(counts[2] / k) + " " + units);
-            shell.Print(p + "Avg Flow Rate: " + Number3(rate * 60 / k) + " " + units + "/min");
-            shell.Print(p + "Inst Flow Rate: " + Number3(InstantRate(n) * 60 / k) + " " + units + "/min");
-            PrintSetting(p + "KFactor Count", "din" + n + ".kfactor");
-            PrintSetting(p + "KFactor Units", "din" + n + ".units");
-            PrintSetting(p + "Volume Units", "din" + n + ".units");
-            shell.Print(p + "Timebase Units: min");
-            PrintSetting(p + "Flowrate Units", "din" + n + ".units");
+            PrintDinFlow(n, ": ");
+            shell.Print(p + "Avg Flow Rate: " + Number3(rate / k) + " " + units);
+            shell.Print(p + "Inst Flow Rate: " + Number3(InstantRate(n) / k) + " " + units);
+            PrintDinUnits(n);
         }
 
         double InstantRate(int n)
@@ -299,7 +304,7 @@ namespace RangerDevice
             }
             ReportDin(1);
             ReportDin(2);
-            shell.Print("DOUT1=0");
+            shell.Print("DOUT1=" + Dout1);
             if (HasA2Inputs || hwConfig == "DCDC-HART")
             {
                 ReportDin(3);
@@ -328,30 +333,31 @@ namespace RangerDevice
             if (hwConfig != "3V") shell.Print(scaled);
             if (AinFlow(n))
             {
-                double[] flow = PeriodAmounts(Scaled(n, 0.5) / 60);
-                shell.Print(p + "Flow This Period=" + Number3(flow[1]) + " gal");
-                shell.Print(p + "Flow Last Period=" + Number3(flow[2]) + " gal");
-                shell.Print(p + "Flow Total=" + Number3(flow[0]) + " gal");
+                double[] flow = AinFlowAmounts(n);
+                string volume = " " + Settings["ain" + n + ".volume_units"];
+                shell.Print(p + "Flow This Period=" + Number3(flow[1]) + volume);
+                shell.Print(p + "Flow Last Period=" + Number3(flow[2]) + volume);
+                shell.Print(p + "Flow Total=" + Number3(flow[0]) + volume);
             }
         }
 
         void ReportDin(int n)
         {
             string p = "DIN" + n;
-            double rate = DinRate_Hz[n - 1], k = double.Parse(Settings["din" + n + ".kfactor"], Invariant);
-            string units = " " + Settings["din" + n + ".units"];
-            double[] counts = Array.ConvertAll(PeriodAmounts(rate), Math.Floor);
+            double rate = DinRate_Hz[n - 1], k = double.Parse(Settings["din" + n + ".kfactor"], Invariant) / PerTimebase(n);
+            string units = " " + Settings["din" + n + ".volume_units"], rateUnits = " " + Settings["din" + n + ".flowrate_units"] + "/" + Settings["din" + n + ".timebase_units"];
+            double[] counts = DinAmounts(n);
             shell.Print(p + "=" + ((ulong)counts[0] % 2));
             shell.Print(p + " Count=" + (ulong)counts[0]);
             shell.Print(p + " Avg Freq=" + rate.ToString("0.000", Invariant) + " Hz");
             shell.Print(p + " Inst Freq=" + InstantRate(n).ToString("0.000", Invariant) + " Hz");
             if (DinFlow(n))
             {
-                shell.Print(p + " Flow Total=" + Number3(counts[0] / k) + units);
-                shell.Print(p + " Flow This Period=" + Number3(counts[1] / k) + units);
-                shell.Print(p + " Flow Last Period=" + Number3(counts[2] / k) + units);
-                shell.Print(p + " Avg Flow Rate=" + Number3(rate * 60 / k) + units + "/min");
-                shell.Print(p + " Inst Flow Rate=" + Number3(InstantRate(n) * 60 / k) + units + "/min");
+                shell.Print(p + " Flow Total=" + Number3(counts[1]) + units);
+                shell.Print(p + " Flow This Period=" + Number3(counts[2]) + units);
+                shell.Print(p + " Flow Last Period=" + Number3(counts[3]) + units);
+                shell.Print(p + " Avg Flow Rate=" + Number3(rate / k) + rateUnits);
+                shell.Print(p + " Inst Flow Rate=" + Number3(InstantRate(n) / k) + rateUnits);
             }
         }
     }

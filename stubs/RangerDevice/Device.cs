@@ -11,8 +11,9 @@
 // Commands answered: "" (wake), info, info key, uptime, time, node show, node name,
 // node report interval, node feature_flag, password, password set, password disable, lock,
 // unlock, reboot, factory_reset erase everything; the network side (ntp, modem, mqtt, sparkplug,
-// gnss) in Device.Network.cs; the reads of sensors, triggers, relay control and the daughtercards
-// in Device.Sensors.cs. Anything else gets the shell's "command not found".
+// gnss) in Device.Network.cs; the reads of sensors and the daughtercards in Device.Sensors.cs;
+// fast reporting triggers, relay control, DOUT1 and the daughtercard choice in Device.Rules.cs.
+// Anything else gets the shell's "command not found".
 // A later job adds its commands to the Commands table in the constructor, and its settings with
 // their factory values to Defaults, so that factory reset restores them.
 using System;
@@ -146,6 +147,7 @@ namespace RangerDevice
             firmware = firmwareBase + "-" + hwRev + suffix;
             locked = password.Length != 0;
             AddSensorDefaults();
+            AddIODefaults();
             foreach (var pair in Defaults)
             {
                 Settings[pair.Key] = pair.Value;
@@ -170,6 +172,7 @@ namespace RangerDevice
             shell.Commands["factory_reset"] = FactoryReset;
             AddNetworkCommands();
             AddSensorCommands();
+            AddIOCommands();
             AddCardCommands();
             AddFirmwareCommands();
             AddRulesCommands();
@@ -435,6 +438,7 @@ namespace RangerDevice
                 shell.Print("Shell is locked");
             }
             Thread.Sleep(20);
+            shell.Print(Log("tp_modem: Modem Revision: " + modemRevision));
             shell.Print(Log("tp_main: Entering main loop..."));
             Boot();
         }

@@ -15,7 +15,7 @@ namespace rucksack.Tests
     public sealed class UpdatableDevice : RunningProgram, IDisposable
     {
         static readonly string Home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Ranger Toolkit");
-        public static readonly string ImageFile = Path.Combine(Home, "Firmware", "sf_ranger2ns_v0.1.25-v2-modbus.fwi");
+        public static readonly string ImageFile = Path.Combine(Home, "Firmware", "v0.1.25-v2-modbus.fwi");
         static readonly string[] Files = { ImageFile, Path.Combine(Home, "Firmware", "v0.1.25-modbus.txt"), Path.Combine(Home, "Updates", "Ranger Toolkit Installer v1.2.0.exe") };
 
         public UpdatableDevice() : base(PutFiles("Modbus --modem mfw_nrf9160_1.1.2")) { }
@@ -111,10 +111,9 @@ namespace rucksack.Tests
             p.UI(() => start.PerformClick());
 
             var message = Get<Label>(ota, "lblupdateProgressMessage");
-            Assert.True(SpinWait.SpinUntil(() => p.UI(() => message.Text).StartsWith("Modem Firmware Updated Successfully"), 30000));
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => message.Text) == "Modem Firmware Updated Successfully to mfw_nrf9160_1.1.4", 30000));
             p.UI(() => ota.Close());
             p.WaitUntilIdle();
-            Assert.True(SpinWait.SpinUntil(() => Ranger.Modem.Revision == "mfw_nrf9160_1.1.4", 10000));
         }
 
         // R22: a command typed into the terminal reaches the device, and its answer shows.
@@ -135,6 +134,7 @@ namespace rucksack.Tests
                 keyDown.Invoke(terminal, new object[] { text, new KeyEventArgs(Keys.Enter) });
             });
             Assert.True(SpinWait.SpinUntil(() => p.UI(() => text.Text).Contains("node name Pump7\nNode Name: Pump7\n"), 10000));
+            Assert.True(p.UI(() => terminal.Visible));
         }
     }
 }

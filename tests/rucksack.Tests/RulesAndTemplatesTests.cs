@@ -1,7 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SFCore;
@@ -46,19 +46,49 @@ namespace rucksack.Tests
         // Types a path into the file dialog that is up and presses its Open/Save button.
         private void PickFile(FileDialog fileDialog, string path)
         {
-            var form = Field<Form>(fileDialog, "form");
-            Assert.True(SpinWait.SpinUntil(() => p.UI(() => form.Visible), 20000));
+            // Mono's file dialog is a form of its own, held in private fields of FileDialog
+            T Part<T>(string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fileDialog);
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => Part<Form>("form").Visible), 20000));
             p.UI(() =>
             {
-                Field<ComboBox>(fileDialog, "fileNameComboBox").Text = path;
-                Field<Button>(fileDialog, "openSaveButton").PerformClick();
+                Part<ComboBox>("fileNameComboBox").Text = path;
+                Part<Button>("openSaveButton").PerformClick();
             });
         }
 
-        public static void Shot(string name)
+        // Waits until a condition holds with no busy dialog, message box or settings form up.
+        private void WaitFor(Func<bool> done, int timeout = 60000)
         {
-            Directory.CreateDirectory("/tmp/rules_shots");
-            Process.Start("import", "-window root /tmp/rules_shots/" + name + ".png").WaitForExit();
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => Application.OpenForms.Cast<Form>().All(f => f == p.Main || !f.Modal)) && done(), timeout));
+        }
+
+        // File, Save Settings to File: the sections named are saved, the others are deselected.
+        private void SaveSettings(string file, params string[] sections)
+        {
+            var form = p.OpenDialog("saveSettingsToFileMenuItem_Click", "frmSaveSettingsTemplate");
+            var tree = Field<TreeView>(form, "settingsTree");
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => tree.Nodes.Count > 0 && Application.OpenForms["frmBusyWait"] == null), 60000));
+            p.UI(() => { foreach (TreeNode node in tree.Nodes) if (!sections.Contains(node.Name)) node.Checked = false; });
+            p.Main.BeginInvoke(new Action(Field<Button>(form, "btnSaveSettingsTemplateAs").PerformClick));
+            PickFile(Field<FileDialog>(form, "saveAsDialog"), file);
+            Assert.Contains(file, Answer("OK"));
+            WaitFor(() => !p.UI(() => form.Visible));
+        }
+
+        // File, Load Settings from File: the file's sections named are written, the device reboots
+        // and is read again.
+        private void LoadSettings(string file, params string[] sections)
+        {
+            p.Main.BeginInvoke(p.Handler("loadSettingsFromFileMenuItem_Click"));
+            Form form = null;
+            Assert.True(SpinWait.SpinUntil(() => (form = p.UI(() => Application.OpenForms["frmLoadSettingsTemplate"])) != null, 10000));
+            PickFile(Field<FileDialog>(form, "loadDialog"), file);
+            var tree = Field<TreeView>(form, "settingsTree");
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => tree.Nodes.Count) > 0, 10000));
+            p.UI(() => { foreach (TreeNode node in tree.Nodes) if (!sections.Contains(node.Name)) node.Checked = false; });
+            p.Main.BeginInvoke(new Action(Field<Button>(form, "btnLoadSettingsTemplateAs").PerformClick));
+            Answer("Yes");
+            WaitFor(() => p.UI(() => Application.OpenForms["frmLoadSettingsTemplate"] == null));
         }
 
         // R17: triggers set in the grid, the mode and Enabled are written; a Refresh shows them
@@ -69,9 +99,6 @@ namespace rucksack.Tests
             var ranger = p.Get<Ranger>("ranger");
             p.UI(p.Handler("reportTriggersMenuItem_Click"));
             var form = p.Get<frmReportTriggers>("reportTriggers");
-            File.AppendAllText("/tmp/rules_dbg.txt", "A " + p.UI(() => form.Visible + " " + form.Location + " " + form.btnRefreshTriggers.Enabled) + "\n");
-            Thread.Sleep(2000);
-            File.AppendAllText("/tmp/rules_dbg.txt", "B " + p.UI(() => form.Visible + " " + form.Location + " " + form.btnRefreshTriggers.Enabled) + "\n");
             Click(form.btnRefreshTriggers);
             var grid = Field<DataGridView>(form, "triggerList");
             p.UI(() =>
@@ -86,15 +113,131 @@ namespace rucksack.Tests
                 Field<TextBox>(form, "tbTriggerDuration").Text = "00:20:00";
                 Field<RadioButton>(form, "rbTriggersEnable").Checked = true;
             });
-            Shot("r17-edit");
             Click(form.btnApplyTriggers);
             Click(form.btnRefreshTriggers);
-            Shot("r17-applied");
             Assert.True(ranger.ReportTriggers.Enabled);
             Assert.Equal(new[] { "Dev1/AIN1", "Dev1/DIN2 Average Frequency" }, ranger.ReportTriggers.Triggers.Select(t => t.TagPath));
             Assert.Equal(1200u, ranger.ReportTriggers.Duration_sec);
             Assert.Equal("AIN1", p.UI(() => grid[0, 0].Value));
             Assert.StartsWith("Active", p.UI(() => Field<Label>(form, "lblFastReportingState").Text));
+        }
+
+        // R18: relay rules set in the grid, the condition, minimum energize time, latch and Enabled
+        // are written and read back; the relay drives DOUT1, and once it lets go and latches,
+        // Unlatch turns DOUT1 on again.
+        [Fact]
+        public void RelayControlRulesAreWrittenAndDriveTheOutput()
+        {
+            var ranger = p.Get<Ranger>("ranger");
+            p.UI(p.Handler("relayControlMenuItem_Click"));
+            var form = p.Get<frmRelayControl>("relayControl");
+            Click(form.btnRefresh);
+            var grid = Field<DataGridView>(form, "triggersList");
+            var state = Field<Label>(form, "lblRelayControlState");
+            void Rule(int row, string source, string comparator, string energize, string deenergize)
+            {
+                grid[0, row].Value = source;
+                grid[2, row].Value = comparator;
+                grid[3, row].Value = energize;
+                grid[5, row].Value = deenergize;
+            }
+            // the output as the next report reads it
+            string Output()
+            {
+                p.UI(() => form.btnUpdateValues.PerformClick());
+                Thread.Sleep(300);
+                return p.UI(() => state.Text);
+            }
+            p.UI(() =>
+            {
+                Rule(0, "AIN1", "<", "150", "160");
+                Rule(1, "DIN1 State", "=", "1", "0");
+                Field<ComboBox>(form, "cbTriggerCondition").Text = "ANY";
+                Field<TextBox>(form, "tbMinEnergizeSeconds").Text = "1";
+                Field<CheckBox>(form, "cbRelayControlLatch").Checked = true;
+                Field<RadioButton>(form, "rbRelayControlEnable").Checked = true;
+            });
+            Click(form.btnApply);
+            Click(form.btnRefresh);
+            Assert.True(ranger.RelayControl.Enabled && ranger.RelayControl.Latch);
+            Assert.Equal(new[] { "Dev1/AIN1", "Dev1/DIN1" }, ranger.RelayControl.Triggers.Select(t => t.TagPath));
+            Assert.Equal(new[] { "150/160", "1/0" }, ranger.RelayControl.Triggers.Select(t => t.Threshold_energize + "/" + t.Threshold_deenergize));
+            Assert.Equal("DIN1 State", p.UI(() => grid[0, 1].Value));
+            Assert.True(SpinWait.SpinUntil(() => Output() == "Enabled, Energized", 10000));
+
+            // AIN1 (0 to 100 %) never passes 150: the relay lets go and latches
+            p.UI(() => { Rule(0, "AIN1", ">", "150", "140"); grid[0, 1].Value = "None"; });
+            Click(form.btnApply);
+            Assert.True(SpinWait.SpinUntil(() => Output() == "Enabled, Latched De-energized", 10000));
+            p.UI(() => Field<Button>(form, "btnUnlatchRelay").PerformClick());
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => state.Text) == "Enabled, Energized", 10000));
+        }
+
+        // R19: a connected device's settings are saved to a file that holds its values.
+        [Fact]
+        public void DeviceSettingsAreSavedToFile()
+        {
+            var ranger = p.Get<Ranger>("ranger");
+            Assert.Equal(CommandStatus.Succeeded, ranger.EdgeNode.SetReportInterval(900));
+            string file = Path.Combine(p.Folder, "r19.xml");
+            SaveSettings(file, "Main", "MQTT", "FastReporting");
+            var read = new TreeView();
+            XMLSettings.ReadXMLToSettingsTree(file, read.Nodes);
+            Assert.Equal(new[] { "Main", "MQTT", "FastReporting" }, read.Nodes.Cast<TreeNode>().Select(n => n.Name));
+            Assert.Equal(XMLSettings.Main["ReportInterval"].Text + "15:00", read.Nodes["Main"].Nodes["ReportInterval"].Text);
+        }
+
+        // R20: a file saved from the device is loaded after its settings changed, and brings
+        // them back.
+        [Fact]
+        public void SettingsLoadedFromFileChangeTheDevice()
+        {
+            var ranger = p.Get<Ranger>("ranger");
+            Assert.Equal(CommandStatus.Succeeded, ranger.EdgeNode.SetReportInterval(600));
+            Assert.Equal(CommandStatus.Succeeded, ranger.MQTT.SetHostname(0, "broker-a.example"));
+            p.UI(p.Handler("btnRefreshStatus_Click"));
+            WaitFor(() => ranger.MQTT.Credentials.Hostname[0] == "broker-a.example");
+            string file = Path.Combine(p.Folder, "r20.xml");
+            SaveSettings(file, "Main", "MQTT");
+
+            Assert.Equal(CommandStatus.Succeeded, ranger.EdgeNode.SetReportInterval(1800));
+            Assert.Equal(CommandStatus.Succeeded, ranger.MQTT.SetHostname(0, "broker-b.example"));
+            LoadSettings(file, "Main", "MQTT");
+            WaitFor(() => p.UI(() => p.Get<TextBox>("tbReportInterval").Text) == "10:00");
+            Assert.Equal(600u, ranger.EdgeNode.ReportInterval_sec);
+            Assert.Equal("broker-a.example", ranger.MQTT.Credentials.Hostname[0]);
+        }
+
+        // R25: each daughtercard chosen is set on the device, which reboots with it, and the
+        // tabs follow.
+        [Fact]
+        public void SelectedDaughtercardChangesTheTabs()
+        {
+            var ranger = p.Get<Ranger>("ranger");
+            var tabs = p.Get<TabControl>("configurationTabControl");
+            foreach (var card in new[] { ("A2D1 Sensor Card", "A2", "DCDC-A2"), ("RTD Interface", "RTD", "DCDC-RTD"), ("None (Default)", "I/O", "DCDC") })
+            {
+                var dialog = p.OpenDialog("selectDaughtercardToolStripMenuItem_Click", "frmSetHWConfig");
+                p.UI(() => Field<ComboBox>(dialog, "cbDaughtercard").SelectedItem = card.Item1);
+                p.Main.BeginInvoke(new Action(Field<Button>(dialog, "btnSetDaughtercard").PerformClick));
+                Assert.Contains(card.Item1, Answer("Yes"));
+                WaitFor(() => ranger.HWConfig == card.Item3 && p.UI(() => tabs.TabPages.Cast<TabPage>().Last(t => t.Text != "Flow").Text) == card.Item2);
+            }
+        }
+
+        // A failsafe relay saved from the device was written as "True", which loading read as
+        // off: the file brings the failsafe back on.
+        [Fact]
+        public void RelayFailsafeSavedFromTheDeviceLoadsBack()
+        {
+            var ranger = p.Get<Ranger>("ranger");
+            Assert.Equal(CommandStatus.Succeeded, ranger.RelayControl.SetEnabled(true));
+            Assert.Equal(CommandStatus.Succeeded, ranger.RelayControl.SetFailsafe(true));
+            string file = Path.Combine(p.Folder, "failsafe.xml");
+            SaveSettings(file, "RelayControl");
+            Assert.Equal(CommandStatus.Succeeded, ranger.RelayControl.SetFailsafe(false));
+            LoadSettings(file, "RelayControl");
+            WaitFor(() => ranger.RelayControl.Failsafe);
         }
     }
 }

@@ -1,0 +1,181 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using SFCore;
+using Xunit;
+
+namespace rucksack.Tests
+{
+    public sealed class A2Device : RunningProgram
+    {
+        public A2Device() : base("Standard --card A2") { }
+    }
+
+    public sealed class PressureDevice : RunningProgram
+    {
+        public PressureDevice() : base("Pressure") { }
+    }
+
+    public sealed class RTDDevice : RunningProgram
+    {
+        public RTDDevice() : base("Standard --card RTD") { }
+    }
+
+    // What the sensor tabs' tests share: typing, clicking as a user does, answering dialogs.
+    public abstract class SensorTabs
+    {
+        protected readonly RunningProgram p;
+        protected readonly Ranger ranger;
+
+        protected SensorTabs(RunningProgram program)
+        {
+            p = program;
+            ranger = p.Get<Ranger>("ranger");
+        }
+
+        protected string Text(string control) => p.UI(() => p.Get<Control>(control).Text);
+
+        protected void Type(string control, string text) => p.UI(() => p.Get<Control>(control).Text = text);
+
+        protected void Click(string handler)
+        {
+            p.Main.BeginInvoke(p.Handler(handler));
+            p.WaitUntilIdle();
+        }
+
+        protected void Answer(string button)
+        {
+            Form dialog = null;
+            Assert.True(SpinWait.SpinUntil(() => (dialog = p.UI(() => Application.OpenForms["frmDialog"])) != null && p.UI(() => dialog.Visible), 20000));
+            p.UI(() => dialog.Controls.Find("pnlButtons", true)[0].Controls.Cast<Button>().First(b => b.Text == button).PerformClick());
+        }
+
+        // Types a value into an open dialog's box and clicks its button.
+        protected void Enter(Form dialog, string box, string button, string value)
+        {
+            p.UI(() => dialog.Controls.Find(box, true)[0].Text = value);
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => dialog.Controls.Find(box, true)[0].Enabled && dialog.Controls.Find(button, true)[0].Enabled), 10000));
+            p.UI(() => ((Button)dialog.Controls.Find(button, true)[0]).PerformClick());
+        }
+
+        protected void Close(Form dialog) => p.UI(() => dialog.Close());
+
+        protected static void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
+    }
+
+    // R9-R11: the I/O, A2 and Flow tabs against the stand-in device with its A2 card.
+    public class SensorTabsTests : SensorTabs, IClassFixture<A2Device>
+    {
+        public SensorTabsTests(A2Device program) : base(program) { }
+
+        // R9: edits applied read back; AIN1 zero changes what it reads; DIN1 count set; DOUT1
+        // toggles; Defaults restores.
+        [Fact]
+        public void IOTabAppliesZeroesCountsAndRestores()
+        {
+            Type("tbAIN1ScaleHigh", "250");
+            Type("tbDIN1DebounceDelay", "40");
+            p.UI(() => p.Get<ComboBox>("cbDOUT1FailsafeTimer").Text = "5 Minutes");
+            Click("btnApplySensor_Click");
+            Assert.Equal(250f, ranger.Sensor.AIN[0].ScaleHigh);
+            Assert.Equal(40u, ranger.Sensor.DIN[0].DebounceDelay_msec);
+            Assert.Equal(300u, ranger.Sensor.DOUT[0].FailsafeTimer_sec);
+            Assert.Equal("250", Text("tbAIN1ScaleHigh"));
+
+            Form zero = p.OpenDialog("btnZeroAIN1_Click", "frmAINZeroing");
+            Enter(zero, "tbAINZeroValue", "btnAINZeroSet", "10");
+            p.WaitUntilIdle();
+            Close(zero);
+            Assert.NotEqual(0f, ranger.Sensor.AIN[0].ZeroOffset);
+            Assert.Equal(CommandStatus.Succeeded, ranger.Sensor.RefreshAIN(0));
+            Assert.InRange(ranger.Sensor.AIN[0].Scaled, 8f, 12f);
+
+            Form count = p.OpenDialog("btnSetDIN1Count_Click", "frmDINSetCount");
+            Enter(count, "tbDINCount", "btnDINCountSet", "1000");
+            Answer("Yes");
+            Until(() => ranger.Sensor.DIN[0].Count >= 1000 && ranger.Sensor.DIN[0].Count < 1010);
+            Close(count);
+
+            p.Main.Invoke(new Action(() => p.Main.ToggleDOUT1Task()));
+            Until(() => Text("DOUT1State") == "Energized");
+
+            p.Main.BeginInvoke(p.Handler("btnSetSensorToDefaults_Click"));
+            Answer("Yes");
+            p.WaitUntilIdle();
+            Assert.Equal(100f, ranger.Sensor.AIN[0].ScaleHigh);
+            Assert.Equal(0f, ranger.Sensor.AIN[0].ZeroOffset);
+            Assert.Equal("Disabled", p.UI(() => p.Get<ComboBox>("cbDOUT1FailsafeTimer").Text));
+        }
+
+        // R10: the A2 tab's AIN2 units and DIN3 debounce applied read back; DIN3 count resets.
+        [Fact]
+        public void A2TabAppliesAndResetsDIN3Count()
+        {
+            Type("tbAIN2ScaleUnits", "psi");
+            Type("tbDIN3DebounceDelay", "25");
+            Click("btnApplyA2_Click");
+            Assert.Equal("psi", ranger.Sensor.AIN[1].ScaleUnits);
+            Assert.Equal(25u, ranger.Sensor.DIN[2].DebounceDelay_msec);
+
+            Form calibrate = p.OpenDialog("btnCalibrateAIN3_Click", "frmAINCalibrate");
+            Close(calibrate);
+
+            p.Main.BeginInvoke(p.Handler("btnResetDIN3Count_Click"));
+            Answer("Yes");
+            Until(() => ranger.Sensor.DIN[2].Count < 5 && Text("DIN3Count").EndsWith("cycles"));
+        }
+
+        // R11: a DIN1 flow total set on the Flow tab counts on from it; This Period resets.
+        [Fact]
+        public void FlowTabSetsAndResetsTotals()
+        {
+            Form total = p.OpenDialog("btnSetDIN1Flow_Click", "frmDINSetFlowTotal");
+            Enter(total, "tbDINFlowTotal", "btnDINFlowTotalSet", "500");
+            Answer("Yes");
+            Until(() => ranger.Sensor.DIN[0].FlowTotal >= 500 && ranger.Sensor.DIN[0].FlowTotal < 520);
+            Close(total);
+
+            p.Main.BeginInvoke(p.Handler("btnResetDIN1FlowThis_Click"));
+            Answer("Yes");
+            Until(() => ranger.Sensor.DIN[0].FlowThisPeriod < 5);
+        }
+    }
+
+    // R13: the Pressure variant's tab.
+    public class PressureTabTests : SensorTabs, IClassFixture<PressureDevice>
+    {
+        public PressureTabTests(PressureDevice program) : base(program) { }
+
+        [Fact]
+        public void PressureTabAppliesSamplesAndZeroes()
+        {
+            Click("btnSamplePressure_Click");
+            Assert.NotEqual(0f, ranger.Sensor.AIN[0].ScaledAverage);
+
+            Form zero = p.OpenDialog("btnZeroPressureSensor_Click", "frmAINZeroing");
+            Enter(zero, "tbAINZeroValue", "btnAINZeroSet", "0");
+            p.WaitUntilIdle();
+            Close(zero);
+            Assert.NotEqual(0f, ranger.Sensor.AIN[0].ZeroOffset);
+        }
+    }
+
+    // R16: the RTD card's tab.
+    public class RTDTabTests : SensorTabs, IClassFixture<RTDDevice>
+    {
+        public RTDTabTests(RTDDevice program) : base(program) { }
+
+        [Fact]
+        public void RTDTabReadsAndZeroes()
+        {
+            Form zero = p.OpenDialog("btnZeroRTD_degC_Click", "frmRTDZeroing");
+            Enter(zero, "tbRTDZeroValue", "btnRTDZeroSet", "20");
+            p.WaitUntilIdle();
+            Close(zero);
+            Assert.NotEqual(0f, ranger.RTD.ZeroOffset_degC);
+            Assert.Equal(CommandStatus.Succeeded, ranger.RTD.Refresh());
+            Assert.InRange(ranger.RTD.Temperature_degC, 19.8f, 20.2f);
+        }
+    }
+}
