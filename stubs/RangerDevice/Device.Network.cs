@@ -409,7 +409,7 @@ namespace RangerDevice
             int epoch = ++mqttEpoch;
             if (state == "CONNECTING")
             {
-                // the client logs the link it makes with the settings of now, which the library follows
+                // the client logs the link it makes, with the settings of now; the library follows it
                 mqttLink = new Dictionary<string, string>(Settings);
                 string host = mqttLink["mqtt.hostname"];
                 shell.Print(Log("tp_sparkplug: Connecting MQTT client..."));

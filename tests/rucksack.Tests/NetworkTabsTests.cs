@@ -33,10 +33,15 @@ namespace rucksack.Tests
 
         void Type(string control, string text) => p.UI(() => p.Get<Control>(control).Text = text);
 
-        // Runs a button's handler as its Click does and waits for its busy dialog to come and go.
-        void Click(string handler)
+        // Runs a button's handler as its Click does, answers the message boxes it shows in turn,
+        // and waits for its busy dialog to come and go.
+        void Click(string handler, params string[] answers)
         {
             p.Main.BeginInvoke(p.Handler(handler));
+            foreach (string answer in answers)
+            {
+                Answer(answer);
+            }
             p.WaitUntilIdle();
         }
 
@@ -57,25 +62,30 @@ namespace rucksack.Tests
         // disabled; clicking the cloud and then the custom broker enables them again.
         void Custom() => p.UI(() => { p.Get<RadioButton>("rbFenleTecCloud").Checked = true; p.Get<RadioButton>("rbCustomCloud").Checked = true; });
 
-        void Online() => Assert.True(SpinWait.SpinUntil(() => ranger.Modem.State == Modem.STATE.ONLINE && ranger.MQTT.State == MQTT.STATE.CONNECTED, 20000), ranger.Modem.State + " " + ranger.MQTT.State);
+        // Waits until the modem is online and MQTT is connected to the broker it holds.
+        void Online() => Assert.True(SpinWait.SpinUntil(() => ranger.Modem.State == Modem.STATE.ONLINE && ranger.MQTT.State == MQTT.STATE.CONNECTED && ranger.MQTT.Hostname == ranger.MQTT.Credentials.Hostname[0], 20000), ranger.Modem.State + " " + ranger.MQTT.State);
 
-        // R4: node name and NTP server applied are what a Refresh reads back; Defaults restores them.
+        // R4: the node's settings applied are what a Refresh reads back; Defaults restores them.
         [Fact]
         public void MainTabAppliesRefreshesAndRestores()
         {
             Type("tbNodeName", "Pump 7");
             Type("tbNTPServer", "time.example.org");
+            Type("tbReportInterval", "10:00");
+            Type("cbSampleInterval", "15 seconds");
             Click("btnApplyRanger_Click");
             Type("tbNodeName", "edited");
             Click("btnRefreshRanger_Click");
             Assert.Equal("Pump 7", Text("tbNodeName"));
             Assert.Equal("time.example.org", Text("tbNTPServer"));
+            Assert.Equal("10:00", Text("tbReportInterval"));
+            Assert.Equal("15 seconds", Text("cbSampleInterval"));
 
-            p.Main.BeginInvoke(p.Handler("btnSetRangerToDefaults_Click"));
-            Answer("Yes");
-            p.WaitUntilIdle();
+            Click("btnSetRangerToDefaults_Click", "Yes");
             Assert.Equal("Ranger", Text("tbNodeName"));
             Assert.Equal("pool.ntp.org", Text("tbNTPServer"));
+            Assert.Equal("5:00", Text("tbReportInterval"));
+            Assert.Equal("Report Interval", Text("cbSampleInterval"));
         }
 
         // R4: Test NTP server asks the device; Update reported metrics fills the list from a report.
@@ -100,19 +110,14 @@ namespace rucksack.Tests
             Online();
             Type("tbModemAPN", "iot.example");
             Type("tbFallbackDNS", "9.9.9.9");
-            p.Main.BeginInvoke(p.Handler("btnApplyModem_Click"));
-            Answer("Yes");
-            p.WaitUntilIdle();
+            Click("btnApplyModem_Click", "Yes");
             Type("tbModemAPN", "edited");
             Click("btnRefreshModem_Click");
             Assert.Equal("iot.example", Text("tbModemAPN"));
             Assert.Equal("9.9.9.9", Text("tbFallbackDNS"));
 
             Online();
-            p.Main.BeginInvoke(p.Handler("btnSetModemToDefaults_Click"));
-            Answer("Yes");
-            Answer("No");       // no reboot
-            p.WaitUntilIdle();
+            Click("btnSetModemToDefaults_Click", "Yes", "No");    // no reboot
             Assert.Equal("iot.test", Text("tbModemAPN"));
             Assert.Equal("Not Set", Text("tbFallbackDNS"));
         }
@@ -171,9 +176,7 @@ namespace rucksack.Tests
             Type("cbTLSLevel", "Disabled");
             Type("tbUsername", "pump7");
             Type("tbPassword", "secret");
-            p.Main.BeginInvoke(p.Handler("btnApplyMQTT_Click"));
-            Answer("Yes");      // reconnect now
-            p.WaitUntilIdle();
+            Click("btnApplyMQTT_Click", "Yes");    // reconnect now
             Assert.True(SpinWait.SpinUntil(() => ranger.MQTT.State == MQTT.STATE.CONNECTED && ranger.MQTT.Hostname == "broker.example.net", 20000), ranger.MQTT.State + " " + ranger.MQTT.Hostname);
             Type("tbUsername", "edited");
             Click("btnRefreshMQTT_Click");
@@ -182,10 +185,7 @@ namespace rucksack.Tests
             Assert.Equal("pump7", Text("tbUsername"));
             Assert.Equal("Disabled", Text("cbTLSLevel"));
 
-            p.Main.BeginInvoke(p.Handler("btnSetMQTTToDefaults_Click"));
-            Answer("Yes");
-            Answer("No");       // reconnect later, with the Reconnect button
-            p.WaitUntilIdle();
+            Click("btnSetMQTTToDefaults_Click", "Yes", "No");    // reconnect later, with the Reconnect button
             Assert.True(p.UI(() => p.Get<RadioButton>("rbFenleTecCloud").Checked), "cloud");
             Assert.Equal(MQTT.DEFAULT_HOSTNAME, Text("tbBrokerHostname1"));
             Tab("MQTT");
@@ -198,20 +198,18 @@ namespace rucksack.Tests
         [Fact]
         public void SparkplugTabAppliesRefreshesAndRestores()
         {
+            Online();
             Custom();
             Type("tbBrokerHostname1", "broker.example.net");
-            p.Main.BeginInvoke(p.Handler("btnApplyMQTT_Click"));
-            Answer("No");
-            p.WaitUntilIdle();
+            Click("btnApplyMQTT_Click", "Yes");
+            Online();
             Custom();
 
             Type("tbGroupID", "Plant 4");
             Type("tbEdgeNodeID", "pump-7");
             Type("tbPrimaryHostIDList", "scada1, scada2");
             p.UI(() => p.Get<CheckBox>("RequireServerState").Checked = false);
-            p.Main.BeginInvoke(p.Handler("btnApplySparkPlug_Click"));
-            Answer("No");
-            p.WaitUntilIdle();
+            Click("btnApplySparkPlug_Click", "No");
             Type("tbGroupID", "edited");
             Click("btnRefreshSparkPlug_Click");
             Assert.Equal("Plant 4", Text("tbGroupID"));
@@ -219,10 +217,7 @@ namespace rucksack.Tests
             Assert.Equal("scada1,scada2", Text("tbPrimaryHostIDList"));
             Assert.False(p.UI(() => p.Get<CheckBox>("RequireServerState").Checked));
 
-            p.Main.BeginInvoke(p.Handler("btnSetSparkPlugToDefaults_Click"));
-            Answer("Yes");
-            Answer("No");
-            p.WaitUntilIdle();
+            Click("btnSetSparkPlugToDefaults_Click", "Yes", "No");
             Assert.Equal("", Text("tbGroupID"));
             Assert.Equal(ranger.Modem.IMEI, Text("tbEdgeNodeID"));
             Assert.True(p.UI(() => p.Get<CheckBox>("RequireServerState").Checked));
@@ -238,9 +233,7 @@ namespace rucksack.Tests
             Type("cbGPSAutomaticUpdateInterval", "1 hour");
             Click("btnRefreshGPS_Click");
             Assert.Equal("6 hours", Text("cbGPSAutomaticUpdateInterval"));
-            p.Main.BeginInvoke(p.Handler("btnSetGPSToDefaults_Click"));
-            Answer("Yes");
-            p.WaitUntilIdle();
+            Click("btnSetGPSToDefaults_Click", "Yes");
             Assert.Equal("Disabled (default)", Text("cbGPSAutomaticUpdateInterval"));
 
             Tab("GPS");
