@@ -669,12 +669,12 @@ namespace rucksack
         return;
       }
 
-      // Piece 0 is the text before the first sign and is skipped. For example, "0+1.23+4.5" adds
-      // "1.23" and "4.5".
-      String[] data = response.Split(new Char[] { '+', '-' });
+      // Piece 0 is the text before the first sign and is skipped; each value keeps a minus sign.
+      // For example, "0+1.23-4.5" adds "1.23" and "-4.5".
+      String[] data = System.Text.RegularExpressions.Regex.Split(response, "(?=[+-])");
       for (Int32 i = 1; i < data.Length; i++)
       {
-        this.AddSensorData(data[i]);
+        this.AddSensorData(data[i].TrimStart('+'));
       }
     }
 

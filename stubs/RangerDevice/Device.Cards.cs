@@ -155,7 +155,8 @@ namespace RangerDevice
         /// What is wired to the cards: a flow meter (slave 1), a level transmitter (slave 2) and a
         /// slow power meter (slave 3) on RS-485; a pressure transmitter (polling address 0, on the
         /// 4-20 mA loop), a temperature transmitter (2) and a flow meter (5) on HART; a soil probe
-        /// (address 0) on SDI-12.
+        /// (address 0) on SDI-12, measuring moisture, temperature and conductivity (M!), its battery
+        /// and the soil's water potential, which is negative (M1!).
         /// </summary>
         void AddCardDevices()
         {
@@ -207,7 +208,7 @@ namespace RangerDevice
                 Measurements = new Func<double, double[]>[]
                 {
                     t => new[] { 27.5 + 6 * Math.Sin(t / 1500), 11 + 3 * Math.Sin(t / 2000), 0.45 + 0.1 * Math.Sin(t / 1700) },
-                    t => new[] { 12.6 - 0.0001 * t % 0.5, -2 + 5 * Math.Sin(t / 2400) },
+                    t => new[] { 12.6 - 0.0001 * t % 0.5, -20 + 8 * Math.Sin(t / 2400) },   // battery V, water potential kPa
                 },
             });
         }
@@ -277,20 +278,16 @@ namespace RangerDevice
                     return;
                 }
                 line = line.Trim();
-                if (line.StartsWith("#ROWS,", StringComparison.Ordinal))
+                if (declared == -1 && line.StartsWith("#ROWS,", StringComparison.Ordinal))
                 {
-                    if (!int.TryParse(line.Substring(6), NumberStyles.None, Invariant, out declared)) declared = -2;
+                    declared = int.TryParse(line.Substring(6), NumberStyles.None, Invariant, out int count) ? count : -2;
                 }
                 else if (declared >= 0 && line.Length != 0)
                 {
                     rows.Add(line);
                 }
-                if (declared >= 0 && rows.Count < declared && line.Length != 0)
-                {
-                    shell.Ask(null, next);
-                    return;
-                }
-                if (declared == -1 && line.Length != 0)
+                // the header lines, then as many rows as "#ROWS," counts; an empty line ends it early
+                if (line.Length != 0 && (declared == -1 || (declared >= 0 && rows.Count < declared)))
                 {
                     shell.Ask(null, next);
                     return;
@@ -564,7 +561,7 @@ namespace RangerDevice
             return HasSdi12Bus ? sdi12Sensors.FindAll(s => s.Address == address) : new List<Sdi12Sensor>();
         }
 
-        // what sensor a answers to its measurement command n at time t; null when it has none
+        // what sensor s answers to its measurement command n at time t (none for a command it lacks)
         static double[] Sdi12Measure(Sdi12Sensor s, int n, double t)
         {
             return n < s.Measurements.Length ? s.Measurements[n](t) : new double[0];

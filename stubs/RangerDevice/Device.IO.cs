@@ -198,7 +198,7 @@ namespace RangerDevice
             shell.Print("AIN1 Sensor Power: " + (Settings["sensor.on_time"] == "-1" ? "Always On" : left > 0 ? "On" : "Off"));
         }
 
-        // "sensor ain1 power on" powers the sensor for five minutes, "off" ends it
+        // "sensor ain1 power on" powers the sensor for five minutes more (an hour at most), "off" ends it
         void SensorPower(string[] args)
         {
             if (args.Length != 1 || (args[0] != "on" && args[0] != "off"))
@@ -206,7 +206,8 @@ namespace RangerDevice
                 shell.Error("Invalid argument: " + string.Join(" ", args));
                 return;
             }
-            sensorPowerUntil = args[0] == "on" ? DateTime.UtcNow.AddMinutes(5) : DateTime.MinValue;
+            DateTime now = DateTime.UtcNow, until = (sensorPowerUntil > now ? sensorPowerUntil : now).AddMinutes(5);
+            sensorPowerUntil = args[0] == "on" ? (until < now.AddHours(1) ? until : now.AddHours(1)) : DateTime.MinValue;
             PrintSensorPower();
         }
 
@@ -376,7 +377,7 @@ namespace RangerDevice
         }
 
         /// <summary>
-        /// A pulse turns DOUT1 over for the given time and back.
+        /// A pulse turns DOUT1 over for the given time and back, and logs its end.
         /// </summary>
         void PulseDout1(string[] args)
         {
@@ -394,11 +395,12 @@ namespace RangerDevice
             {
                 dout1 = before;
                 dout1SetAt = DateTime.UtcNow;
+                shell.Print(Log("tp_sensor: DOUT1=" + before));
             });
         }
 
         /// <summary>
-        /// A sample reads the sensor (after its on time) without reporting.
+        /// A sample reads the sensor (and an RTD probe) after its on time, without reporting.
         /// </summary>
         void SensorSample(string[] args)
         {
@@ -408,6 +410,11 @@ namespace RangerDevice
             {
                 shell.LinePrefix = Log("tp_sensor: ");
                 ReportAin(1);
+                if (hwConfig == "DCDC-RTD")
+                {
+                    shell.LinePrefix = Log("tp_rtd: ");
+                    PrintRtd("=", "RTD=Detected", null, false);
+                }
                 shell.LinePrefix = string.Empty;
                 shell.Print(Log("tp_sensor: Sample Finished"));
             });

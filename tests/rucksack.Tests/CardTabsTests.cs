@@ -35,18 +35,26 @@ namespace rucksack.Tests
 
         protected string Text(object form, string control) => p.UI(() => Field<Control>(form, control).Text);
 
-        // Runs a handler of frmMain or of one of its windows as its Click does, then waits until idle.
+        // Starts a handler of frmMain or of one of its windows as its Click does.
+        void Start(object form, string handler)
+        {
+            MethodInfo m = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            p.UI(() => p.Main.BeginInvoke((Action)(() => m.Invoke(form, new object[] { form, EventArgs.Empty }))));
+        }
+
         protected void Click(object form, string handler)
         {
-            MethodInfo m = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            p.UI(() => p.Main.BeginInvoke((Action)(() => m.Invoke(form, new object[] { form, EventArgs.Empty }))));
+            Start(form, handler);
             p.WaitUntilIdle();
         }
 
-        protected void ClickAndAnswer(string handler, string answer)
+        // Runs a handler that asks first, answers Yes, then waits until idle.
+        protected void ClickYes(object form, string handler)
         {
-            var dialog = p.OpenDialog(handler, "frmDialog");
-            p.UI(() => dialog.Controls.Find("pnlButtons", true)[0].Controls.Cast<Button>().First(b => b.Text == answer).PerformClick());
+            Start(form, handler);
+            Form dialog = null;
+            Assert.True(SpinWait.SpinUntil(() => (dialog = p.UI(() => Application.OpenForms["frmDialog"])) != null, 10000));
+            p.UI(() => dialog.Controls.Find("pnlButtons", true)[0].Controls.Cast<Button>().First(b => b.Text == "Yes").PerformClick());
             p.WaitUntilIdle();
         }
 
@@ -94,7 +102,7 @@ namespace rucksack.Tests
             Assert.True(p.UI(() => p.Get<CheckBox>("cbModbusForceWriteMultiple").Checked));
             Assert.False(p.UI(() => p.Get<Button>("btnApplyModbus").Enabled));
 
-            ClickAndAnswer("btnSetModbusToDefaults_Click", "Yes");
+            ClickYes(p.Main, "btnSetModbusToDefaults_Click");
             Assert.Equal("9600", Text(p.Main, "cbModbusBaudRate"));
             Assert.Equal("High Word/High Byte (ABCD)", Text(p.Main, "cbModbusRegisterFormat"));
             Assert.Equal("100", Text(p.Main, "tbModbusRequestDelay"));
@@ -120,19 +128,9 @@ namespace rucksack.Tests
             Assert.Equal("Illegal Address", p.UI(() => grid.Rows[2].Cells[7].Value.ToString()));
             Assert.Equal("2 / 3", p.UI(() => p.Get<ListView>("modbusInfo").Items[0].SubItems[1].Text));
 
-            ClickAndAnswer2(map, "btnSetModbusMapToDefaults_Click");
+            ClickYes(map, "btnSetModbusMapToDefaults_Click");
             Assert.Empty(Ranger.Modbus.MapEntries);
             p.UI(() => map.Close());
-        }
-
-        void ClickAndAnswer2(Form form, string handler)
-        {
-            MethodInfo m = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-            p.UI(() => p.Main.BeginInvoke((Action)(() => m.Invoke(form, new object[] { form, EventArgs.Empty }))));
-            Form dialog = null;
-            Assert.True(SpinWait.SpinUntil(() => (dialog = p.UI(() => Application.OpenForms["frmDialog"])) != null, 10000));
-            p.UI(() => dialog.Controls.Find("pnlButtons", true)[0].Controls.Cast<Button>().First(b => b.Text == "Yes").PerformClick());
-            p.WaitUntilIdle();
         }
     }
 
@@ -157,7 +155,7 @@ namespace rucksack.Tests
             Assert.Equal(0x21, Ranger.HART.DeviceBitmap);
             Assert.True(p.UI(() => p.Get<CheckBox>("cbHART5").Checked && p.Get<CheckBox>("cbHARTMultimasterSupport").Checked));
 
-            ClickAndAnswer("btnSetHARTToDefaults_Click", "Yes");
+            ClickYes(p.Main, "btnSetHARTToDefaults_Click");
             Assert.Equal(0, Ranger.HART.DeviceBitmap);
             Assert.False(p.UI(() => p.Get<CheckBox>("cbHART0").Checked || p.Get<CheckBox>("cbHARTMultimasterSupport").Checked));
         }
@@ -207,7 +205,7 @@ namespace rucksack.Tests
         }
 
         // R15: the configure window detects the sensor, moves it, finds it by query, reads it and
-        // talks to it in transparent mode.
+        // talks to it in transparent mode (which moves it back).
         [Fact]
         public void SDI12ConfigureDetectsChangesQueriesReadsAndTalks()
         {
@@ -222,16 +220,22 @@ namespace rucksack.Tests
             Click(sc, "btnQuery_Click");
             Assert.Equal("Sensor Found at Address 3", Text(sc, "lblAddressQueryStatus"));
 
-            p.UI(() => Field<TextBox>(sc, "tbReadAddress").Text = "3");
+            // M1! reads the battery and the soil's water potential, which is negative
+            p.UI(() => { Field<TextBox>(sc, "tbReadAddress").Text = "3"; Field<ComboBox>(sc, "cbMeasureRequest").SelectedIndex = 1; });
             Click(sc, "btnReadSensor_Click");
             Assert.Equal("Read Sensor Succeeded", Text(sc, "lblReadSensorStatus"));
-            Assert.InRange(double.Parse(p.UI(() => Field<ListView>(sc, "lviSensorData").Items[0].SubItems[1].Text)), 20, 35);
+            Func<int, double> data = row => double.Parse(p.UI(() => Field<ListView>(sc, "lviSensorData").Items[row].SubItems[1].Text));
+            Assert.InRange(data(0), 12, 13);
+            Assert.InRange(data(1), -30, -10);
 
             Click(sc, "btnTransparentMode_Click");
             Assert.True(SpinWait.SpinUntil(() => Ranger.SDI12.TransparentMode, 5000));
             var terminal = Field<RichTextBox>(sc, "terminalText");
-            p.UI(() => sc.GetType().GetMethod("transparentCommandSend", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sc, new object[] { "3I!" }));
+            Action<string> send = command => p.UI(() => sc.GetType().GetMethod("transparentCommandSend", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sc, new object[] { command }));
+            send("3I!");
             Assert.True(SpinWait.SpinUntil(() => p.UI(() => terminal.Text).Contains("313STANDIN"), 5000));
+            send("3A0!");
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => terminal.Text).Contains(">0"), 5000));
             p.UI(() => sc.Close());
         }
     }

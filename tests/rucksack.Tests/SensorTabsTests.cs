@@ -52,11 +52,14 @@ namespace rucksack.Tests
         }
 
         // Types a value into an open dialog's box and clicks its button.
+        // (once the dialog has read the device; the click may open a modal dialog, so it is posted)
         protected void Enter(Form dialog, string box, string button, string value)
         {
+            Until(() => p.UI(() => dialog.Controls.Find(box, true)[0].Enabled));
+            Thread.Sleep(200);
             p.UI(() => dialog.Controls.Find(box, true)[0].Text = value);
-            Assert.True(SpinWait.SpinUntil(() => p.UI(() => dialog.Controls.Find(box, true)[0].Enabled && dialog.Controls.Find(button, true)[0].Enabled), 10000));
-            p.UI(() => ((Button)dialog.Controls.Find(button, true)[0]).PerformClick());
+            Until(() => p.UI(() => dialog.Controls.Find(button, true)[0].Enabled));
+            p.Main.BeginInvoke(new Action(() => ((Button)dialog.Controls.Find(button, true)[0]).PerformClick()));
         }
 
         protected void Close(Form dialog) => p.UI(() => dialog.Close());
@@ -69,15 +72,18 @@ namespace rucksack.Tests
     {
         public SensorTabsTests(A2Device program) : base(program) { }
 
-        // R9: edits applied read back; AIN1 zero changes what it reads; DIN1 count set; DOUT1
-        // toggles; Defaults restores.
+        // R9: edits applied read back (a debounce out of range stays red and is not sent); AIN1
+        // zero changes what it reads; DIN1 count set; DOUT1 pulses and toggles; Defaults restores.
         [Fact]
         public void IOTabAppliesZeroesCountsAndRestores()
         {
+            Type("tbDIN2DebounceDelay", "9000");
+            Assert.Equal(System.Drawing.Color.Red, p.UI(() => p.Get<TextBox>("tbDIN2DebounceDelay").BackColor));
             Type("tbAIN1ScaleHigh", "250");
             Type("tbDIN1DebounceDelay", "40");
             p.UI(() => p.Get<ComboBox>("cbDOUT1FailsafeTimer").Text = "5 Minutes");
             Click("btnApplySensor_Click");
+            Assert.Equal(10u, ranger.Sensor.DIN[1].DebounceDelay_msec);
             Assert.Equal(250f, ranger.Sensor.AIN[0].ScaleHigh);
             Assert.Equal(40u, ranger.Sensor.DIN[0].DebounceDelay_msec);
             Assert.Equal(300u, ranger.Sensor.DOUT[0].FailsafeTimer_sec);
@@ -97,6 +103,11 @@ namespace rucksack.Tests
             Until(() => ranger.Sensor.DIN[0].Count >= 1000 && ranger.Sensor.DIN[0].Count < 1010);
             Close(count);
 
+            // a pulse energizes DOUT1 and lets go when it ends; the toggle then energizes it
+            Type("tbDOUT1Pulse", "1500");
+            p.UI(p.Handler("btnDOUT1Pulse_Click"));
+            Until(() => ranger.Sensor.DOUT[0].State);
+            Until(() => !ranger.Sensor.DOUT[0].State && Text("DOUT1State") == "De-energized");
             p.Main.Invoke(new Action(() => p.Main.ToggleDOUT1Task()));
             Until(() => Text("DOUT1State") == "Energized");
 
@@ -108,7 +119,8 @@ namespace rucksack.Tests
             Assert.Equal("Disabled", p.UI(() => p.Get<ComboBox>("cbDOUT1FailsafeTimer").Text));
         }
 
-        // R10: the A2 tab's AIN2 units and DIN3 debounce applied read back; DIN3 count resets.
+        // R10: the A2 tab's AIN2 units and DIN3 debounce applied read back; AIN3 calibrates; DIN3
+        // count resets.
         [Fact]
         public void A2TabAppliesAndResetsDIN3Count()
         {
@@ -118,27 +130,43 @@ namespace rucksack.Tests
             Assert.Equal("psi", ranger.Sensor.AIN[1].ScaleUnits);
             Assert.Equal(25u, ranger.Sensor.DIN[2].DebounceDelay_msec);
 
+            // AIN3 calibrated at 1 V and 5 V (its front end reads 3% high and 0.06 V over)
             Form calibrate = p.OpenDialog("btnCalibrateAIN3_Click", "frmAINCalibrate");
+            p.Main.BeginInvoke(new Action(() => ((Button)calibrate.Controls.Find("btnOverrideSensorPowerControl", true)[0]).PerformClick()));
+            Until(() => p.UI(() => calibrate.Controls.Find("calibratePanel", true)[0].Enabled));
+            Enter(calibrate, "tbCalInputLow", "btnSetCalLow", "1");
+            p.WaitUntilIdle();
+            Enter(calibrate, "tbCalInputHigh", "btnSetCalHigh", "5");
+            p.WaitUntilIdle();
             Close(calibrate);
+            Assert.InRange(ranger.Sensor.AIN[2].CalibrationGain, 0.97f, 0.971f);
+            Assert.InRange(ranger.Sensor.AIN[2].CalibrationOffset, -0.059f, -0.057f);
 
             p.Main.BeginInvoke(p.Handler("btnResetDIN3Count_Click"));
             Answer("Yes");
             Until(() => ranger.Sensor.DIN[2].Count < 5 && Text("DIN3Count").EndsWith("cycles"));
         }
 
-        // R11: a DIN1 flow total set on the Flow tab counts on from it; This Period resets.
+        // R11: flow switched on for DIN2 with a K-factor; a flow total set counts on from it; This
+        // Period resets.
         [Fact]
-        public void FlowTabSetsAndResetsTotals()
+        public void FlowTabAppliesSetsAndResetsTotals()
         {
-            Form total = p.OpenDialog("btnSetDIN1Flow_Click", "frmDINSetFlowTotal");
+            p.UI(() => p.Get<CheckBox>("cbDIN2FlowMeasurement").Checked = true);
+            Type("tbDIN2Kfactor", "2.5");
+            Click("btnApplyFlow_Click");
+            Assert.True(ranger.EdgeNode.DIN2FlowEnabled);
+            Assert.Equal(2.5f, ranger.Sensor.DIN[1].KFactor);
+
+            Form total = p.OpenDialog("btnSetDIN2Flow_Click", "frmDINSetFlowTotal");
             Enter(total, "tbDINFlowTotal", "btnDINFlowTotalSet", "500");
             Answer("Yes");
-            Until(() => ranger.Sensor.DIN[0].FlowTotal >= 500 && ranger.Sensor.DIN[0].FlowTotal < 520);
+            Until(() => ranger.Sensor.DIN[1].FlowTotal >= 500 && ranger.Sensor.DIN[1].FlowTotal < 520);
             Close(total);
 
-            p.Main.BeginInvoke(p.Handler("btnResetDIN1FlowThis_Click"));
+            p.Main.BeginInvoke(p.Handler("btnResetDIN2FlowThis_Click"));
             Answer("Yes");
-            Until(() => ranger.Sensor.DIN[0].FlowThisPeriod < 5);
+            Until(() => ranger.Sensor.DIN[1].FlowThisPeriod < 5);
         }
     }
 
@@ -150,6 +178,14 @@ namespace rucksack.Tests
         [Fact]
         public void PressureTabAppliesSamplesAndZeroes()
         {
+            p.UI(() => p.Get<ComboBox>("cbPressureUnits").SelectedItem = "inH₂O");
+            p.UI(() => p.Get<ComboBox>("cbPressureSampleInterval").SelectedItem = "10 seconds");
+            Type("tbPressureHighAlarmThreshold", "30");
+            Click("btnApplyPressure_Click");
+            Assert.Equal(Sensor.PRESSURE_UNITS.InchesH2O, ranger.Sensor.AIN[0].PressureUnits);
+            Assert.Equal(10000u, ranger.Sensor.SampleInterval_ms);
+            Assert.Equal(30f, ranger.Sensor.AIN[0].AlarmHighThreshold);
+
             Click("btnSamplePressure_Click");
             Assert.NotEqual(0f, ranger.Sensor.AIN[0].ScaledAverage);
 
@@ -174,7 +210,7 @@ namespace rucksack.Tests
             p.WaitUntilIdle();
             Close(zero);
             Assert.NotEqual(0f, ranger.RTD.ZeroOffset_degC);
-            Assert.Equal(CommandStatus.Succeeded, ranger.RTD.Refresh());
+            Click("btnReadRTD_Click");
             Assert.InRange(ranger.RTD.Temperature_degC, 19.8f, 20.2f);
         }
     }
