@@ -131,7 +131,9 @@ namespace rucksack
 
         private void refreshTimer_Tick(object sender, EventArgs e)
         {
-            if (commands.IsEmpty)
+            // Output waits while the window is hidden: Mono's text box scrolls an unmapped window
+            // by waiting for an expose event that never comes, which would hang the UI thread.
+            if (commands.IsEmpty || !Visible)
             {
                 return;
             }

@@ -242,7 +242,7 @@ namespace rucksack.Tests
             foreach (string name in new[] { "reportTriggers", "relayControl", "modbusMap", "sdi12Map" })
             {
                 var form = p.Get<Form>(name);
-                Assert.False(p.UI(() => form.Visible), name);
+                Assert.True(SpinWait.SpinUntil(() => !p.UI(() => form.Visible), 5000), name);
                 Assert.True(p.UI(() => form.IsHandleCreated), name);
             }
         }

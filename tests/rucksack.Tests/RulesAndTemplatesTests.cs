@@ -26,11 +26,23 @@ namespace rucksack.Tests
 
         private T Field<T>(object form, string name) => (T)RunningProgram.Get(form, name);
 
-        // Clicks a button whose handler shows the busy dialog, and waits until it is gone.
+        // Clicks a button whose handler shows the busy dialog, and waits until it is gone (the
+        // empty call returns once the click has run or its dialog is up).
         private void Click(Button button)
         {
             p.Main.BeginInvoke(new Action(button.PerformClick));
+            p.UI(() => { });
             p.WaitUntilIdle();
+        }
+
+        // Opens a window from the menu once no busy dialog is up (Mono leaves a window shown under
+        // one disabled), and waits until its read of the device has filled the box.
+        private void Open(string handler, TextBox filled)
+        {
+            WaitFor(() => true);
+            p.UI(() => filled.Text = "");
+            p.UI(p.Handler(handler));
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => filled.Text) != "", 20000));
         }
 
         // Answers the program's message box with one of its buttons.
@@ -97,9 +109,8 @@ namespace rucksack.Tests
         public void FastReportingTriggersAreWrittenAndReadBack()
         {
             var ranger = p.Get<Ranger>("ranger");
-            p.UI(p.Handler("reportTriggersMenuItem_Click"));
             var form = p.Get<frmReportTriggers>("reportTriggers");
-            Click(form.btnRefreshTriggers);
+            Open("reportTriggersMenuItem_Click", Field<TextBox>(form, "tbTriggerDuration"));
             var grid = Field<DataGridView>(form, "triggerList");
             p.UI(() =>
             {
@@ -129,9 +140,8 @@ namespace rucksack.Tests
         public void RelayControlRulesAreWrittenAndDriveTheOutput()
         {
             var ranger = p.Get<Ranger>("ranger");
-            p.UI(p.Handler("relayControlMenuItem_Click"));
             var form = p.Get<frmRelayControl>("relayControl");
-            Click(form.btnRefresh);
+            Open("relayControlMenuItem_Click", Field<TextBox>(form, "tbMinEnergizeSeconds"));
             var grid = Field<DataGridView>(form, "triggersList");
             var state = Field<Label>(form, "lblRelayControlState");
             void Rule(int row, string source, string comparator, string energize, string deenergize)
