@@ -43,6 +43,8 @@ namespace rucksack.Tests
             p.UI(() => filled.Text = "");
             p.UI(p.Handler(handler));
             Assert.True(SpinWait.SpinUntil(() => p.UI(() => filled.Text) != "", 20000));
+            p.WaitUntilIdle();
+            Assert.True(SpinWait.SpinUntil(() => p.UI(() => filled.FindForm().Enabled), 5000));
         }
 
         // Answers the program's message box with one of its buttons.
