@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
+using System.Linq;
 
 namespace rucksack
 {
@@ -11,9 +12,9 @@ namespace rucksack
     {
         #region Constants, Strings, Colors, Images
         
-        public static Color SIGNAL_STRENGTH_EXCELLENT_GREEN  = Color.FromArgb(7327884);
-        public static Color SIGNAL_STRENGTH_GOOD_ORANGE      = Color.FromArgb(16034866);
-        public static Color SIGNAL_STRENGTH_WEAK_RED         = Color.FromArgb(12332058);
+        public static Color SIGNAL_STRENGTH_EXCELLENT_GREEN  = Color.FromArgb(255, Color.FromArgb(7327884));
+        public static Color SIGNAL_STRENGTH_GOOD_ORANGE      = Color.FromArgb(255, Color.FromArgb(16034866));
+        public static Color SIGNAL_STRENGTH_WEAK_RED         = Color.FromArgb(255, Color.FromArgb(12332058));
 
         /// <summary>
         /// Static fields are initialised in declaration order, so these base colours must stay
@@ -156,16 +157,15 @@ namespace rucksack
                 else if (ctrl is MenuStrip)
                 {
                     ctrl.BackColor = (Skin.SF_CLOUD_ORANGE == ctrl.BackColor) ? Skin.BACKGROUND_COLOR : ctrl.BackColor;
-                    // Every item must be a ToolStripMenuItem at all three levels; a separator or
-                    // other ToolStripItem in Items or DropDownItems makes the foreach cast throw
-                    // InvalidCastException.
-                    foreach (ToolStripMenuItem menuItem in ((MenuStrip)ctrl).Items)
+                    // Only ToolStripMenuItems are recoloured at all three levels; separators and
+                    // other ToolStripItems in Items or DropDownItems are skipped.
+                    foreach (ToolStripMenuItem menuItem in ((MenuStrip)ctrl).Items.OfType<ToolStripMenuItem>())
                     {
                         menuItem.BackColor = (Skin.SF_CLOUD_ORANGE == menuItem.BackColor) ? Skin.BACKGROUND_COLOR : menuItem.BackColor;
-                        foreach (ToolStripMenuItem subMenuItem in menuItem.DropDownItems)
+                        foreach (ToolStripMenuItem subMenuItem in menuItem.DropDownItems.OfType<ToolStripMenuItem>())
                         {
                             subMenuItem.BackColor = (Skin.SF_CLOUD_ORANGE == subMenuItem.BackColor) ? Skin.BACKGROUND_COLOR : subMenuItem.BackColor;
-                            foreach (ToolStripMenuItem subSubMenuItem in subMenuItem.DropDownItems)
+                            foreach (ToolStripMenuItem subSubMenuItem in subMenuItem.DropDownItems.OfType<ToolStripMenuItem>())
                             {
                                 subSubMenuItem.BackColor = (Skin.SF_CLOUD_ORANGE == subSubMenuItem.BackColor) ? Skin.BACKGROUND_COLOR : subSubMenuItem.BackColor;
                             }
@@ -180,9 +180,9 @@ namespace rucksack
                     foreach (Control tlpCtrl in ((TableLayoutPanel)ctrl).Controls)
                     {
                         tlpCtrl.ForeColor = (Skin.SF_CLOUD_ORANGE == tlpCtrl.ForeColor) ? Skin.CONTROL_FORE_COLOR : tlpCtrl.ForeColor;
-                        // Every cell control must be a Panel (a nested table also counts); any
-                        // other control makes this cast throw InvalidCastException.
-                        foreach (Control panelCtrl in ((Panel)tlpCtrl).Controls)
+                        // The children of each cell control are visited; a cell control without
+                        // children contributes nothing here.
+                        foreach (Control panelCtrl in tlpCtrl.Controls)
                         {
                             if (panelCtrl is Button)
                             {
