@@ -104,9 +104,11 @@ namespace rucksack
                 // compares as text. Example: "a10" vs "a9" gives "a" = "a", then 10 > 9.
                 if (char.IsDigit(space1[0]) && char.IsDigit(space2[0]))
                 {
-                    int thisNumericChunk = int.Parse(str1);
-                    int thatNumericChunk = int.Parse(str2);
-                    result = (thisNumericChunk.CompareTo(thatNumericChunk));
+                    string thisNumericChunk = new string(space1, 0, loc1).TrimStart('0');
+                    string thatNumericChunk = new string(space2, 0, loc2).TrimStart('0');
+                    result = thisNumericChunk.Length != thatNumericChunk.Length
+                        ? thisNumericChunk.Length.CompareTo(thatNumericChunk.Length)
+                        : Math.Sign(string.CompareOrdinal(thisNumericChunk, thatNumericChunk));
                 }
                 else
                 {
