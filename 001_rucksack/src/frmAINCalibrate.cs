@@ -547,7 +547,7 @@ namespace rucksack
                     tbCalInputLow.Text = ranger.Sensor.ScaleScaledValueToRawUnits(ain_id, tmp).ToString("0.####");
             }
 
-            if (!string.IsNullOrEmpty(tbCalInputLow.Text.Trim()) && float.TryParse(tbCalInputHigh.Text.Trim(), out tmp))
+            if (!string.IsNullOrEmpty(tbCalInputHigh.Text.Trim()) && float.TryParse(tbCalInputHigh.Text.Trim(), out tmp))
             {
                 if (chkbxScaledUnits.Checked)
                     tbCalInputHigh.Text = ranger.Sensor.ScaleRawValueToScaledUnits(ain_id, tmp).ToString("0.####");
