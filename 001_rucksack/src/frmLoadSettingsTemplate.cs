@@ -2260,6 +2260,7 @@ namespace rucksack
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Access Point Name" });
                 status = ranger.Modem.SetCustomAPN(value);
             }
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
         if (ranger.Modem.SupportsRadioMode && GetSelectedTreeNodeSetting(nodes, "RadioMode", out value))
         {
