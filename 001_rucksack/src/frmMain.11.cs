@@ -287,7 +287,7 @@ namespace rucksack {
 				lblAIN2ScaleLowRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawLow(mode, range).ToString() + " " + ranger.Sensor.AIN[1].ScaleUnitsRaw + " =";
 				lblAIN2ScaleHighRawUnits.Text = SFCore.Sensor.AIN_Config.GetRawHigh(mode, range).ToString() + " " + ranger.Sensor.AIN[1].ScaleUnitsRaw + " =";
 			}
-			if(!ranger.Sensor.AIN[1].ScalingEnabled || offlineMode) {
+			if((!ranger.Sensor.AIN[1].ScalingEnabled && !ranger.EdgeNode.AIN2FlowEnabled) || offlineMode) {
 				// Raw defaults overwrite the scale fields only while all three are white, so a
 				// pending user edit (yellow) or an invalid entry (red) is never replaced by a mode
 				// switch.
