@@ -83,8 +83,8 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN1 K-factor");
                             string s = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbDIN1Kfactor);
                             float kfactor;
-                            float.TryParse(s.Trim(), out kfactor);
-                            cmdSts = ranger.Sensor.SetDINKFactor((uint)Sensor.DIN1, kfactor);
+                            if (float.TryParse(s.Trim(), out kfactor))
+                                cmdSts = ranger.Sensor.SetDINKFactor((uint)Sensor.DIN1, kfactor);
                             if (cmdSts != CommandStatus.Succeeded) continue;
                         }
 
@@ -159,8 +159,8 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN2 K-factor");
                             string s = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbDIN2Kfactor);
                             float kfactor;
-                            float.TryParse(s.Trim(), out kfactor);
-                            cmdSts = ranger.Sensor.SetDINKFactor((uint)Sensor.DIN2, kfactor);
+                            if (float.TryParse(s.Trim(), out kfactor))
+                                cmdSts = ranger.Sensor.SetDINKFactor((uint)Sensor.DIN2, kfactor);
                             if (cmdSts != CommandStatus.Succeeded) continue;
                         }
 
@@ -322,8 +322,8 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN3 K-factor");
                                 string s = (string)Invoke(new TextBoxDelegate(getTextBoxText), tbDIN3Kfactor);
                                 float kfactor;
-                                float.TryParse(s.Trim(), out kfactor);
-                                cmdSts = ranger.Sensor.SetDINKFactor((uint)Sensor.DIN3, kfactor);
+                                if (float.TryParse(s.Trim(), out kfactor))
+                                    cmdSts = ranger.Sensor.SetDINKFactor((uint)Sensor.DIN3, kfactor);
                                 if (cmdSts != CommandStatus.Succeeded) continue;
                             }
 
