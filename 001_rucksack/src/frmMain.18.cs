@@ -26,9 +26,21 @@ namespace rucksack
         private void UpdateReportedMetric(string name, string units, string value, Color backColor)
         {
             // Items are matched by prefix, because the item text carries " (units)" after the name
-            // once set. The first item whose text starts with the name is taken, so a name that is
-            // a prefix of another metric's name can match that other item.
-            int index = reportedMetricsItems.FindIndex(lvi => lvi.Text.StartsWith(name));
+            // once set. An item reading exactly the name with these units is preferred, then one
+            // reading exactly the name, and only then the first item whose text starts with the name.
+            int index = -1;
+            if (!String.IsNullOrEmpty(units) && units != "(null)")
+            {
+                index = reportedMetricsItems.FindIndex(lvi => lvi.Text == name + " (" + units + ")");
+            }
+            if (index < 0)
+            {
+                index = reportedMetricsItems.FindIndex(lvi => lvi.Text == name);
+            }
+            if (index < 0)
+            {
+                index = reportedMetricsItems.FindIndex(lvi => lvi.Text.StartsWith(name));
+            }
             if (index >= 0 && index < reportedMetricsItems.Count)
             {
                 reportedMetricsItems[index].SubItems[0].Text = name;
