@@ -65,19 +65,22 @@ namespace rucksack
                         string firmwareTempDirectory = Path.Combine(Path.GetTempPath(), this.ProductName + "Firmware");
 
                         // Unzip to the temp directory
+                        if (Directory.Exists(firmwareTempDirectory))
+                        {
+                            Directory.Delete(firmwareTempDirectory, true);
+                        }
                         DirectoryInfo firmwareTempDirectoryInfo = Directory.CreateDirectory(firmwareTempDirectory);
                         // ExtractToDirectory throws if a file already exists in the target. A temp
-                        // folder left behind by an earlier failed run therefore makes the whole
-                        // install fail silently through the empty catch.
+                        // folder left behind by an earlier failed run is therefore removed first.
                         ZipFile.ExtractToDirectory(firmwarePath, firmwareTempDirectory);
+                        Directory.CreateDirectory(FirmwareDirectory);
 
                         // Move any new firmware files to the app's firmware directory
                         foreach (FileInfo file in firmwareTempDirectoryInfo.GetFiles())
                         {
                             // Existing firmware files with the same name are overwritten. Only
                             // top-level files in the archive are copied, and subfolders are
-                            // ignored. If FirmwareDirectory does not exist, the copy throws and is
-                            // swallowed.
+                            // ignored. FirmwareDirectory is created above if it does not exist.
                             File.Copy(file.FullName, Path.Combine(FirmwareDirectory, file.Name), true);
                         }
 
