@@ -97,7 +97,11 @@ namespace rucksack
 
 		private bool ConsolePasswordDisabledDialog(CommandStatus status)
 		{
-			frmDialog infoDialog = new frmDialog("Your Ranger's USB Password has been removed.", "USB Password Disabled", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			frmDialog infoDialog;
+			if (!ranger.ConsolePasswordEnabled)
+				infoDialog = new frmDialog("Your Ranger's USB Password has been removed.", "USB Password Disabled", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			else
+				infoDialog = new frmDialog("Your Ranger's USB Password has not been removed.", "USB Password Not Removed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			infoDialog.ShowDialog(this);
 
 			// The menu is recomputed from the unit's current state, in the same way as after
