@@ -148,7 +148,7 @@ namespace rucksack
 
                         Invoke(new TaskDoneDelegate(busyWait.Done), status);
 
-                        btnClose_Click(this, new EventArgs());
+                        Invoke((MethodInvoker)delegate { btnClose_Click(this, new EventArgs()); });
 
                         return status;
                     }
