@@ -63,12 +63,11 @@ namespace rucksack
                 cbHART13.Checked = ranger.HART.DeviceIsActive(13);
                 cbHART13.CheckState = cbHART13.Checked ? CheckState.Checked : CheckState.Unchecked;
                 cbHART_CheckedChanged(cbHART13, new EventArgs());
-                // Boxes 14 and 15 pass named constants rather than their index; their values are
-                // not shown here.
-                cbHART14.Checked = ranger.HART.DeviceIsActive(MODEM_INFO_RSRQ);
+                // Boxes 14 and 15 pass their index, like the other boxes.
+                cbHART14.Checked = ranger.HART.DeviceIsActive(14);
                 cbHART14.CheckState = cbHART14.Checked ? CheckState.Checked : CheckState.Unchecked;
                 cbHART_CheckedChanged(cbHART14, new EventArgs());
-                cbHART15.Checked = ranger.HART.DeviceIsActive(MODEM_INFO_BAND);
+                cbHART15.Checked = ranger.HART.DeviceIsActive(15);
                 cbHART15.CheckState = cbHART15.Checked ? CheckState.Checked : CheckState.Unchecked;
                 cbHART_CheckedChanged(cbHART15, new EventArgs());
             }
