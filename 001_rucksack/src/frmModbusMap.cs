@@ -1120,7 +1120,14 @@ namespace rucksack
                     }
                     file.Close();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    frmDialog dialog = new frmDialog(
+                        "The Modbus Map could not be exported.\n\n" + ex.Message,
+                        "Unable to Export CSV", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                    dialog.ShowDialog(this);
+                }
             }
         }
 
