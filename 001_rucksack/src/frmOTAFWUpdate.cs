@@ -96,6 +96,8 @@ namespace rucksack
             }
             else
             {
+                fileName = string.Empty;
+                firmwareFilename.Text = string.Empty;
                 DisableUI();
             }
         }
@@ -107,8 +109,8 @@ namespace rucksack
 
         private void EnableUI()
         {
-            // The button needs a file name, a connected Ranger and a connected modem. A file name
-            // set by an earlier revision match stays in the text box.
+            // The button needs a file name, a connected Ranger and a connected modem. The file name
+            // is cleared when the reported revision has no update image.
             btnStartFirmwareUpdate.Enabled = (!string.IsNullOrEmpty(firmwareFilename.Text) &&
                 ranger.IsConnected &&
                 (ranger.Modem.State == Modem.STATE.ONLINE));
@@ -329,11 +331,15 @@ namespace rucksack
             if ((updateTask != null) && updateTask.Status == TaskStatus.Running)
             {
                 // The cancel flag is set first. Then both handles are signalled so the worker
-                // leaves whichever wait it is in, and the form blocks until the task returns.
+                // leaves whichever wait it is in, and the form waits until the task returns while
+                // still processing the worker's UI calls.
                 userCancelledUpdate = true;
                 waitCompleted.Set();
                 waitReboot.Set();
-                updateTask.Wait();
+                while (!updateTask.Wait(10))
+                {
+                    Application.DoEvents();
+                }
             }
             if (updateSuccessful)
             {
