@@ -1203,7 +1203,12 @@ namespace rucksack
                     
                     file_writer.Close();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    frmDialog frmMessageBox = new frmDialog("The CSV file could not be exported.\n\n" + ex.Message,
+                        "Unable to Export CSV", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    frmMessageBox.ShowDialog(this);
+                }
             }
         }
 
