@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace SFCore
 {
@@ -93,7 +94,7 @@ namespace SFCore
                         duration = (byte)(duration | ChangeDirectionBOTHMask);
                     }
 
-                    return node.SendCommand(new Command("monitor " + registerAddress.ToString() + " " + duration.ToString() + " " + threshold.ToString(), 5000, MonitorParser, null));
+                    return node.SendCommand(new Command("monitor " + registerAddress.ToString() + " " + duration.ToString() + " " + threshold.ToString(CultureInfo.InvariantCulture), 5000, MonitorParser, null));
                 }
             }
             else
@@ -125,7 +126,7 @@ namespace SFCore
                 float threshold;
 
                 // A malformed settings line leaves every property unchanged, including Enabled.
-                if ((arguments.Length >= 4) && (UInt16.TryParse(arguments[1], out registerAddress)) && (byte.TryParse(arguments[2], out duration)) && (float.TryParse(arguments[3], out threshold)))
+                if ((arguments.Length >= 4) && (UInt16.TryParse(arguments[1], out registerAddress)) && (byte.TryParse(arguments[2], out duration)) && (float.TryParse(arguments[3], NumberStyles.Float, CultureInfo.InvariantCulture, out threshold)))
                 {
                     this.RegisterAddress = registerAddress;
                     // Masking strips the BOTH flag so Duration_min holds only minutes.
