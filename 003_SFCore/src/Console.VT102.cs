@@ -68,6 +68,7 @@ namespace SFCore
                 {
                     _command_sender_enabled = true;
                     _command_sender = new Thread(CommandSender);
+                    _command_sender.IsBackground = true;
                     _command_sender.Start();
                 }
                 else
@@ -159,6 +160,7 @@ namespace SFCore
                 _command_queue = new ConcurrentQueue<Command>();
                 _command_sender_enabled = true;
                 _command_sender = new Thread(CommandSender);
+                _command_sender.IsBackground = true;
                 _command_sender.Start();
             }
 
@@ -170,9 +172,10 @@ namespace SFCore
             // cancelled and its waiter released so SendCommand does not sit out its timeout.
             _command_sender_enabled = false;
             ClearCommandQueue();
-            if (_command_pending != null)
+            Command pending = _command_pending;
+            if (pending != null)
             {
-                _command_pending.Status = CommandStatus.Cancelled;
+                pending.Status = CommandStatus.Cancelled;
                 _command_wait.Set();
             }
 
@@ -194,9 +197,10 @@ namespace SFCore
             {
                 ConsoleDataReceived?.Invoke(this, new ConsoleDataEventArgs(args.Data));
 
-                if (_command_pending != null)
+                Command pending = _command_pending;
+                if (pending != null)
                 {
-                    if (CommandStatus.Pending != _command_pending.DataReceived(args.Data))
+                    if (CommandStatus.Pending != pending.DataReceived(args.Data))
                     {
                         _command_wait.Set();
                     }
@@ -274,14 +278,15 @@ namespace SFCore
 
                             // An authentication prompt ends the pending command at once, before
                             // its own line handler sees the line.
-                            if (_command_pending != null)
+                            Command pending = _command_pending;
+                            if (pending != null)
                             {
                                 if (line_args.AuthenticationRequired == true)
                                 {
-                                    _command_pending.Status = CommandStatus.AuthenticationRequired;
+                                    pending.Status = CommandStatus.AuthenticationRequired;
                                     _command_wait.Set();
                                 }
-                                else if (CommandStatus.Pending != _command_pending.LineReceived(line))
+                                else if (CommandStatus.Pending != pending.LineReceived(line))
                                 {
                                     _command_wait.Set();
                                 }
@@ -613,6 +618,15 @@ namespace SFCore
                     command.ResponseLines.Clear();
                     command.ResponseData.Clear();
 
+                    // The reset and the assignment of the pending command come before the send,
+                    // so a reply that arrives at once is matched to this command.
+                    if (command.Timeout_ms > 0)
+                    {
+                        _command_wait.Reset();
+                        _command_pending = command;
+                        _command_pending.Pending();
+                    }
+
                     // Send the command using the appropriate method and data
                     if (command.CommandText != null)
                     {
@@ -633,13 +647,7 @@ namespace SFCore
                     // Wait until the response is received
                     if (command.Timeout_ms > 0)
                     {
-                        // The reset and the assignment of the pending command come before the
-                        // wait; a reply that arrives before the assignment is not matched to this
-                        // command.
-                        _command_wait.Reset();
                         // wait until the command response is received on the WaitHandle
-                        _command_pending = command;
-                        _command_pending.Pending();
                         if (_command_wait.WaitOne(_command_pending.Timeout_ms) == true)
                         {
                             // An Ongoing status means the command expects more output. The
@@ -647,6 +655,7 @@ namespace SFCore
                             // wait.
                             while (_command_pending.Status == CommandStatus.Ongoing)
                             {
+                                _command_wait.Reset();
                                 if (string.IsNullOrEmpty(_command_pending.ContinueText) == false)
                                 {
                                     if (_command_pending.SendEOL == true)
@@ -658,7 +667,6 @@ namespace SFCore
                                         WriteText(_command_pending.ContinueText);
                                     }
                                 }
-                                _command_wait.Reset();
                                 if (_command_wait.WaitOne(_command_pending.Timeout_ms) == false)
                                 {
                                     _command_pending.Status = CommandStatus.TimedOut;
@@ -702,7 +710,15 @@ namespace SFCore
                 {
                     if (_command_queue.TryDequeue(out Command command))
                     {
-                        SendCommand(command);
+                        try
+                        {
+                            SendCommand(command);
+                        }
+                        catch
+                        {
+                            _command_pending = null;
+                            command.Completed(CommandStatus.Exception);
+                        }
                     }
                 }
                 catch { }
