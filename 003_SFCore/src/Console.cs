@@ -247,9 +247,17 @@ namespace SFCore {
 							// including whitespace
 
 							while(line.Contains(VT102_str) && line.Length >= 8) {
-								// Each removal drops the escape prefix and the next six
-								// characters, eight in total, wherever the prefix occurs.
-								line = line.Remove(line.IndexOf(VT102_str), 8);
+								// Each removal drops the escape prefix, its parameter characters
+								// and its final character, wherever the prefix occurs.
+								int start = line.IndexOf(VT102_str);
+								int end = start + VT102_str.Length;
+								while(end < line.Length && line[end] >= '0' && line[end] <= '?') {
+									end++;
+								}
+								if(end < line.Length && line[end] >= '@' && line[end] <= '~') {
+									end++;
+								}
+								line = line.Remove(start, end - start);
 							}
 						}
 						if(_trim_line_endings) {
@@ -333,6 +341,13 @@ namespace SFCore {
 					// don't carry over.
 					command.ResponseLines.Clear();
 					command.ResponseData.Clear();
+					// The pending command is set before the send, so a reply that arrives at once
+					// is matched to it.
+					if(command.Timeout_ms > Command.NO_TIMEOUT) {
+						_command_wait.Reset();
+						_command_pending = command;
+						_command_pending.Pending();
+					}
 					if(command.CommandText != null) {
 						if(command.SendEOL) {
 							WriteLine(command.CommandText);
@@ -343,8 +358,6 @@ namespace SFCore {
 						WriteData(command.CommandData);
 					}
 					if(command.Timeout_ms > Command.NO_TIMEOUT) {
-						_command_pending = command;
-						_command_pending.Pending();
 						// The timeout applies to each wait: every continuation step gets a fresh
 						// Timeout_ms window.
 						if( _command_wait.WaitOne(_command_pending.Timeout_ms) ) {
@@ -388,8 +401,8 @@ namespace SFCore {
 		/// </summary>
 		private void CommandSender() {
 			while(_command_sender_enabled && IsOpen) {
+				Command command = null;
 				try {
-					Command command;
 					if(_command_queue.TryDequeue(out command)) {
 						this.SendCommand(command);
 					}
@@ -397,6 +410,10 @@ namespace SFCore {
 					// discard an exceptions during command transmit
 					//
 					// if we lost the port, a transport method will be called shortly
+					_command_pending = null;
+					if(command != null) {
+						command.Completed(CommandStatus.Exception);
+					}
 				}
 				Thread.Sleep(1);
 			}
