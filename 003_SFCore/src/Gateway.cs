@@ -130,9 +130,9 @@ namespace SFCore
                 {
                     // The banner is split on spaces: token 2 has leading 'X', '0' and '.'
                     // characters stripped before version parsing, and token 3 is a date parsed
-                    // with the current culture, which may reject it on other locales.
+                    // with the invariant culture, so the host locale does not affect it.
                     Version.Parse(items[2].TrimStart(new char[] { 'X', '0', '.' }).Trim());
-                    VersionDate = DateTime.Parse(items[3], CultureInfo.CurrentCulture);
+                    VersionDate = DateTime.Parse(items[3], CultureInfo.InvariantCulture);
                 }
                 args.Success = true;
                 return;
@@ -145,8 +145,10 @@ namespace SFCore
                 if (items.Length >= 4)
                 {
                     Version.Parse(items[2].TrimStart(new char[] { 'X', '0', '.' }).Trim());
-                    VersionDate = DateTime.Parse(items[3], CultureInfo.CurrentCulture);
+                    VersionDate = DateTime.Parse(items[3], CultureInfo.InvariantCulture);
                 }
+                args.Success = true;
+                return;
             }
         }
 
