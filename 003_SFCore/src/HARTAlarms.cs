@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace SFCore
 {
@@ -109,7 +110,7 @@ namespace SFCore
             {
                 // Writing 0 reads back as disabled through HighAlarmEnabled; the node is expected
                 // to echo the new setting so the parser updates the threshold.
-                return sentinelHART.SendCommand(new Command("sensor alarm1 " + alarmHighThreshold.ToString(), 5000, SensorAlarm1Parser, null));
+                return sentinelHART.SendCommand(new Command("sensor alarm1 " + alarmHighThreshold.ToString(CultureInfo.InvariantCulture), 5000, SensorAlarm1Parser, null));
             }
             else
             {
@@ -143,7 +144,7 @@ namespace SFCore
 
                         // An unparsable value leaves the previous threshold but still completes
                         // the command.
-                        if (float.TryParse(arguments[1].Trim(), out alarmHighThreshold))
+                        if (float.TryParse(arguments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out alarmHighThreshold))
                         {
                             this.HighAlarmThreshold = alarmHighThreshold;
                         }
@@ -192,7 +193,7 @@ namespace SFCore
             if (Supported)
             {
                 // Writing 0 reads back as disabled through LowAlarmEnabled.
-                return sentinelHART.SendCommand(new Command("sensor alarm2 " + alarmLowThreshold.ToString(), 5000, SensorAlarm2Parser, null));
+                return sentinelHART.SendCommand(new Command("sensor alarm2 " + alarmLowThreshold.ToString(CultureInfo.InvariantCulture), 5000, SensorAlarm2Parser, null));
             }
             else
             {
@@ -224,7 +225,7 @@ namespace SFCore
 
                         // An unparsable value keeps the previous threshold while the command still
                         // completes.
-                        if (float.TryParse(arguments[1].Trim(), out alarmLowThreshold))
+                        if (float.TryParse(arguments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out alarmLowThreshold))
                         {
                             this.LowAlarmThreshold = alarmLowThreshold;
                         }
