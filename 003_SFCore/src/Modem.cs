@@ -834,7 +834,8 @@ namespace SFCore
                     try
                     {
                         RSRQ_dB = float.Parse(
-                            elements[1].Replace("dB", "").Trim()
+                            elements[1].Replace("dB", "").Trim(),
+                            CultureInfo.InvariantCulture
                         );
                     }
                     catch (Exception)
@@ -865,7 +866,7 @@ namespace SFCore
                         // seconds, e.g. "01:00:00" gives 3600. Any fraction of a second is
                         // dropped.
                         TimeSpan taureq = TimeSpan.Parse(
-                            elements[1].Trim()
+                            args.Line.Replace("Modem PSM TAU req:", "").Trim()
                         );
                         PSMTAURequested_sec = (uint)taureq.TotalSeconds;
                     }
@@ -886,7 +887,7 @@ namespace SFCore
                         else
                         {
                             TimeSpan taureq = TimeSpan.Parse(
-                                elements[1].Trim()
+                                args.Line.Replace("Modem PSM TAU:", "").Trim()
                             );
                             PSMTAUProvided_sec = (uint)taureq.TotalSeconds;
                             PSMTAUProvided = true;
@@ -902,7 +903,7 @@ namespace SFCore
                     try
                     {
                         TimeSpan taureq = TimeSpan.Parse(
-                            elements[1].Trim()
+                            args.Line.Replace("Modem PSM Active req:", "").Trim()
                         );
                         PSMActiveRequested_sec = (uint)taureq.TotalSeconds;
                     }
@@ -923,7 +924,7 @@ namespace SFCore
                         else
                         {
                             TimeSpan taureq = TimeSpan.Parse(
-                                elements[1].Trim()
+                                args.Line.Replace("Modem PSM Active:", "").Trim()
                             );
                             PSMActiveProvided_sec = (uint)taureq.TotalSeconds;
                             PSMActiveProvided = true;
@@ -1938,10 +1939,11 @@ namespace SFCore
                 {
                     try
                     {
-                        // Parsed with the current culture, unlike the eDRX values, so a decimal
-                        // comma culture can reject "-10.5".
+                        // Parsed with the invariant culture, like the eDRX values, so "-10.5"
+                        // reads the same under any system locale.
                         RSRQ_dB = float.Parse(
-                            args.Line.Substring(args.Line.IndexOf("Modem RSRQ:")).Replace("Modem RSRQ:", "").Replace("dB", "").Trim()
+                            args.Line.Substring(args.Line.IndexOf("Modem RSRQ:")).Replace("Modem RSRQ:", "").Replace("dB", "").Trim(),
+                            CultureInfo.InvariantCulture
                         );
                     }
                     catch (Exception)
