@@ -18,15 +18,15 @@ namespace SFCore
         public DateTime TimeLastSynced { get; protected set; }
 
         /// <summary>
-        /// Advances the last synced time by the elapsed local time, measured from the modem's sync
-        /// stamp rather than this class's TimeLastSynced.
+        /// Advances the last synced time by the elapsed local time, measured from this class's
+        /// TimeLastSynced, the stamp taken when Time was parsed.
         /// </summary>
         public DateTime UTCTime
         {
             get
             {
                 if (HasTime)
-                    return Time.AddSeconds((DateTime.Now - ranger.Modem.TimeLastSynced).TotalSeconds);
+                    return Time.AddSeconds((DateTime.Now - TimeLastSynced).TotalSeconds);
 
                 return DateTime.UtcNow;
             }
@@ -36,7 +36,7 @@ namespace SFCore
             get
             {
                 if (HasTime)
-                    return Time.AddSeconds((DateTime.Now - ranger.Modem.TimeLastSynced).TotalSeconds);
+                    return Time.AddSeconds((DateTime.Now - TimeLastSynced).TotalSeconds);
 
                 return DateTime.Now;
             }
