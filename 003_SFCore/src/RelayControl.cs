@@ -700,6 +700,7 @@ namespace SFCore {
                 args.Line.StartsWith("Aborted loading Relay Control Triggers CSV!") ||
                 args.Line.StartsWith("Failed importing Relay Control Triggers from CSV")) {
                 args.Success = true;
+                args.Exception = !args.Line.StartsWith("Imported");
             }
         }
 
