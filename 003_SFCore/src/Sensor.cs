@@ -4532,7 +4532,7 @@ namespace SFCore
                 {
                     try
                     {
-                        ReportedRSRQ_dB = float.Parse(components[1].Replace("dB", "").Trim());
+                        ReportedRSRQ_dB = float.Parse(components[1].Replace("dB", "").Trim(), CultureInfo.InvariantCulture);
                     }
                     catch { }
                 }
@@ -4680,7 +4680,7 @@ namespace SFCore
                 {
                     try
                     {
-                        ReportedRSRQ_dB = float.Parse(components[1].Replace("dB", "").Trim());
+                        ReportedRSRQ_dB = float.Parse(components[1].Replace("dB", "").Trim(), CultureInfo.InvariantCulture);
                         ranger.Modem.RSRQ_dB = ReportedRSRQ_dB;
                     }
                     catch { }
