@@ -352,7 +352,7 @@ namespace SFCore
                 decimal x;
                 // Expects "Checkin Interval set to X seconds|minutes". The value sits at word 4
                 // and the unit at word 5.
-                if (parts.Length >= 6 && decimal.TryParse(parts[4].Trim(), out x))
+                if (parts.Length >= 6 && decimal.TryParse(parts[4].Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out x))
                 {
                     if (parts[5] == "seconds")
                     {
