@@ -97,9 +97,17 @@ namespace SFCore
                         // one is still running.
                         if (!_reader_enabled)
                         {
+                            if (_reader != null && _reader != Thread.CurrentThread)
+                            {
+                                _reader.Join();
+                            }
                             _reader_enabled = true;
-                            _reader = new Thread(SerialReader);
-                            _reader.Start();
+                            if (_reader != Thread.CurrentThread)
+                            {
+                                _reader = new Thread(SerialReader);
+                                _reader.IsBackground = true;
+                                _reader.Start();
+                            }
                         }
                         OnTransportConnected(this, new EventArgs());
                     }
