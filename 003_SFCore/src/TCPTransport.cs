@@ -104,9 +104,17 @@ namespace SFCore
                     {
                         if (!_reader_enabled)
                         {
+                            if (_reader != null && _reader != Thread.CurrentThread)
+                            {
+                                _reader.Join();
+                            }
                             _reader_enabled = true;
-                            _reader = new Thread(TCPReader);
-                            _reader.Start();
+                            if (_reader != Thread.CurrentThread)
+                            {
+                                _reader = new Thread(TCPReader);
+                                _reader.IsBackground = true;
+                                _reader.Start();
+                            }
                         }
                         OnTransportConnected(this, new EventArgs());
                     }
