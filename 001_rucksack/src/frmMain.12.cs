@@ -122,9 +122,9 @@ namespace rucksack
                 this.lblAIN3ScaleHighRawUnits.Text = Sensor.AIN_Config.GetRawHigh(mode, range) + " " + ranger.Sensor.AIN[2].ScaleUnitsRaw + " =";
             }
 
-            // With scaling off, or offline, the scale boxes show raw values, so they follow the
+            // With scaling and flow off, or offline, the scale boxes show raw values, so they follow the
             // mode.
-            if ((!ranger.Sensor.AIN[2].ScalingEnabled) || offlineMode)  // scaling was disabled on this AIN channel, but we're going to turn it on
+            if ((!ranger.Sensor.AIN[2].ScalingEnabled && !ranger.EdgeNode.AIN3FlowEnabled) || offlineMode)  // scaling was disabled on this AIN channel, but we're going to turn it on
             {
                 // The boxes are overwritten only if none of them holds a pending (yellow) or
                 // invalid (red) edit. This keeps user input from being discarded.

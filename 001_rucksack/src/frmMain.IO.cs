@@ -162,7 +162,7 @@ namespace rucksack
 				lblAIN1ScaleLowRawUnits.Text = Sensor.AIN_Config.GetRawLow(mode, range).ToString() + " " + ranger.Sensor.AIN[0].ScaleUnitsRaw + " =";
 				lblAIN1ScaleHighRawUnits.Text = Sensor.AIN_Config.GetRawHigh(mode, range).ToString() + " " + ranger.Sensor.AIN[0].ScaleUnitsRaw + " =";
 			}
-			if (!ranger.Sensor.AIN[0].ScalingEnabled || offlineMode)
+			if ((!ranger.Sensor.AIN[0].ScalingEnabled && !ranger.EdgeNode.AIN1FlowEnabled) || offlineMode)
 			{
 				// Raw defaults replace the scale fields only while all three are white, so a
 				// pending or invalid edit is never overwritten by a mode switch.
