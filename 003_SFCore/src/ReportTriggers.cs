@@ -1313,6 +1313,7 @@ namespace SFCore
                 args.Line.StartsWith("Failed importing Report Triggers from CSV"))
             {
                 args.Success = true;
+                args.Exception = !args.Line.StartsWith("Imported");
             }
         }
 
