@@ -71,6 +71,7 @@ namespace SFCore {
 				if(this.Transport.Connected) {
 					_command_sender_enabled = true;
 					_command_sender = new Thread(CommandSender);
+					_command_sender.IsBackground = true;
 					_command_sender.Start();
 				} else {
 					_command_sender_enabled = false;
@@ -180,6 +181,7 @@ namespace SFCore {
 				_command_queue = new ConcurrentQueue<Command>();
 				_command_sender_enabled = true;
 				_command_sender = new Thread(CommandSender);
+				_command_sender.IsBackground = true;
 				_command_sender.Start();
 			}
 
@@ -193,8 +195,9 @@ namespace SFCore {
 			// pending command ends as Cancelled instead of waiting out its timeout.
 			_command_sender_enabled = false;
 			ClearCommandQueue();
-			if(_command_pending != null) {
-				_command_pending.Status = CommandStatus.Cancelled;
+			Command pending = _command_pending;
+			if(pending != null) {
+				pending.Status = CommandStatus.Cancelled;
 				_command_wait.Set();
 			}
 
@@ -218,8 +221,9 @@ namespace SFCore {
 				if(ConsoleDataReceived != null) {
 					ConsoleDataReceived(this, new ConsoleDataEventArgs(args.Data));
 				}
-				if(_command_pending != null) {
-					if(CommandStatus.Pending != _command_pending.DataReceived(args.Data)) {
+				Command pending = _command_pending;
+				if(pending != null) {
+					if(CommandStatus.Pending != pending.DataReceived(args.Data)) {
 						_command_wait.Set();
 					}
 				}
@@ -277,9 +281,10 @@ namespace SFCore {
 						if(ConsoleLineReceived != null) {
 							ConsoleLineReceived(this, new ConsoleLineEventArgs(line));
 						}
-						if(_command_pending != null) {
+						Command pending = _command_pending;
+						if(pending != null) {
 							// Any status other than Pending ends the current wait in SendCommand.
-							if(CommandStatus.Pending != _command_pending.LineReceived(line)) {
+							if(CommandStatus.Pending != pending.LineReceived(line)) {
 								_command_wait.Set();
 							}
 						}
@@ -362,6 +367,10 @@ namespace SFCore {
 						// Timeout_ms window.
 						if( _command_wait.WaitOne(_command_pending.Timeout_ms) ) {
 							while(_command_pending.Status == CommandStatus.Ongoing) {
+								// Reset before the continuation is sent, so that a signal left
+								// over from the reply that caused Ongoing does not end the next
+								// wait early and a quick reply to it is not lost.
+								_command_wait.Reset();
 								if(!string.IsNullOrEmpty(_command_pending.ContinueText)) {
 									if(_command_pending.SendEOL) {
 										WriteLine(_command_pending.ContinueText);
@@ -369,9 +378,6 @@ namespace SFCore {
 										WriteText(_command_pending.ContinueText);
 									}
 								}
-								// Reset so that a signal left over from the reply that caused
-								// Ongoing does not end the next wait early.
-								_command_wait.Reset();
 								if(!_command_wait.WaitOne(_command_pending.Timeout_ms)) {
 									_command_pending.Status = CommandStatus.TimedOut;
 									break;
