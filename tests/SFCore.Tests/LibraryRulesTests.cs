@@ -49,6 +49,51 @@ namespace SFCore.Tests
         }
 
         [Fact]
+        public void ReplyArrivingWithinTheWriteIsMatchedToItsCommand()
+        {
+            var console = new ConsoleVT102(new FakeTransport { Reply = "ok\r\n" });
+            Assert.Equal(CommandStatus.Succeeded, console.EnqueueCommandWait(new Command("status", 1000, (s, a) => a.Success = a.Line == "ok")));
+            console.Close();
+
+            var nodeConsole = new Console(new FakeTransport { Reply = "ok\r\n" });
+            Assert.Equal(CommandStatus.Succeeded, nodeConsole.EnqueueCommandWait(new Command("status", 1000, (s, a) => a.Success = a.Line == "ok")));
+            nodeConsole.Close();
+        }
+
+        // Hands one reply line to a class's own line parser, as the console does.
+        static CommandLineEventArgs Reply(object owner, string parser, string line)
+        {
+            var args = new CommandLineEventArgs(line);
+            owner.GetType().GetMethod(parser, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, args });
+            return args;
+        }
+
+        [Fact]
+        public void ModemTimersAndNTPClockKeepTheirUnits()
+        {
+            var ranger = new Ranger();
+            Reply(ranger.Modem, "ModemShowParser", "Modem PSM TAU req: 01:00:00");
+            Reply(ranger.Modem, "ModemShowParser", "Modem PSM Active: 00:01:30");
+            Assert.Equal(3600u, ranger.Modem.PSMTAURequested_sec);
+            Assert.Equal(90u, ranger.Modem.PSMActiveProvided_sec);
+
+            Reply(ranger.Modem, "ModemShowParser", "Modem Cell UTC Time: (no service since reboot)");
+            Reply(ranger.NTP, "NTPShowParser", "NTP Time: Mar 5 14:07:09 2024");
+            Assert.InRange(ranger.NTP.UTCTime, new DateTime(2024, 3, 5, 14, 7, 9), new DateTime(2024, 3, 5, 14, 8, 9));
+            Assert.Equal(ranger.NTP.UTCTime.Date, ranger.NTP.LocalTime.Date);
+        }
+
+        [Fact]
+        public void ClosingReplyLinesGiveTheCommandsOutcome()
+        {
+            var ranger = new Ranger();
+            Assert.True(Reply(new Gateway(), "InfoParser", "GATEWAY mbLoader X01.02 2019-05-14").Success);
+            Assert.True(Reply(ranger.RelayControl, "TriggerImportParser", "Failed importing Relay Control Triggers from CSV").Exception);
+            Assert.True(Reply(ranger.ReportTriggers, "TriggerImportParser", "Aborted loading Report Triggers CSV!").Exception);
+            Assert.False(Reply(ranger.ReportTriggers, "TriggerImportParser", "Imported 2 Report Triggers from CSV").Exception);
+        }
+
+        [Fact]
         public void ConsoleTurnsBytesIntoLinesAndVT102Events()
         {
             var console = new ConsoleVT102(new FakeTransport());
