@@ -452,7 +452,7 @@ namespace SFCore
                 if (parts.Length >= 3)
                 {
                     float pv;
-                    if (float.TryParse(parts[1], out pv))
+                    if (float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pv))
                     {
                         this.HARTDevice.Variables[0].Value = pv;
                         this.Registers[5].Value.float32 = pv;
@@ -475,7 +475,7 @@ namespace SFCore
                 if (parts.Length >= 3)
                 {
                     float sv;
-                    if (float.TryParse(parts[1], out sv))
+                    if (float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out sv))
                     {
                         this.HARTDevice.Variables[1].Value = sv;
                         this.Registers[6].Value.float32 = sv;
@@ -498,7 +498,7 @@ namespace SFCore
                 if (parts.Length >= 3)
                 {
                     float tv;
-                    if (float.TryParse(parts[1], out tv))
+                    if (float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tv))
                     {
                         this.HARTDevice.Variables[2].Value = tv;
                         this.Registers[7].Value.float32 = tv;
@@ -521,7 +521,7 @@ namespace SFCore
                 if (parts.Length >= 3)
                 {
                     float qv;
-                    if (float.TryParse(parts[1], out qv))
+                    if (float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out qv))
                     {
                         this.HARTDevice.Variables[3].Value = qv;
                         this.Registers[8].Value.float32 = qv;
