@@ -2457,6 +2457,7 @@ namespace rucksack
             {
                 Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting Sparkplug Require Primary Host ONLINE to Publish" });
                 status = ranger.SparkPlug.SetRequireServerState(value == "Enabled");
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (ranger.SparkPlug.SupportsHostIDList && GetSelectedTreeNodeSetting(nodes, "PrimaryHostIDList", out value))
             {
@@ -2902,6 +2903,7 @@ namespace rucksack
             }
             Invoke(new StringDelegate(busyWait.DisplayMessage), new object[] { "Setting HART Device Polling Addresses" });
             status = ranger.HART.SetDeviceBitmap(hartMap);
+            if (status != SFCore.CommandStatus.Succeeded) return status;
         }
 
         if (ranger.HART.SupportsMultimaster && GetSelectedTreeNodeSetting(nodes, "HARTMultimasterSupport", out value))
@@ -3318,6 +3320,7 @@ namespace rucksack
                 // thread, then sent to the node as CSV.
                 Invoke(new TreeNodeDelegate(parent.reportTriggers.ImportTreeNodeToFastReportingTriggers), new object[] { nodes["FastReportingTriggers"] });
                 status = ranger.ReportTriggers.ImportTriggers(parent.reportTriggers.triggerList_GenerateCSV());
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "FastReportingCondition", out value))
             {
@@ -3395,6 +3398,7 @@ namespace rucksack
                 // thread, then sent as CSV.
                 Invoke(new TreeNodeDelegate(parent.relayControl.ImportTreeNodeToRelayControlTriggers), new object[] { nodes["RelayControlTriggers"] });
                 status = ranger.RelayControl.ImportTriggers(parent.relayControl.triggerList_GenerateCSV());
+                if (status != SFCore.CommandStatus.Succeeded) return status;
             }
             if (GetSelectedTreeNodeSetting(nodes, "RelayControlCondition", out value))
             {
