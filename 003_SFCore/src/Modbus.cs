@@ -822,6 +822,7 @@ namespace SFCore
                      (args.Line.StartsWith("Aborted loading Modbus Map CSV!") || (args.Line.StartsWith("Failed importing Modbus Map entries from CSV"))))
             {
                 args.Success = true;
+                args.Exception = !args.Line.StartsWith("Imported");
             }
         }
 

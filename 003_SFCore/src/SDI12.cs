@@ -309,6 +309,7 @@ namespace SFCore
                      || args.Line.StartsWith("Aborted loading SDI12 Map CSV!") 
                      || args.Line.StartsWith("Failed importing SDI12 Map entries from CSV")) {
                 args.Success = true;
+                args.Exception = !args.Line.StartsWith("Imported");
             }
         }
 
