@@ -31,7 +31,7 @@ namespace rucksack
 						string[] nmeaParts = ranger.GNSS.LastFixNMEAString.Split(',');
 						// The field count stands for a GGA string one comma short. Splitting on
 						// commas puts the "*hh" checksum field at index 13, which is read below.
-						if (nmeaParts.Length == MODEM_INFO_RSRQ) // One field short means the string lacks a comma and its checksum needs to be adjusted to be a valid NMEA checksum
+						if (nmeaParts.Length == 14) // One field short means the string lacks a comma and its checksum needs to be adjusted to be a valid NMEA checksum
 						{
 							// The checksum is the hex pair after '*'. The '*' is stripped so
 							// Byte.Parse sees only the two hex digits.

@@ -73,7 +73,7 @@ namespace rucksack
             this.lblKeepaliveSetting.ForeColor = System.Drawing.Color.Black;
             this.lblKeepaliveSetting.Location = new System.Drawing.Point(6, 321);
             this.lblKeepaliveSetting.Name = "lblKeepaliveSetting";
-            this.lblKeepaliveSetting.Size = new System.Drawing.Size(103, MODEM_INFO_BAND);
+            this.lblKeepaliveSetting.Size = new System.Drawing.Size(103, 15);
             this.lblKeepaliveSetting.TabIndex = 31;
             this.lblKeepaliveSetting.Text = "Keepalive (mm:ss)";
             this.lblKeepaliveSetting.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -95,7 +95,7 @@ namespace rucksack
             this.cbTLSCertificate.MaxDropDownItems = 64;
             this.cbTLSCertificate.Name = "cbTLSCertificate";
             this.cbTLSCertificate.Size = new System.Drawing.Size(275, 24);
-            this.cbTLSCertificate.TabIndex = MODEM_INFO_BAND;
+            this.cbTLSCertificate.TabIndex = 15;
             this.cbTLSCertificate.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.combobox_DrawItem);
             this.cbTLSCertificate.SelectedIndexChanged += new System.EventHandler(this.cbTLSCertificate_Changed);
             // 
@@ -106,7 +106,7 @@ namespace rucksack
             this.lblTLSCertificate.ForeColor = System.Drawing.Color.Black;
             this.lblTLSCertificate.Location = new System.Drawing.Point(6, 390);
             this.lblTLSCertificate.Name = "lblTLSCertificate";
-            this.lblTLSCertificate.Size = new System.Drawing.Size(82, MODEM_INFO_BAND);
+            this.lblTLSCertificate.Size = new System.Drawing.Size(82, 15);
             this.lblTLSCertificate.TabIndex = 27;
             this.lblTLSCertificate.Text = "TLS Certificate";
             this.lblTLSCertificate.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -129,7 +129,7 @@ namespace rucksack
             this.cbTLSLevel.MaxDropDownItems = 64;
             this.cbTLSLevel.Name = "cbTLSLevel";
             this.cbTLSLevel.Size = new System.Drawing.Size(275, 24);
-            this.cbTLSLevel.TabIndex = MODEM_INFO_RSRQ;
+            this.cbTLSLevel.TabIndex = 14;
             this.cbTLSLevel.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.combobox_DrawItem);
             this.cbTLSLevel.SelectedIndexChanged += new System.EventHandler(this.cbTLSLevel_Changed);
             // 
@@ -140,7 +140,7 @@ namespace rucksack
             this.lblTLSLevel.ForeColor = System.Drawing.Color.Black;
             this.lblTLSLevel.Location = new System.Drawing.Point(6, 367);
             this.lblTLSLevel.Name = "lblTLSLevel";
-            this.lblTLSLevel.Size = new System.Drawing.Size(85, MODEM_INFO_BAND);
+            this.lblTLSLevel.Size = new System.Drawing.Size(85, 15);
             this.lblTLSLevel.TabIndex = 25;
             this.lblTLSLevel.Text = "TLS Encryption";
             this.lblTLSLevel.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -153,7 +153,7 @@ namespace rucksack
             this.lblClientID.ForeColor = System.Drawing.Color.Black;
             this.lblClientID.Location = new System.Drawing.Point(6, 299);
             this.lblClientID.Name = "lblClientID";
-            this.lblClientID.Size = new System.Drawing.Size(52, MODEM_INFO_BAND);
+            this.lblClientID.Size = new System.Drawing.Size(52, 15);
             this.lblClientID.TabIndex = 23;
             this.lblClientID.Text = "Client ID";
             this.lblClientID.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -166,7 +166,7 @@ namespace rucksack
             this.lblPassword.ForeColor = System.Drawing.Color.Black;
             this.lblPassword.Location = new System.Drawing.Point(6, 277);
             this.lblPassword.Name = "lblPassword";
-            this.lblPassword.Size = new System.Drawing.Size(57, MODEM_INFO_BAND);
+            this.lblPassword.Size = new System.Drawing.Size(57, 15);
             this.lblPassword.TabIndex = 21;
             this.lblPassword.Text = "Password";
             this.lblPassword.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -179,7 +179,7 @@ namespace rucksack
             this.lblUsername.ForeColor = System.Drawing.Color.Black;
             this.lblUsername.Location = new System.Drawing.Point(6, 255);
             this.lblUsername.Name = "lblUsername";
-            this.lblUsername.Size = new System.Drawing.Size(60, MODEM_INFO_BAND);
+            this.lblUsername.Size = new System.Drawing.Size(60, 15);
             this.lblUsername.TabIndex = 19;
             this.lblUsername.Text = "Username";
             this.lblUsername.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -192,7 +192,7 @@ namespace rucksack
             this.lblBrokerHostname2.ForeColor = System.Drawing.Color.Black;
             this.lblBrokerHostname2.Location = new System.Drawing.Point(6, 211);
             this.lblBrokerHostname2.Name = "lblBrokerHostname2";
-            this.lblBrokerHostname2.Size = new System.Drawing.Size(95, MODEM_INFO_BAND);
+            this.lblBrokerHostname2.Size = new System.Drawing.Size(95, 15);
             this.lblBrokerHostname2.TabIndex = 16;
             this.lblBrokerHostname2.Text = "Broker 2 Address";
             this.lblBrokerHostname2.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -205,8 +205,8 @@ namespace rucksack
             this.lblBrokerHostname1.ForeColor = System.Drawing.Color.Black;
             this.lblBrokerHostname1.Location = new System.Drawing.Point(6, 189);
             this.lblBrokerHostname1.Name = "lblBrokerHostname1";
-            this.lblBrokerHostname1.Size = new System.Drawing.Size(95, MODEM_INFO_BAND);
-            this.lblBrokerHostname1.TabIndex = MODEM_INFO_BAND;
+            this.lblBrokerHostname1.Size = new System.Drawing.Size(95, 15);
+            this.lblBrokerHostname1.TabIndex = 15;
             this.lblBrokerHostname1.Text = "Broker 1 Address";
             this.lblBrokerHostname1.MouseLeave += new System.EventHandler(this.onMouseLeave);
             this.lblBrokerHostname1.MouseHover += new System.EventHandler(this.onMouseHover);
@@ -217,8 +217,8 @@ namespace rucksack
             this.lblMQTTSettings.Font = new System.Drawing.Font("Segoe UI Semibold", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblMQTTSettings.Location = new System.Drawing.Point(3, 145);
             this.lblMQTTSettings.Name = "lblMQTTSettings";
-            this.lblMQTTSettings.Size = new System.Drawing.Size(57, MODEM_INFO_EDRX_PTW);
-            this.lblMQTTSettings.TabIndex = MODEM_INFO_RSRQ;
+            this.lblMQTTSettings.Size = new System.Drawing.Size(57, 17);
+            this.lblMQTTSettings.TabIndex = 14;
             this.lblMQTTSettings.Text = "Settings";
             // 
             // mqttInfo
@@ -283,7 +283,7 @@ namespace rucksack
             this.showPassword.Location = new System.Drawing.Point(353, 278);
             this.showPassword.Margin = new System.Windows.Forms.Padding(3);
             this.showPassword.Name = "showPassword";
-            this.showPassword.Size = new System.Drawing.Size(35, MODEM_INFO_BAND);
+            this.showPassword.Size = new System.Drawing.Size(35, 15);
             this.showPassword.TabIndex = 35;
             this.showPassword.TabStop = true;
             this.showPassword.Text = "show";
@@ -314,7 +314,7 @@ namespace rucksack
             this.lblHostname1Colon.ForeColor = System.Drawing.Color.Black;
             this.lblHostname1Colon.Location = new System.Drawing.Point(323, 189);
             this.lblHostname1Colon.Name = "lblHostname1Colon";
-            this.lblHostname1Colon.Size = new System.Drawing.Size(10, MODEM_INFO_BAND);
+            this.lblHostname1Colon.Size = new System.Drawing.Size(10, 15);
             this.lblHostname1Colon.TabIndex = 37;
             this.lblHostname1Colon.Text = ":";
             // 
@@ -325,7 +325,7 @@ namespace rucksack
             this.lblBrokerHostname3.ForeColor = System.Drawing.Color.Black;
             this.lblBrokerHostname3.Location = new System.Drawing.Point(6, 233);
             this.lblBrokerHostname3.Name = "lblBrokerHostname3";
-            this.lblBrokerHostname3.Size = new System.Drawing.Size(95, MODEM_INFO_BAND);
+            this.lblBrokerHostname3.Size = new System.Drawing.Size(95, 15);
             this.lblBrokerHostname3.TabIndex = 44;
             this.lblBrokerHostname3.Text = "Broker 3 Address";
             this.lblBrokerHostname3.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -405,7 +405,7 @@ namespace rucksack
             this.lblMetricWriteProtection.ForeColor = System.Drawing.Color.Black;
             this.lblMetricWriteProtection.Location = new System.Drawing.Point(0, 0);
             this.lblMetricWriteProtection.Name = "lblMetricWriteProtection";
-            this.lblMetricWriteProtection.Size = new System.Drawing.Size(132, MODEM_INFO_BAND);
+            this.lblMetricWriteProtection.Size = new System.Drawing.Size(132, 15);
             this.lblMetricWriteProtection.TabIndex = 34;
             this.lblMetricWriteProtection.Text = "Metric Write-Protection";
             // 
@@ -416,7 +416,7 @@ namespace rucksack
             this.cbMetricWriteProtection.ForeColor = System.Drawing.Color.Black;
             this.cbMetricWriteProtection.Location = new System.Drawing.Point(138, 1);
             this.cbMetricWriteProtection.Name = "cbMetricWriteProtection";
-            this.cbMetricWriteProtection.Size = new System.Drawing.Size(MODEM_INFO_BAND, MODEM_INFO_RSRQ);
+            this.cbMetricWriteProtection.Size = new System.Drawing.Size(15, 14);
             this.cbMetricWriteProtection.TabIndex = 33;
             this.cbMetricWriteProtection.UseVisualStyleBackColor = false;
             this.cbMetricWriteProtection.CheckedChanged += new System.EventHandler(this.cbMetricWriteProtection_CheckedChanged);
@@ -440,7 +440,7 @@ namespace rucksack
             this.lblPrimaryHostIDList.ForeColor = System.Drawing.Color.Black;
             this.lblPrimaryHostIDList.Location = new System.Drawing.Point(6, 237);
             this.lblPrimaryHostIDList.Name = "lblPrimaryHostIDList";
-            this.lblPrimaryHostIDList.Size = new System.Drawing.Size(111, MODEM_INFO_BAND);
+            this.lblPrimaryHostIDList.Size = new System.Drawing.Size(111, 15);
             this.lblPrimaryHostIDList.TabIndex = 32;
             this.lblPrimaryHostIDList.Text = "Primary Host ID List";
             this.lblPrimaryHostIDList.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -455,7 +455,7 @@ namespace rucksack
             this.groupIDHelpLink.LinkColor = System.Drawing.Color.FromArgb(((int)(((byte)(71)))), ((int)(((byte)(169)))), ((int)(((byte)(230)))));
             this.groupIDHelpLink.Location = new System.Drawing.Point(356, 168);
             this.groupIDHelpLink.Name = "groupIDHelpLink";
-            this.groupIDHelpLink.Size = new System.Drawing.Size(32, MODEM_INFO_BAND);
+            this.groupIDHelpLink.Size = new System.Drawing.Size(32, 15);
             this.groupIDHelpLink.TabIndex = 2;
             this.groupIDHelpLink.TabStop = true;
             this.groupIDHelpLink.Text = "Help";
@@ -482,7 +482,7 @@ namespace rucksack
             this.lblGroupID.ForeColor = System.Drawing.Color.Black;
             this.lblGroupID.Location = new System.Drawing.Point(6, 167);
             this.lblGroupID.Name = "lblGroupID";
-            this.lblGroupID.Size = new System.Drawing.Size(54, MODEM_INFO_BAND);
+            this.lblGroupID.Size = new System.Drawing.Size(54, 15);
             this.lblGroupID.TabIndex = 31;
             this.lblGroupID.Text = "Group ID";
             this.lblGroupID.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -497,7 +497,7 @@ namespace rucksack
             this.requireServerStateHelpLink.LinkColor = System.Drawing.Color.FromArgb(((int)(((byte)(71)))), ((int)(((byte)(169)))), ((int)(((byte)(230)))));
             this.requireServerStateHelpLink.Location = new System.Drawing.Point(356, 213);
             this.requireServerStateHelpLink.Name = "requireServerStateHelpLink";
-            this.requireServerStateHelpLink.Size = new System.Drawing.Size(32, MODEM_INFO_BAND);
+            this.requireServerStateHelpLink.Size = new System.Drawing.Size(32, 15);
             this.requireServerStateHelpLink.TabIndex = 6;
             this.requireServerStateHelpLink.TabStop = true;
             this.requireServerStateHelpLink.Text = "Help";
@@ -513,7 +513,7 @@ namespace rucksack
             this.edgeNodeIDHelpLink.LinkColor = System.Drawing.Color.FromArgb(((int)(((byte)(71)))), ((int)(((byte)(169)))), ((int)(((byte)(230)))));
             this.edgeNodeIDHelpLink.Location = new System.Drawing.Point(356, 190);
             this.edgeNodeIDHelpLink.Name = "edgeNodeIDHelpLink";
-            this.edgeNodeIDHelpLink.Size = new System.Drawing.Size(32, MODEM_INFO_BAND);
+            this.edgeNodeIDHelpLink.Size = new System.Drawing.Size(32, 15);
             this.edgeNodeIDHelpLink.TabIndex = 4;
             this.edgeNodeIDHelpLink.TabStop = true;
             this.edgeNodeIDHelpLink.Text = "Help";
@@ -528,7 +528,7 @@ namespace rucksack
             this.RequireServerState.ForeColor = System.Drawing.Color.Black;
             this.RequireServerState.Location = new System.Drawing.Point(232, 214);
             this.RequireServerState.Name = "RequireServerState";
-            this.RequireServerState.Size = new System.Drawing.Size(MODEM_INFO_BAND, MODEM_INFO_RSRQ);
+            this.RequireServerState.Size = new System.Drawing.Size(15, 14);
             this.RequireServerState.TabIndex = 5;
             this.RequireServerState.UseVisualStyleBackColor = false;
             this.RequireServerState.CheckedChanged += new System.EventHandler(this.RequireServerState_CheckedChanged);
@@ -540,7 +540,7 @@ namespace rucksack
             this.lblRequireServerState.ForeColor = System.Drawing.Color.Black;
             this.lblRequireServerState.Location = new System.Drawing.Point(6, 213);
             this.lblRequireServerState.Name = "lblRequireServerState";
-            this.lblRequireServerState.Size = new System.Drawing.Size(220, MODEM_INFO_BAND);
+            this.lblRequireServerState.Size = new System.Drawing.Size(220, 15);
             this.lblRequireServerState.TabIndex = 25;
             this.lblRequireServerState.Text = "Require Primary Host ONLINE to Publish";
             this.lblRequireServerState.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -582,7 +582,7 @@ namespace rucksack
             this.lblEdgeNodeID.ForeColor = System.Drawing.Color.Black;
             this.lblEdgeNodeID.Location = new System.Drawing.Point(6, 189);
             this.lblEdgeNodeID.Name = "lblEdgeNodeID";
-            this.lblEdgeNodeID.Size = new System.Drawing.Size(79, MODEM_INFO_BAND);
+            this.lblEdgeNodeID.Size = new System.Drawing.Size(79, 15);
             this.lblEdgeNodeID.TabIndex = 24;
             this.lblEdgeNodeID.Text = "Edge Node ID";
             this.lblEdgeNodeID.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -629,8 +629,8 @@ namespace rucksack
             this.lblSparkPlugSettings.Font = new System.Drawing.Font("Segoe UI Semibold", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblSparkPlugSettings.Location = new System.Drawing.Point(3, 145);
             this.lblSparkPlugSettings.Name = "lblSparkPlugSettings";
-            this.lblSparkPlugSettings.Size = new System.Drawing.Size(57, MODEM_INFO_EDRX_PTW);
-            this.lblSparkPlugSettings.TabIndex = MODEM_INFO_BAND;
+            this.lblSparkPlugSettings.Size = new System.Drawing.Size(57, 17);
+            this.lblSparkPlugSettings.TabIndex = 15;
             this.lblSparkPlugSettings.Text = "Settings";
             // 
             // sparkplugInfo
@@ -739,7 +739,7 @@ namespace rucksack
             this.lblGPSAltitude.ForeColor = System.Drawing.Color.Black;
             this.lblGPSAltitude.Location = new System.Drawing.Point(104, 215);
             this.lblGPSAltitude.Name = "lblGPSAltitude";
-            this.lblGPSAltitude.Size = new System.Drawing.Size(49, MODEM_INFO_BAND);
+            this.lblGPSAltitude.Size = new System.Drawing.Size(49, 15);
             this.lblGPSAltitude.TabIndex = 31;
             this.lblGPSAltitude.Text = "Altitude";
             // 
@@ -778,7 +778,7 @@ namespace rucksack
             this.lblGPSUTCTime.ForeColor = System.Drawing.Color.Black;
             this.lblGPSUTCTime.Location = new System.Drawing.Point(96, 127);
             this.lblGPSUTCTime.Name = "lblGPSUTCTime";
-            this.lblGPSUTCTime.Size = new System.Drawing.Size(57, MODEM_INFO_BAND);
+            this.lblGPSUTCTime.Size = new System.Drawing.Size(57, 15);
             this.lblGPSUTCTime.TabIndex = 28;
             this.lblGPSUTCTime.Text = "UTC Time";
             // 
@@ -789,7 +789,7 @@ namespace rucksack
             this.lblGPSNumberofSatellites.ForeColor = System.Drawing.Color.Black;
             this.lblGPSNumberofSatellites.Location = new System.Drawing.Point(39, 193);
             this.lblGPSNumberofSatellites.Name = "lblGPSNumberofSatellites";
-            this.lblGPSNumberofSatellites.Size = new System.Drawing.Size(114, MODEM_INFO_BAND);
+            this.lblGPSNumberofSatellites.Size = new System.Drawing.Size(114, 15);
             this.lblGPSNumberofSatellites.TabIndex = 27;
             this.lblGPSNumberofSatellites.Text = "Number of Satellites";
             this.lblGPSNumberofSatellites.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -830,7 +830,7 @@ namespace rucksack
             this.lblGPSLongitude.ForeColor = System.Drawing.Color.Black;
             this.lblGPSLongitude.Location = new System.Drawing.Point(92, 171);
             this.lblGPSLongitude.Name = "lblGPSLongitude";
-            this.lblGPSLongitude.Size = new System.Drawing.Size(61, MODEM_INFO_BAND);
+            this.lblGPSLongitude.Size = new System.Drawing.Size(61, 15);
             this.lblGPSLongitude.TabIndex = 24;
             this.lblGPSLongitude.Text = "Longitude";
             this.lblGPSLongitude.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -857,7 +857,7 @@ namespace rucksack
             this.lblGPSLatitude.ForeColor = System.Drawing.Color.Black;
             this.lblGPSLatitude.Location = new System.Drawing.Point(103, 149);
             this.lblGPSLatitude.Name = "lblGPSLatitude";
-            this.lblGPSLatitude.Size = new System.Drawing.Size(50, MODEM_INFO_BAND);
+            this.lblGPSLatitude.Size = new System.Drawing.Size(50, 15);
             this.lblGPSLatitude.TabIndex = 22;
             this.lblGPSLatitude.Text = "Latitude";
             this.lblGPSLatitude.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -870,7 +870,7 @@ namespace rucksack
             this.lblLastGPSFixNMEAData.ForeColor = System.Drawing.Color.Black;
             this.lblLastGPSFixNMEAData.Location = new System.Drawing.Point(6, 105);
             this.lblLastGPSFixNMEAData.Name = "lblLastGPSFixNMEAData";
-            this.lblLastGPSFixNMEAData.Size = new System.Drawing.Size(136, MODEM_INFO_BAND);
+            this.lblLastGPSFixNMEAData.Size = new System.Drawing.Size(136, 15);
             this.lblLastGPSFixNMEAData.TabIndex = 21;
             this.lblLastGPSFixNMEAData.Text = "Last GPS Fix NMEA Data";
             // 

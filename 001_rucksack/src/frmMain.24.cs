@@ -116,7 +116,7 @@ namespace rucksack
             this.lblHighAlarmEnabled.ForeColor = System.Drawing.Color.Black;
             this.lblHighAlarmEnabled.Location = new System.Drawing.Point(6, 275);
             this.lblHighAlarmEnabled.Name = "lblHighAlarmEnabled";
-            this.lblHighAlarmEnabled.Size = new System.Drawing.Size(113, MODEM_INFO_BAND);
+            this.lblHighAlarmEnabled.Size = new System.Drawing.Size(113, 15);
             this.lblHighAlarmEnabled.TabIndex = 122;
             this.lblHighAlarmEnabled.Text = "High Alarm Enabled";
             // 
@@ -127,7 +127,7 @@ namespace rucksack
             this.cbPressureHighAlarmEnabled.ForeColor = System.Drawing.Color.Black;
             this.cbPressureHighAlarmEnabled.Location = new System.Drawing.Point(167, 275);
             this.cbPressureHighAlarmEnabled.Name = "cbPressureHighAlarmEnabled";
-            this.cbPressureHighAlarmEnabled.Size = new System.Drawing.Size(MODEM_INFO_BAND, MODEM_INFO_RSRQ);
+            this.cbPressureHighAlarmEnabled.Size = new System.Drawing.Size(15, 14);
             this.cbPressureHighAlarmEnabled.TabIndex = 10;
             this.cbPressureHighAlarmEnabled.UseVisualStyleBackColor = false;
             this.cbPressureHighAlarmEnabled.CheckedChanged += new System.EventHandler(this.cbPressureHighAlarmEnabled_CheckedChanged);
@@ -139,7 +139,7 @@ namespace rucksack
             this.lblLowAlarmEnabled.ForeColor = System.Drawing.Color.Black;
             this.lblLowAlarmEnabled.Location = new System.Drawing.Point(6, 228);
             this.lblLowAlarmEnabled.Name = "lblLowAlarmEnabled";
-            this.lblLowAlarmEnabled.Size = new System.Drawing.Size(109, MODEM_INFO_BAND);
+            this.lblLowAlarmEnabled.Size = new System.Drawing.Size(109, 15);
             this.lblLowAlarmEnabled.TabIndex = 120;
             this.lblLowAlarmEnabled.Text = "Low Alarm Enabled";
             // 
@@ -150,7 +150,7 @@ namespace rucksack
             this.cbPressureLowAlarmEnabled.ForeColor = System.Drawing.Color.Black;
             this.cbPressureLowAlarmEnabled.Location = new System.Drawing.Point(167, 228);
             this.cbPressureLowAlarmEnabled.Name = "cbPressureLowAlarmEnabled";
-            this.cbPressureLowAlarmEnabled.Size = new System.Drawing.Size(MODEM_INFO_BAND, MODEM_INFO_RSRQ);
+            this.cbPressureLowAlarmEnabled.Size = new System.Drawing.Size(15, 14);
             this.cbPressureLowAlarmEnabled.TabIndex = 8;
             this.cbPressureLowAlarmEnabled.UseVisualStyleBackColor = false;
             this.cbPressureLowAlarmEnabled.CheckedChanged += new System.EventHandler(this.cbPressureLowAlarmEnabled_CheckedChanged);
@@ -179,7 +179,7 @@ namespace rucksack
             this.LastSample.ForeColor = System.Drawing.SystemColors.WindowText;
             this.LastSample.Location = new System.Drawing.Point(167, 349);
             this.LastSample.Name = "LastSample";
-            this.LastSample.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.LastSample.Size = new System.Drawing.Size(58, 15);
             this.LastSample.TabIndex = 118;
             this.LastSample.Text = "Unknown";
             // 
@@ -190,7 +190,7 @@ namespace rucksack
             this.lblLastSample.ForeColor = System.Drawing.Color.Black;
             this.lblLastSample.Location = new System.Drawing.Point(12, 349);
             this.lblLastSample.Name = "lblLastSample";
-            this.lblLastSample.Size = new System.Drawing.Size(70, MODEM_INFO_BAND);
+            this.lblLastSample.Size = new System.Drawing.Size(70, 15);
             this.lblLastSample.TabIndex = 117;
             this.lblLastSample.Text = "Last Sample";
             // 
@@ -201,7 +201,7 @@ namespace rucksack
             this.SampleAverage.ForeColor = System.Drawing.SystemColors.WindowText;
             this.SampleAverage.Location = new System.Drawing.Point(167, 415);
             this.SampleAverage.Name = "SampleAverage";
-            this.SampleAverage.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.SampleAverage.Size = new System.Drawing.Size(58, 15);
             this.SampleAverage.TabIndex = 116;
             this.SampleAverage.Text = "Unknown";
             // 
@@ -212,7 +212,7 @@ namespace rucksack
             this.lblSampleAverage.ForeColor = System.Drawing.Color.Black;
             this.lblSampleAverage.Location = new System.Drawing.Point(12, 415);
             this.lblSampleAverage.Name = "lblSampleAverage";
-            this.lblSampleAverage.Size = new System.Drawing.Size(92, MODEM_INFO_BAND);
+            this.lblSampleAverage.Size = new System.Drawing.Size(92, 15);
             this.lblSampleAverage.TabIndex = 115;
             this.lblSampleAverage.Text = "Sample Average";
             // 
@@ -223,7 +223,7 @@ namespace rucksack
             this.MaximumSample.ForeColor = System.Drawing.SystemColors.WindowText;
             this.MaximumSample.Location = new System.Drawing.Point(167, 393);
             this.MaximumSample.Name = "MaximumSample";
-            this.MaximumSample.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.MaximumSample.Size = new System.Drawing.Size(58, 15);
             this.MaximumSample.TabIndex = 114;
             this.MaximumSample.Text = "Unknown";
             // 
@@ -234,7 +234,7 @@ namespace rucksack
             this.lblMaximumSample.ForeColor = System.Drawing.Color.Black;
             this.lblMaximumSample.Location = new System.Drawing.Point(12, 393);
             this.lblMaximumSample.Name = "lblMaximumSample";
-            this.lblMaximumSample.Size = new System.Drawing.Size(104, MODEM_INFO_BAND);
+            this.lblMaximumSample.Size = new System.Drawing.Size(104, 15);
             this.lblMaximumSample.TabIndex = 113;
             this.lblMaximumSample.Text = "Maximum Sample";
             // 
@@ -245,7 +245,7 @@ namespace rucksack
             this.MinimumSample.ForeColor = System.Drawing.SystemColors.WindowText;
             this.MinimumSample.Location = new System.Drawing.Point(167, 371);
             this.MinimumSample.Name = "MinimumSample";
-            this.MinimumSample.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.MinimumSample.Size = new System.Drawing.Size(58, 15);
             this.MinimumSample.TabIndex = 112;
             this.MinimumSample.Text = "Unknown";
             // 
@@ -256,7 +256,7 @@ namespace rucksack
             this.lblMinimumSample.ForeColor = System.Drawing.Color.Black;
             this.lblMinimumSample.Location = new System.Drawing.Point(12, 371);
             this.lblMinimumSample.Name = "lblMinimumSample";
-            this.lblMinimumSample.Size = new System.Drawing.Size(102, MODEM_INFO_BAND);
+            this.lblMinimumSample.Size = new System.Drawing.Size(102, 15);
             this.lblMinimumSample.TabIndex = 111;
             this.lblMinimumSample.Text = "Minimum Sample";
             // 
@@ -267,7 +267,7 @@ namespace rucksack
             this.lblPressureSamples.ForeColor = System.Drawing.Color.Black;
             this.lblPressureSamples.Location = new System.Drawing.Point(6, 327);
             this.lblPressureSamples.Name = "lblPressureSamples";
-            this.lblPressureSamples.Size = new System.Drawing.Size(202, MODEM_INFO_BAND);
+            this.lblPressureSamples.Size = new System.Drawing.Size(202, 15);
             this.lblPressureSamples.TabIndex = 109;
             this.lblPressureSamples.Text = "Pressure Samples this Report Interval";
             // 
@@ -279,7 +279,7 @@ namespace rucksack
             this.lblScaleAdjustmentUnits.Location = new System.Drawing.Point(308, 137);
             this.lblScaleAdjustmentUnits.Margin = new System.Windows.Forms.Padding(3);
             this.lblScaleAdjustmentUnits.Name = "lblScaleAdjustmentUnits";
-            this.lblScaleAdjustmentUnits.Size = new System.Drawing.Size(80, MODEM_INFO_BAND);
+            this.lblScaleAdjustmentUnits.Size = new System.Drawing.Size(80, 15);
             this.lblScaleAdjustmentUnits.TabIndex = 105;
             this.lblScaleAdjustmentUnits.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.lblScaleAdjustmentUnits.Visible = false;
@@ -312,7 +312,7 @@ namespace rucksack
             this.lblPressureSampleInterval.ForeColor = System.Drawing.Color.Black;
             this.lblPressureSampleInterval.Location = new System.Drawing.Point(6, 202);
             this.lblPressureSampleInterval.Name = "lblPressureSampleInterval";
-            this.lblPressureSampleInterval.Size = new System.Drawing.Size(135, MODEM_INFO_BAND);
+            this.lblPressureSampleInterval.Size = new System.Drawing.Size(135, 15);
             this.lblPressureSampleInterval.TabIndex = 103;
             this.lblPressureSampleInterval.Text = "Pressure Sample Interval";
             this.lblPressureSampleInterval.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -326,7 +326,7 @@ namespace rucksack
             this.lblHighAlarmThresholdUnits.Location = new System.Drawing.Point(308, 298);
             this.lblHighAlarmThresholdUnits.Margin = new System.Windows.Forms.Padding(3);
             this.lblHighAlarmThresholdUnits.Name = "lblHighAlarmThresholdUnits";
-            this.lblHighAlarmThresholdUnits.Size = new System.Drawing.Size(80, MODEM_INFO_BAND);
+            this.lblHighAlarmThresholdUnits.Size = new System.Drawing.Size(80, 15);
             this.lblHighAlarmThresholdUnits.TabIndex = 102;
             this.lblHighAlarmThresholdUnits.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.lblHighAlarmThresholdUnits.Visible = false;
@@ -339,7 +339,7 @@ namespace rucksack
             this.lblLowAlarmThresholdUnits.Location = new System.Drawing.Point(308, 251);
             this.lblLowAlarmThresholdUnits.Margin = new System.Windows.Forms.Padding(3);
             this.lblLowAlarmThresholdUnits.Name = "lblLowAlarmThresholdUnits";
-            this.lblLowAlarmThresholdUnits.Size = new System.Drawing.Size(80, MODEM_INFO_BAND);
+            this.lblLowAlarmThresholdUnits.Size = new System.Drawing.Size(80, 15);
             this.lblLowAlarmThresholdUnits.TabIndex = 101;
             this.lblLowAlarmThresholdUnits.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.lblLowAlarmThresholdUnits.Visible = false;
@@ -373,7 +373,7 @@ namespace rucksack
             this.lblHighAlarmThreshold.ForeColor = System.Drawing.Color.Black;
             this.lblHighAlarmThreshold.Location = new System.Drawing.Point(6, 297);
             this.lblHighAlarmThreshold.Name = "lblHighAlarmThreshold";
-            this.lblHighAlarmThreshold.Size = new System.Drawing.Size(123, MODEM_INFO_BAND);
+            this.lblHighAlarmThreshold.Size = new System.Drawing.Size(123, 15);
             this.lblHighAlarmThreshold.TabIndex = 100;
             this.lblHighAlarmThreshold.Text = "High Alarm Threshold";
             this.lblHighAlarmThreshold.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -386,7 +386,7 @@ namespace rucksack
             this.lblLowAlarmThreshold.ForeColor = System.Drawing.Color.Black;
             this.lblLowAlarmThreshold.Location = new System.Drawing.Point(6, 250);
             this.lblLowAlarmThreshold.Name = "lblLowAlarmThreshold";
-            this.lblLowAlarmThreshold.Size = new System.Drawing.Size(119, MODEM_INFO_BAND);
+            this.lblLowAlarmThreshold.Size = new System.Drawing.Size(119, 15);
             this.lblLowAlarmThreshold.TabIndex = 99;
             this.lblLowAlarmThreshold.Text = "Low Alarm Threshold";
             this.lblLowAlarmThreshold.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -404,7 +404,7 @@ namespace rucksack
             this.btnSetPressureToDefaults.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.btnSetPressureToDefaults.Name = "btnSetPressureToDefaults";
             this.btnSetPressureToDefaults.Size = new System.Drawing.Size(100, 25);
-            this.btnSetPressureToDefaults.TabIndex = MODEM_INFO_BAND;
+            this.btnSetPressureToDefaults.TabIndex = 15;
             this.btnSetPressureToDefaults.Text = "Set to Defaults";
             this.btnSetPressureToDefaults.UseVisualStyleBackColor = false;
             this.btnSetPressureToDefaults.Click += new System.EventHandler(this.btnSetPressureToDefaults_Click);
@@ -420,7 +420,7 @@ namespace rucksack
             this.btnRefreshPressure.Location = new System.Drawing.Point(186, 488);
             this.btnRefreshPressure.Name = "btnRefreshPressure";
             this.btnRefreshPressure.Size = new System.Drawing.Size(100, 25);
-            this.btnRefreshPressure.TabIndex = MODEM_INFO_RSRQ;
+            this.btnRefreshPressure.TabIndex = 14;
             this.btnRefreshPressure.Text = "Refresh";
             this.btnRefreshPressure.UseVisualStyleBackColor = false;
             this.btnRefreshPressure.Click += new System.EventHandler(this.btnRefreshPressure_Click);
@@ -460,7 +460,7 @@ namespace rucksack
             this.lblSpecificGravity.ForeColor = System.Drawing.Color.Black;
             this.lblSpecificGravity.Location = new System.Drawing.Point(6, 158);
             this.lblSpecificGravity.Name = "lblSpecificGravity";
-            this.lblSpecificGravity.Size = new System.Drawing.Size(137, MODEM_INFO_BAND);
+            this.lblSpecificGravity.Size = new System.Drawing.Size(137, 15);
             this.lblSpecificGravity.TabIndex = 93;
             this.lblSpecificGravity.Text = "Specific Gravity (Liquids)";
             this.lblSpecificGravity.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -484,7 +484,7 @@ namespace rucksack
             this.lblScaleAdjustment.ForeColor = System.Drawing.Color.Black;
             this.lblScaleAdjustment.Location = new System.Drawing.Point(6, 136);
             this.lblScaleAdjustment.Name = "lblScaleAdjustment";
-            this.lblScaleAdjustment.Size = new System.Drawing.Size(120, MODEM_INFO_BAND);
+            this.lblScaleAdjustment.Size = new System.Drawing.Size(120, 15);
             this.lblScaleAdjustment.TabIndex = 91;
             this.lblScaleAdjustment.Text = "Scale Adjustment +/-";
             this.lblScaleAdjustment.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -554,7 +554,7 @@ namespace rucksack
             this.lblScaleUnits.ForeColor = System.Drawing.Color.Black;
             this.lblScaleUnits.Location = new System.Drawing.Point(6, 114);
             this.lblScaleUnits.Name = "lblScaleUnits";
-            this.lblScaleUnits.Size = new System.Drawing.Size(64, MODEM_INFO_BAND);
+            this.lblScaleUnits.Size = new System.Drawing.Size(64, 15);
             this.lblScaleUnits.TabIndex = 89;
             this.lblScaleUnits.Text = "Scale Units";
             this.lblScaleUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -567,7 +567,7 @@ namespace rucksack
             this.lblScaleHighValue.ForeColor = System.Drawing.Color.Black;
             this.lblScaleHighValue.Location = new System.Drawing.Point(6, 92);
             this.lblScaleHighValue.Name = "lblScaleHighValue";
-            this.lblScaleHighValue.Size = new System.Drawing.Size(94, MODEM_INFO_BAND);
+            this.lblScaleHighValue.Size = new System.Drawing.Size(94, 15);
             this.lblScaleHighValue.TabIndex = 88;
             this.lblScaleHighValue.Text = "Scale High Value";
             this.lblScaleHighValue.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -580,7 +580,7 @@ namespace rucksack
             this.lblScaleLowValue.ForeColor = System.Drawing.Color.Black;
             this.lblScaleLowValue.Location = new System.Drawing.Point(6, 70);
             this.lblScaleLowValue.Name = "lblScaleLowValue";
-            this.lblScaleLowValue.Size = new System.Drawing.Size(90, MODEM_INFO_BAND);
+            this.lblScaleLowValue.Size = new System.Drawing.Size(90, 15);
             this.lblScaleLowValue.TabIndex = 87;
             this.lblScaleLowValue.Text = "Scale Low Value";
             this.lblScaleLowValue.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -593,7 +593,7 @@ namespace rucksack
             this.PressureSpanPSI.ForeColor = System.Drawing.SystemColors.WindowText;
             this.PressureSpanPSI.Location = new System.Drawing.Point(167, 26);
             this.PressureSpanPSI.Name = "PressureSpanPSI";
-            this.PressureSpanPSI.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.PressureSpanPSI.Size = new System.Drawing.Size(58, 15);
             this.PressureSpanPSI.TabIndex = 82;
             this.PressureSpanPSI.Text = "Unknown";
             // 
@@ -604,7 +604,7 @@ namespace rucksack
             this.lblPressureSensorSpan.ForeColor = System.Drawing.Color.Black;
             this.lblPressureSensorSpan.Location = new System.Drawing.Point(6, 25);
             this.lblPressureSensorSpan.Name = "lblPressureSensorSpan";
-            this.lblPressureSensorSpan.Size = new System.Drawing.Size(144, MODEM_INFO_BAND);
+            this.lblPressureSensorSpan.Size = new System.Drawing.Size(144, 15);
             this.lblPressureSensorSpan.TabIndex = 79;
             this.lblPressureSensorSpan.Text = "Pressure Sensor Span (psi)";
             // 
@@ -615,7 +615,7 @@ namespace rucksack
             this.lblPressureScaleUnits.ForeColor = System.Drawing.Color.Black;
             this.lblPressureScaleUnits.Location = new System.Drawing.Point(6, 47);
             this.lblPressureScaleUnits.Name = "lblPressureScaleUnits";
-            this.lblPressureScaleUnits.Size = new System.Drawing.Size(111, MODEM_INFO_BAND);
+            this.lblPressureScaleUnits.Size = new System.Drawing.Size(111, 15);
             this.lblPressureScaleUnits.TabIndex = 80;
             this.lblPressureScaleUnits.Text = "Pressure Scale Units";
             this.lblPressureScaleUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -627,8 +627,8 @@ namespace rucksack
             this.lblPressureSettings.Font = new System.Drawing.Font("Segoe UI Semibold", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblPressureSettings.Location = new System.Drawing.Point(3, 3);
             this.lblPressureSettings.Name = "lblPressureSettings";
-            this.lblPressureSettings.Size = new System.Drawing.Size(57, MODEM_INFO_EDRX_PTW);
-            this.lblPressureSettings.TabIndex = MODEM_INFO_BAND;
+            this.lblPressureSettings.Size = new System.Drawing.Size(57, 17);
+            this.lblPressureSettings.TabIndex = 15;
             this.lblPressureSettings.Text = "Settings";
             // 
             // btnZeroPressureSensor
@@ -695,7 +695,7 @@ namespace rucksack
             this.lblSDI12MeasurementMap.ForeColor = System.Drawing.Color.Black;
             this.lblSDI12MeasurementMap.Location = new System.Drawing.Point(6, 98);
             this.lblSDI12MeasurementMap.Name = "lblSDI12MeasurementMap";
-            this.lblSDI12MeasurementMap.Size = new System.Drawing.Size(144, MODEM_INFO_BAND);
+            this.lblSDI12MeasurementMap.Size = new System.Drawing.Size(144, 15);
             this.lblSDI12MeasurementMap.TabIndex = 127;
             this.lblSDI12MeasurementMap.Text = "SDI-12 Measurement Map";
             this.lblSDI12MeasurementMap.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -726,7 +726,7 @@ namespace rucksack
             this.lblSDI12Tools.Font = new System.Drawing.Font("Segoe UI Semibold", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblSDI12Tools.Location = new System.Drawing.Point(3, 125);
             this.lblSDI12Tools.Name = "lblSDI12Tools";
-            this.lblSDI12Tools.Size = new System.Drawing.Size(39, MODEM_INFO_EDRX_PTW);
+            this.lblSDI12Tools.Size = new System.Drawing.Size(39, 17);
             this.lblSDI12Tools.TabIndex = 125;
             this.lblSDI12Tools.Text = "Tools";
             // 
@@ -736,7 +736,7 @@ namespace rucksack
             this.lblSDI12Settings.Font = new System.Drawing.Font("Segoe UI Semibold", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblSDI12Settings.Location = new System.Drawing.Point(3, 48);
             this.lblSDI12Settings.Name = "lblSDI12Settings";
-            this.lblSDI12Settings.Size = new System.Drawing.Size(57, MODEM_INFO_EDRX_PTW);
+            this.lblSDI12Settings.Size = new System.Drawing.Size(57, 17);
             this.lblSDI12Settings.TabIndex = 116;
             this.lblSDI12Settings.Text = "Settings";
             // 
@@ -761,7 +761,7 @@ namespace rucksack
             this.lblSDI12SensorOnTime.ForeColor = System.Drawing.Color.Black;
             this.lblSDI12SensorOnTime.Location = new System.Drawing.Point(6, 71);
             this.lblSDI12SensorOnTime.Name = "lblSDI12SensorOnTime";
-            this.lblSDI12SensorOnTime.Size = new System.Drawing.Size(155, MODEM_INFO_BAND);
+            this.lblSDI12SensorOnTime.Size = new System.Drawing.Size(155, 15);
             this.lblSDI12SensorOnTime.TabIndex = 115;
             this.lblSDI12SensorOnTime.Text = "SDI-12 Sensor On Time (sec)";
             this.lblSDI12SensorOnTime.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -940,7 +940,7 @@ namespace rucksack
             this.RTDZeroOffset_degF.ForeColor = System.Drawing.SystemColors.WindowText;
             this.RTDZeroOffset_degF.Location = new System.Drawing.Point(167, 112);
             this.RTDZeroOffset_degF.Name = "RTDZeroOffset_degF";
-            this.RTDZeroOffset_degF.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.RTDZeroOffset_degF.Size = new System.Drawing.Size(58, 15);
             this.RTDZeroOffset_degF.TabIndex = 136;
             this.RTDZeroOffset_degF.Text = "Unknown";
             // 
@@ -951,7 +951,7 @@ namespace rucksack
             this.lblRTDZeroOffset_degF.ForeColor = System.Drawing.Color.Black;
             this.lblRTDZeroOffset_degF.Location = new System.Drawing.Point(6, 112);
             this.lblRTDZeroOffset_degF.Name = "lblRTDZeroOffset_degF";
-            this.lblRTDZeroOffset_degF.Size = new System.Drawing.Size(111, MODEM_INFO_BAND);
+            this.lblRTDZeroOffset_degF.Size = new System.Drawing.Size(111, 15);
             this.lblRTDZeroOffset_degF.TabIndex = 135;
             this.lblRTDZeroOffset_degF.Text = "RTD Zero Offset (°F)";
             // 
@@ -961,7 +961,7 @@ namespace rucksack
             this.lblRTDSettings.Font = new System.Drawing.Font("Segoe UI Semibold", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblRTDSettings.Location = new System.Drawing.Point(3, 67);
             this.lblRTDSettings.Name = "lblRTDSettings";
-            this.lblRTDSettings.Size = new System.Drawing.Size(57, MODEM_INFO_EDRX_PTW);
+            this.lblRTDSettings.Size = new System.Drawing.Size(57, 17);
             this.lblRTDSettings.TabIndex = 134;
             this.lblRTDSettings.Text = "Settings";
             // 

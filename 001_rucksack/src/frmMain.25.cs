@@ -377,7 +377,7 @@ namespace rucksack
       // tbAverageSensorCurrent
       // 
       this.tbAverageSensorCurrent.Font = new Font("Segoe UI Semibold", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
-      this.tbAverageSensorCurrent.Location = new Point(205, MODEM_INFO_EDRX_PTW);
+      this.tbAverageSensorCurrent.Location = new Point(205, 17);
       this.tbAverageSensorCurrent.MaxLength = 4;
       this.tbAverageSensorCurrent.Name = "tbAverageSensorCurrent";
       this.tbAverageSensorCurrent.Size = new Size(56, 23);
@@ -459,7 +459,7 @@ namespace rucksack
       this.lblSensorPower.ForeColor = Color.FromArgb(217, 119, 0);
       this.lblSensorPower.Location = new Point(709, 160);
       this.lblSensorPower.Name = "lblSensorPower";
-      this.lblSensorPower.Size = new Size(91, MODEM_INFO_EDRX_PTW);
+      this.lblSensorPower.Size = new Size(91, 17);
       this.lblSensorPower.TabIndex = 60;
       this.lblSensorPower.Text = "Sensor Power";
       // 

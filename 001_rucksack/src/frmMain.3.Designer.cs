@@ -375,7 +375,7 @@ namespace rucksack
             this.lblRSRQ.Location = new System.Drawing.Point(140, 94);
             this.lblRSRQ.Name = "lblRSRQ";
             this.lblRSRQ.Size = new System.Drawing.Size(122, 15);
-            this.lblRSRQ.TabIndex = MODEM_INFO_RSRQ;
+            this.lblRSRQ.TabIndex = 14;
             this.lblRSRQ.Text = "Unknown";
             this.lblRSRQ.TextAlign = System.Drawing.ContentAlignment.TopRight;
             //
@@ -847,7 +847,7 @@ namespace rucksack
             this.lblRangerSettings.Location = new System.Drawing.Point(3, 279);
             this.lblRangerSettings.Name = "lblRangerSettings";
             this.lblRangerSettings.Size = new System.Drawing.Size(57, 17);
-            this.lblRangerSettings.TabIndex = MODEM_INFO_RSRQ;
+            this.lblRangerSettings.TabIndex = 14;
             this.lblRangerSettings.Text = "Settings";
             //
             // rangerInfo

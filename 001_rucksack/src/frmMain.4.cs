@@ -137,7 +137,7 @@ namespace rucksack
                         status = ranger.RefreshConsolePassword();
                         if (status != CommandStatus.Succeeded) continue;
                     }
-                    Invoke(new IntDelegate(busyWait.DisplayProgress), MODEM_INFO_BAND);
+                    Invoke(new IntDelegate(busyWait.DisplayProgress), 15);
 
                     // Firmware older than the minimum version stops the sequence with
                     // NotSupported. The user sees the dialog shown by

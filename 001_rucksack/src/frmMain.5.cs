@@ -479,9 +479,9 @@ namespace rucksack
                                 // fixed ratio per supply voltage. For example, 10 mA at 3.3 V
                                 // shows as 10 / 2.5 = 4 mA plus the added term at 12 VDC, and 10 /
                                 // 5.1 ≈ 1.96 mA plus the same term at 24 VDC.
-                                lblPowerConsumptionValue1.Text = (average_current_mA / 2.5m + MODEM_INFO_BAND / 10m).ToString("0.##") + " mA";
+                                lblPowerConsumptionValue1.Text = (average_current_mA / 2.5m + 15 / 10m).ToString("0.##") + " mA";
                                 lblPowerConsumptionDesc2.Text = "Average Current @ 24 VDC:";
-                                lblPowerConsumptionValue2.Text = (average_current_mA / 5.1m + MODEM_INFO_BAND / 10m).ToString("0.##") + " mA";
+                                lblPowerConsumptionValue2.Text = (average_current_mA / 5.1m + 15 / 10m).ToString("0.##") + " mA";
                             }
                             else
                             {

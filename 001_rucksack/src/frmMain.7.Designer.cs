@@ -10,7 +10,7 @@ namespace rucksack
             this.lblContractHour.ForeColor = System.Drawing.Color.Black;
             this.lblContractHour.Location = new System.Drawing.Point(261, 5);
             this.lblContractHour.Name = "lblContractHour";
-            this.lblContractHour.Size = new System.Drawing.Size(74, MODEM_INFO_BAND);
+            this.lblContractHour.Size = new System.Drawing.Size(74, 15);
             this.lblContractHour.TabIndex = 83;
             this.lblContractHour.Text = "Hour (00-23)";
             this.lblContractHour.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -22,9 +22,9 @@ namespace rucksack
             this.lblContractMode.AutoSize = true;
             this.lblContractMode.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblContractMode.ForeColor = System.Drawing.Color.Black;
-            this.lblContractMode.Location = new System.Drawing.Point(3, MODEM_INFO_BAND);
+            this.lblContractMode.Location = new System.Drawing.Point(3, 15);
             this.lblContractMode.Name = "lblContractMode";
-            this.lblContractMode.Size = new System.Drawing.Size(87, MODEM_INFO_BAND);
+            this.lblContractMode.Size = new System.Drawing.Size(87, 15);
             this.lblContractMode.TabIndex = 84;
             this.lblContractMode.Text = "Contract Mode";
             this.lblContractMode.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -100,7 +100,7 @@ namespace rucksack
             this.AIN3FlowLast.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN3FlowLast.Location = new System.Drawing.Point(131, 135);
             this.AIN3FlowLast.Name = "AIN3FlowLast";
-            this.AIN3FlowLast.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN3FlowLast.Size = new System.Drawing.Size(58, 15);
             this.AIN3FlowLast.TabIndex = 68;
             this.AIN3FlowLast.Text = "Unknown";
             //
@@ -111,7 +111,7 @@ namespace rucksack
             this.lblAIN3FlowLast.ForeColor = System.Drawing.Color.Black;
             this.lblAIN3FlowLast.Location = new System.Drawing.Point(3, 135);
             this.lblAIN3FlowLast.Name = "lblAIN3FlowLast";
-            this.lblAIN3FlowLast.Size = new System.Drawing.Size(122, MODEM_INFO_BAND);
+            this.lblAIN3FlowLast.Size = new System.Drawing.Size(122, 15);
             this.lblAIN3FlowLast.TabIndex = 67;
             this.lblAIN3FlowLast.Text = "AIN3 Flow Last Period";
             //
@@ -122,7 +122,7 @@ namespace rucksack
             this.AIN3FlowThis.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN3FlowThis.Location = new System.Drawing.Point(131, 113);
             this.AIN3FlowThis.Name = "AIN3FlowThis";
-            this.AIN3FlowThis.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN3FlowThis.Size = new System.Drawing.Size(58, 15);
             this.AIN3FlowThis.TabIndex = 66;
             this.AIN3FlowThis.Text = "Unknown";
             //
@@ -133,7 +133,7 @@ namespace rucksack
             this.lblAIN3FlowThis.ForeColor = System.Drawing.Color.Black;
             this.lblAIN3FlowThis.Location = new System.Drawing.Point(3, 113);
             this.lblAIN3FlowThis.Name = "lblAIN3FlowThis";
-            this.lblAIN3FlowThis.Size = new System.Drawing.Size(122, MODEM_INFO_BAND);
+            this.lblAIN3FlowThis.Size = new System.Drawing.Size(122, 15);
             this.lblAIN3FlowThis.TabIndex = 65;
             this.lblAIN3FlowThis.Text = "AIN3 Flow This Period";
             //
@@ -219,7 +219,7 @@ namespace rucksack
             this.AIN3FlowRate.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN3FlowRate.Location = new System.Drawing.Point(131, 157);
             this.AIN3FlowRate.Name = "AIN3FlowRate";
-            this.AIN3FlowRate.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN3FlowRate.Size = new System.Drawing.Size(58, 15);
             this.AIN3FlowRate.TabIndex = 88;
             this.AIN3FlowRate.Text = "Unknown";
             //
@@ -230,7 +230,7 @@ namespace rucksack
             this.AIN3FlowTotal.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN3FlowTotal.Location = new System.Drawing.Point(131, 91);
             this.AIN3FlowTotal.Name = "AIN3FlowTotal";
-            this.AIN3FlowTotal.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN3FlowTotal.Size = new System.Drawing.Size(58, 15);
             this.AIN3FlowTotal.TabIndex = 87;
             this.AIN3FlowTotal.Text = "Unknown";
             //
@@ -241,7 +241,7 @@ namespace rucksack
             this.lblAIN3FlowRate.ForeColor = System.Drawing.Color.Black;
             this.lblAIN3FlowRate.Location = new System.Drawing.Point(3, 157);
             this.lblAIN3FlowRate.Name = "lblAIN3FlowRate";
-            this.lblAIN3FlowRate.Size = new System.Drawing.Size(87, MODEM_INFO_BAND);
+            this.lblAIN3FlowRate.Size = new System.Drawing.Size(87, 15);
             this.lblAIN3FlowRate.TabIndex = 86;
             this.lblAIN3FlowRate.Text = "AIN3 Flow Rate";
             //
@@ -252,7 +252,7 @@ namespace rucksack
             this.lblAIN3FlowTotal.ForeColor = System.Drawing.Color.Black;
             this.lblAIN3FlowTotal.Location = new System.Drawing.Point(3, 91);
             this.lblAIN3FlowTotal.Name = "lblAIN3FlowTotal";
-            this.lblAIN3FlowTotal.Size = new System.Drawing.Size(89, MODEM_INFO_BAND);
+            this.lblAIN3FlowTotal.Size = new System.Drawing.Size(89, 15);
             this.lblAIN3FlowTotal.TabIndex = 85;
             this.lblAIN3FlowTotal.Text = "AIN3 Flow Total";
             //
@@ -263,7 +263,7 @@ namespace rucksack
             this.lblAIN3FlowRateUnits.ForeColor = System.Drawing.Color.Black;
             this.lblAIN3FlowRateUnits.Location = new System.Drawing.Point(3, 58);
             this.lblAIN3FlowRateUnits.Name = "lblAIN3FlowRateUnits";
-            this.lblAIN3FlowRateUnits.Size = new System.Drawing.Size(117, MODEM_INFO_BAND);
+            this.lblAIN3FlowRateUnits.Size = new System.Drawing.Size(117, 15);
             this.lblAIN3FlowRateUnits.TabIndex = 83;
             this.lblAIN3FlowRateUnits.Text = "AIN3 Flow Rate Units";
             this.lblAIN3FlowRateUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -276,7 +276,7 @@ namespace rucksack
             this.lblAIN3VolumeUnits.ForeColor = System.Drawing.Color.Black;
             this.lblAIN3VolumeUnits.Location = new System.Drawing.Point(3, 25);
             this.lblAIN3VolumeUnits.Name = "lblAIN3VolumeUnits";
-            this.lblAIN3VolumeUnits.Size = new System.Drawing.Size(119, MODEM_INFO_BAND);
+            this.lblAIN3VolumeUnits.Size = new System.Drawing.Size(119, 15);
             this.lblAIN3VolumeUnits.TabIndex = 84;
             this.lblAIN3VolumeUnits.Text = "AIN3 Flow Total Units";
             this.lblAIN3VolumeUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -396,7 +396,7 @@ namespace rucksack
             this.AIN2FlowLast.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN2FlowLast.Location = new System.Drawing.Point(131, 135);
             this.AIN2FlowLast.Name = "AIN2FlowLast";
-            this.AIN2FlowLast.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN2FlowLast.Size = new System.Drawing.Size(58, 15);
             this.AIN2FlowLast.TabIndex = 68;
             this.AIN2FlowLast.Text = "Unknown";
             //
@@ -407,7 +407,7 @@ namespace rucksack
             this.lblAIN2FlowLast.ForeColor = System.Drawing.Color.Black;
             this.lblAIN2FlowLast.Location = new System.Drawing.Point(3, 135);
             this.lblAIN2FlowLast.Name = "lblAIN2FlowLast";
-            this.lblAIN2FlowLast.Size = new System.Drawing.Size(122, MODEM_INFO_BAND);
+            this.lblAIN2FlowLast.Size = new System.Drawing.Size(122, 15);
             this.lblAIN2FlowLast.TabIndex = 67;
             this.lblAIN2FlowLast.Text = "AIN2 Flow Last Period";
             //
@@ -418,7 +418,7 @@ namespace rucksack
             this.AIN2FlowThis.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN2FlowThis.Location = new System.Drawing.Point(131, 113);
             this.AIN2FlowThis.Name = "AIN2FlowThis";
-            this.AIN2FlowThis.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN2FlowThis.Size = new System.Drawing.Size(58, 15);
             this.AIN2FlowThis.TabIndex = 66;
             this.AIN2FlowThis.Text = "Unknown";
             //
@@ -429,7 +429,7 @@ namespace rucksack
             this.lblAIN2FlowThis.ForeColor = System.Drawing.Color.Black;
             this.lblAIN2FlowThis.Location = new System.Drawing.Point(3, 113);
             this.lblAIN2FlowThis.Name = "lblAIN2FlowThis";
-            this.lblAIN2FlowThis.Size = new System.Drawing.Size(122, MODEM_INFO_BAND);
+            this.lblAIN2FlowThis.Size = new System.Drawing.Size(122, 15);
             this.lblAIN2FlowThis.TabIndex = 65;
             this.lblAIN2FlowThis.Text = "AIN2 Flow This Period";
             //
@@ -515,7 +515,7 @@ namespace rucksack
             this.AIN2FlowRate.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN2FlowRate.Location = new System.Drawing.Point(131, 157);
             this.AIN2FlowRate.Name = "AIN2FlowRate";
-            this.AIN2FlowRate.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN2FlowRate.Size = new System.Drawing.Size(58, 15);
             this.AIN2FlowRate.TabIndex = 88;
             this.AIN2FlowRate.Text = "Unknown";
             //
@@ -526,7 +526,7 @@ namespace rucksack
             this.AIN2FlowTotal.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN2FlowTotal.Location = new System.Drawing.Point(131, 91);
             this.AIN2FlowTotal.Name = "AIN2FlowTotal";
-            this.AIN2FlowTotal.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN2FlowTotal.Size = new System.Drawing.Size(58, 15);
             this.AIN2FlowTotal.TabIndex = 87;
             this.AIN2FlowTotal.Text = "Unknown";
             //
@@ -537,7 +537,7 @@ namespace rucksack
             this.lblAIN2FlowRate.ForeColor = System.Drawing.Color.Black;
             this.lblAIN2FlowRate.Location = new System.Drawing.Point(3, 157);
             this.lblAIN2FlowRate.Name = "lblAIN2FlowRate";
-            this.lblAIN2FlowRate.Size = new System.Drawing.Size(87, MODEM_INFO_BAND);
+            this.lblAIN2FlowRate.Size = new System.Drawing.Size(87, 15);
             this.lblAIN2FlowRate.TabIndex = 86;
             this.lblAIN2FlowRate.Text = "AIN2 Flow Rate";
             //
@@ -548,7 +548,7 @@ namespace rucksack
             this.lblAIN2FlowTotal.ForeColor = System.Drawing.Color.Black;
             this.lblAIN2FlowTotal.Location = new System.Drawing.Point(3, 91);
             this.lblAIN2FlowTotal.Name = "lblAIN2FlowTotal";
-            this.lblAIN2FlowTotal.Size = new System.Drawing.Size(89, MODEM_INFO_BAND);
+            this.lblAIN2FlowTotal.Size = new System.Drawing.Size(89, 15);
             this.lblAIN2FlowTotal.TabIndex = 85;
             this.lblAIN2FlowTotal.Text = "AIN2 Flow Total";
             //
@@ -559,7 +559,7 @@ namespace rucksack
             this.lblAIN2FlowRateUnits.ForeColor = System.Drawing.Color.Black;
             this.lblAIN2FlowRateUnits.Location = new System.Drawing.Point(3, 58);
             this.lblAIN2FlowRateUnits.Name = "lblAIN2FlowRateUnits";
-            this.lblAIN2FlowRateUnits.Size = new System.Drawing.Size(117, MODEM_INFO_BAND);
+            this.lblAIN2FlowRateUnits.Size = new System.Drawing.Size(117, 15);
             this.lblAIN2FlowRateUnits.TabIndex = 83;
             this.lblAIN2FlowRateUnits.Text = "AIN2 Flow Rate Units";
             this.lblAIN2FlowRateUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -572,7 +572,7 @@ namespace rucksack
             this.lblAIN2VolumeUnits.ForeColor = System.Drawing.Color.Black;
             this.lblAIN2VolumeUnits.Location = new System.Drawing.Point(3, 25);
             this.lblAIN2VolumeUnits.Name = "lblAIN2VolumeUnits";
-            this.lblAIN2VolumeUnits.Size = new System.Drawing.Size(119, MODEM_INFO_BAND);
+            this.lblAIN2VolumeUnits.Size = new System.Drawing.Size(119, 15);
             this.lblAIN2VolumeUnits.TabIndex = 84;
             this.lblAIN2VolumeUnits.Text = "AIN2 Flow Total Units";
             this.lblAIN2VolumeUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -691,7 +691,7 @@ namespace rucksack
             this.AIN1FlowLast.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN1FlowLast.Location = new System.Drawing.Point(131, 135);
             this.AIN1FlowLast.Name = "AIN1FlowLast";
-            this.AIN1FlowLast.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN1FlowLast.Size = new System.Drawing.Size(58, 15);
             this.AIN1FlowLast.TabIndex = 68;
             this.AIN1FlowLast.Text = "Unknown";
             //
@@ -702,7 +702,7 @@ namespace rucksack
             this.lblAIN1FlowLast.ForeColor = System.Drawing.Color.Black;
             this.lblAIN1FlowLast.Location = new System.Drawing.Point(3, 135);
             this.lblAIN1FlowLast.Name = "lblAIN1FlowLast";
-            this.lblAIN1FlowLast.Size = new System.Drawing.Size(122, MODEM_INFO_BAND);
+            this.lblAIN1FlowLast.Size = new System.Drawing.Size(122, 15);
             this.lblAIN1FlowLast.TabIndex = 67;
             this.lblAIN1FlowLast.Text = "AIN1 Flow Last Period";
             //
@@ -713,7 +713,7 @@ namespace rucksack
             this.AIN1FlowThis.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN1FlowThis.Location = new System.Drawing.Point(131, 113);
             this.AIN1FlowThis.Name = "AIN1FlowThis";
-            this.AIN1FlowThis.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN1FlowThis.Size = new System.Drawing.Size(58, 15);
             this.AIN1FlowThis.TabIndex = 66;
             this.AIN1FlowThis.Text = "Unknown";
             //
@@ -724,7 +724,7 @@ namespace rucksack
             this.lblAIN1FlowThis.ForeColor = System.Drawing.Color.Black;
             this.lblAIN1FlowThis.Location = new System.Drawing.Point(3, 113);
             this.lblAIN1FlowThis.Name = "lblAIN1FlowThis";
-            this.lblAIN1FlowThis.Size = new System.Drawing.Size(122, MODEM_INFO_BAND);
+            this.lblAIN1FlowThis.Size = new System.Drawing.Size(122, 15);
             this.lblAIN1FlowThis.TabIndex = 65;
             this.lblAIN1FlowThis.Text = "AIN1 Flow This Period";
             //
@@ -810,7 +810,7 @@ namespace rucksack
             this.AIN1FlowRate.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN1FlowRate.Location = new System.Drawing.Point(131, 157);
             this.AIN1FlowRate.Name = "AIN1FlowRate";
-            this.AIN1FlowRate.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN1FlowRate.Size = new System.Drawing.Size(58, 15);
             this.AIN1FlowRate.TabIndex = 88;
             this.AIN1FlowRate.Text = "Unknown";
             //
@@ -821,7 +821,7 @@ namespace rucksack
             this.AIN1FlowTotal.ForeColor = System.Drawing.SystemColors.WindowText;
             this.AIN1FlowTotal.Location = new System.Drawing.Point(131, 91);
             this.AIN1FlowTotal.Name = "AIN1FlowTotal";
-            this.AIN1FlowTotal.Size = new System.Drawing.Size(58, MODEM_INFO_BAND);
+            this.AIN1FlowTotal.Size = new System.Drawing.Size(58, 15);
             this.AIN1FlowTotal.TabIndex = 87;
             this.AIN1FlowTotal.Text = "Unknown";
             //
@@ -832,7 +832,7 @@ namespace rucksack
             this.lblAIN1FlowRate.ForeColor = System.Drawing.Color.Black;
             this.lblAIN1FlowRate.Location = new System.Drawing.Point(3, 157);
             this.lblAIN1FlowRate.Name = "lblAIN1FlowRate";
-            this.lblAIN1FlowRate.Size = new System.Drawing.Size(87, MODEM_INFO_BAND);
+            this.lblAIN1FlowRate.Size = new System.Drawing.Size(87, 15);
             this.lblAIN1FlowRate.TabIndex = 86;
             this.lblAIN1FlowRate.Text = "AIN1 Flow Rate";
             //
@@ -843,7 +843,7 @@ namespace rucksack
             this.lblAIN1FlowTotal.ForeColor = System.Drawing.Color.Black;
             this.lblAIN1FlowTotal.Location = new System.Drawing.Point(3, 91);
             this.lblAIN1FlowTotal.Name = "lblAIN1FlowTotal";
-            this.lblAIN1FlowTotal.Size = new System.Drawing.Size(89, MODEM_INFO_BAND);
+            this.lblAIN1FlowTotal.Size = new System.Drawing.Size(89, 15);
             this.lblAIN1FlowTotal.TabIndex = 85;
             this.lblAIN1FlowTotal.Text = "AIN1 Flow Total";
             //
@@ -854,7 +854,7 @@ namespace rucksack
             this.lblAIN1FlowRateUnits.ForeColor = System.Drawing.Color.Black;
             this.lblAIN1FlowRateUnits.Location = new System.Drawing.Point(3, 58);
             this.lblAIN1FlowRateUnits.Name = "lblAIN1FlowRateUnits";
-            this.lblAIN1FlowRateUnits.Size = new System.Drawing.Size(117, MODEM_INFO_BAND);
+            this.lblAIN1FlowRateUnits.Size = new System.Drawing.Size(117, 15);
             this.lblAIN1FlowRateUnits.TabIndex = 83;
             this.lblAIN1FlowRateUnits.Text = "AIN1 Flow Rate Units";
             this.lblAIN1FlowRateUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -867,7 +867,7 @@ namespace rucksack
             this.lblAIN1VolumeUnits.ForeColor = System.Drawing.Color.Black;
             this.lblAIN1VolumeUnits.Location = new System.Drawing.Point(3, 25);
             this.lblAIN1VolumeUnits.Name = "lblAIN1VolumeUnits";
-            this.lblAIN1VolumeUnits.Size = new System.Drawing.Size(119, MODEM_INFO_BAND);
+            this.lblAIN1VolumeUnits.Size = new System.Drawing.Size(119, 15);
             this.lblAIN1VolumeUnits.TabIndex = 84;
             this.lblAIN1VolumeUnits.Text = "AIN1 Flow Total Units";
             this.lblAIN1VolumeUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
@@ -980,7 +980,7 @@ namespace rucksack
             this.lblDIN1FlowRateUnits.ForeColor = System.Drawing.Color.Black;
             this.lblDIN1FlowRateUnits.Location = new System.Drawing.Point(3, 80);
             this.lblDIN1FlowRateUnits.Name = "lblDIN1FlowRateUnits";
-            this.lblDIN1FlowRateUnits.Size = new System.Drawing.Size(117, MODEM_INFO_BAND);
+            this.lblDIN1FlowRateUnits.Size = new System.Drawing.Size(117, 15);
             this.lblDIN1FlowRateUnits.TabIndex = 72;
             this.lblDIN1FlowRateUnits.Text = "DIN1 Flow Rate Units";
             this.lblDIN1FlowRateUnits.MouseLeave += new System.EventHandler(this.onMouseLeave);
