@@ -46,53 +46,53 @@ namespace rucksack
                 if (ranger.ReportTriggers.Supported &&
                     ranger.ReportTriggers.Enabled &&
                     ranger.ReportTriggers.Active &&
-                    (rangerInfo.Items[6].SubItems[1].Text != "Unknown") &&
-                    (rangerInfo.Items[6].SubItems[1].Text != "Updating"))
+                    (rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text != "Unknown") &&
+                    (rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text != "Updating"))
                 {
                     // The active duration is extrapolated from the last sync in the same way as
                     // uptime.
-                    rangerInfo.Items[6].SubItems[1].Text = "Enabled, Active for " + Ranger.FormatTimeSpan(ranger.ReportTriggers.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.ReportTriggers.StateElapsedLastSynced).TotalSeconds)));
+                    rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text = "Enabled, Active for " + Ranger.FormatTimeSpan(ranger.ReportTriggers.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.ReportTriggers.StateElapsedLastSynced).TotalSeconds)));
                     reportTriggers.lblFastReportingState.Text = "Active for " + Ranger.FormatTimeSpan(ranger.ReportTriggers.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.ReportTriggers.StateElapsedLastSynced).TotalSeconds)));
                     reportTriggers.lblFastReportingState.ForeColor = Color.Green;
                 }
 
                 // System uptime
-                if ((rangerInfo.Items[10].SubItems[1].Text != "Unknown") && (rangerInfo.Items[10].SubItems[1].Text != "Updating"))
+                if ((rangerInfo.Items[INFO_SYSTEM_UPTIME].SubItems[1].Text != "Unknown") && (rangerInfo.Items[INFO_SYSTEM_UPTIME].SubItems[1].Text != "Updating"))
                 {
-                    rangerInfo.Items[10].SubItems[1].Text = Ranger.FormatTimeSpan(ranger.Uptime.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.UptimeLastSynced).TotalSeconds)));
+                    rangerInfo.Items[INFO_SYSTEM_UPTIME].SubItems[1].Text = Ranger.FormatTimeSpan(ranger.Uptime.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.UptimeLastSynced).TotalSeconds)));
                 }
 
                 // Current date and time in UTC
                 if (ranger.Modem.HasTime)
                 {
-                    rangerInfo.Items[11].SubItems[0].Text = "System UTC Time (Cellular)";
-                    if ((rangerInfo.Items[11].SubItems[1].Text != "Unknown") && (rangerInfo.Items[11].SubItems[1].Text != "Updating"))
+                    rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[0].Text = "System UTC Time (Cellular)";
+                    if ((rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text != "Unknown") && (rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text != "Updating"))
                     {
-                        rangerInfo.Items[11].SubItems[1].Text = ranger.Modem.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                        rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text = ranger.Modem.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                     }
-                    rangerInfo.Items[12].SubItems[0].Text = "System UTC Offset (Cellular)";
-                    if ((rangerInfo.Items[13].SubItems[1].Text != "Unknown") && (rangerInfo.Items[13].SubItems[1].Text != "Updating"))
+                    rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[0].Text = "System UTC Offset (Cellular)";
+                    if ((rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text != "Unknown") && (rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text != "Updating"))
                     {
-                        rangerInfo.Items[13].SubItems[1].Text = ranger.Modem.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                        rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text = ranger.Modem.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                     }
                 }
                 else if (ranger.NTP.HasTime)
                 {
-                    rangerInfo.Items[11].SubItems[0].Text = "System UTC Time (NTP)";
-                    if ((rangerInfo.Items[11].SubItems[1].Text != "Unknown") && (rangerInfo.Items[11].SubItems[1].Text != "Updating"))
+                    rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[0].Text = "System UTC Time (NTP)";
+                    if ((rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text != "Unknown") && (rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text != "Updating"))
                     {
-                        rangerInfo.Items[11].SubItems[1].Text = ranger.NTP.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                        rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text = ranger.NTP.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                     }
-                    rangerInfo.Items[12].SubItems[0].Text = "System UTC Offset";
-                    if ((rangerInfo.Items[13].SubItems[1].Text != "Unknown") && (rangerInfo.Items[13].SubItems[1].Text != "Updating"))
+                    rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[0].Text = "System UTC Offset";
+                    if ((rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text != "Unknown") && (rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text != "Updating"))
                     {
-                        rangerInfo.Items[13].SubItems[1].Text = ranger.NTP.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                        rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text = ranger.NTP.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                     }
                 }
 
-                if ((modemInfo.Items[6].SubItems[1].Text != "Unknown") && (modemInfo.Items[6].SubItems[1].Text != "Updating"))
+                if ((modemInfo.Items[MODEM_INFO_STATE].SubItems[1].Text != "Unknown") && (modemInfo.Items[MODEM_INFO_STATE].SubItems[1].Text != "Updating"))
                 {
-                    modemInfo.Items[6].SubItems[1].Text = ranger.Modem.StateString + " (" + Ranger.FormatTimeSpan(ranger.Modem.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.Modem.StateElapsedLastSynced).TotalSeconds))) + ")";
+                    modemInfo.Items[MODEM_INFO_STATE].SubItems[1].Text = ranger.Modem.StateString + " (" + Ranger.FormatTimeSpan(ranger.Modem.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.Modem.StateElapsedLastSynced).TotalSeconds))) + ")";
                 }
 
                 if ((mqttInfo.Items[0].SubItems[1].Text != "Unknown") && (mqttInfo.Items[0].SubItems[1].Text != "Updating"))
@@ -593,47 +593,47 @@ namespace rucksack
         {
             if (offlineMode == false)
             {
-                rangerInfo.Items[0].SubItems[1].Text = Skin.get_hw_revision(ranger.HWRevString);
-                rangerInfo.Items[1].SubItems[1].Text = Skin.get_variant_name(ranger.HWConfigString);
-                rangerInfo.Items[2].SubItems[1].Text = ranger.FirmwareVersion.FullString;
-                rangerInfo.Items[3].SubItems[1].Text = ranger.EdgeNode.Name;
+                rangerInfo.Items[INFO_HW_REV].SubItems[1].Text = Skin.get_hw_revision(ranger.HWRevString);
+                rangerInfo.Items[INFO_HW_CONFIG].SubItems[1].Text = Skin.get_variant_name(ranger.HWConfigString);
+                rangerInfo.Items[INFO_FW_REV].SubItems[1].Text = ranger.FirmwareVersion.FullString;
+                rangerInfo.Items[INFO_NODE_NAME].SubItems[1].Text = ranger.EdgeNode.Name;
                 // The report interval is truncated to int seconds before it is formatted.
-                rangerInfo.Items[4].SubItems[1].Text = Ranger.FormatTimeSpan(new TimeSpan(0, 0, (int)ranger.EdgeNode.ReportInterval_sec));
-                rangerInfo.Items[5].SubItems[1].Text = "Minimum Report Interval: " + ranger.EdgeNode.SubscriptionMinReportInterval_sec + " seconds";
+                rangerInfo.Items[INFO_REPORT_INTERVAL].SubItems[1].Text = Ranger.FormatTimeSpan(new TimeSpan(0, 0, (int)ranger.EdgeNode.ReportInterval_sec));
+                rangerInfo.Items[INFO_SUBSCRIPTION].SubItems[1].Text = "Minimum Report Interval: " + ranger.EdgeNode.SubscriptionMinReportInterval_sec + " seconds";
                 FillRangerTabReportTriggersState();
                 FillRangerTabRelayControlState();
-                rangerInfo.Items[8].SubItems[1].Text = ranger.Modem.Temperature_degC.ToString() + "°C / " + ranger.Modem.Temperature_degF.ToString("0") + "°F";
-                rangerInfo.Items[9].SubItems[1].Text = ranger.Sensor.ReportedBatteryVoltage_V.ToString("0.##") + " V";
+                rangerInfo.Items[INFO_ELECTRONICS_TEMP].SubItems[1].Text = ranger.Modem.Temperature_degC.ToString() + "°C / " + ranger.Modem.Temperature_degF.ToString("0") + "°F";
+                rangerInfo.Items[INFO_BATTERY_VOLTAGE].SubItems[1].Text = ranger.Sensor.ReportedBatteryVoltage_V.ToString("0.##") + " V";
                 // A battery reading below 3.0 V is shown in red.
-                rangerInfo.Items[9].SubItems[1].ForeColor = (ranger.Sensor.ReportedBatteryVoltage_V < 3.0f) ? Color.Red : rangerInfo.ForeColor;
-                rangerInfo.Items[10].SubItems[1].Text = Ranger.FormatTimeSpan(ranger.Uptime.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.UptimeLastSynced).TotalSeconds)));
+                rangerInfo.Items[INFO_BATTERY_VOLTAGE].SubItems[1].ForeColor = (ranger.Sensor.ReportedBatteryVoltage_V < 3.0f) ? Color.Red : rangerInfo.ForeColor;
+                rangerInfo.Items[INFO_SYSTEM_UPTIME].SubItems[1].Text = Ranger.FormatTimeSpan(ranger.Uptime.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.UptimeLastSynced).TotalSeconds)));
                 if (ranger.Modem.HasTime)
                 {
-                    rangerInfo.Items[11].SubItems[0].Text = "System UTC Time (Cellular)";
-                    rangerInfo.Items[11].SubItems[1].Text = ranger.Modem.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-                    rangerInfo.Items[12].SubItems[0].Text = "System UTC Offset (Cellular)";
+                    rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[0].Text = "System UTC Time (Cellular)";
+                    rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text = ranger.Modem.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                    rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[0].Text = "System UTC Offset (Cellular)";
                     // The sign is added separately, and the h:mm custom format does not print one.
                     // For example, -330 minutes displays as "-5:30".
-                    rangerInfo.Items[12].SubItems[1].Text = ((ranger.Modem.UTCOffsetMinutes < 0) ? "-" : "+") + (new TimeSpan(0, (int)ranger.Modem.UTCOffsetMinutes, 0)).ToString(@"h\:mm");
-                    rangerInfo.Items[13].SubItems[1].Text = ranger.Modem.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                    rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[1].Text = ((ranger.Modem.UTCOffsetMinutes < 0) ? "-" : "+") + (new TimeSpan(0, (int)ranger.Modem.UTCOffsetMinutes, 0)).ToString(@"h\:mm");
+                    rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text = ranger.Modem.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                 }
                 else
                 {
-                    rangerInfo.Items[12].SubItems[0].Text = "System UTC Offset";
+                    rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[0].Text = "System UTC Offset";
                     if (ranger.NTP.HasTime)
                     {
-                        rangerInfo.Items[11].SubItems[0].Text = "System UTC Time (NTP)";
-                        rangerInfo.Items[11].SubItems[1].Text = ranger.NTP.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                        rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[0].Text = "System UTC Time (NTP)";
+                        rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text = ranger.NTP.UTCTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                         // Under NTP the offset is always shown as "+0:00".
-                        rangerInfo.Items[12].SubItems[1].Text = "+0:00";
-                        rangerInfo.Items[13].SubItems[1].Text = ranger.NTP.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                        rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[1].Text = "+0:00";
+                        rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text = ranger.NTP.LocalTime.ToString("G", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                     }
                     else
                     {
-                        rangerInfo.Items[11].SubItems[0].Text = "System UTC Time";
-                        rangerInfo.Items[11].SubItems[1].Text = "--";
-                        rangerInfo.Items[12].SubItems[1].Text = "--";
-                        rangerInfo.Items[13].SubItems[1].Text = "--";
+                        rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[0].Text = "System UTC Time";
+                        rangerInfo.Items[INFO_SYSTEM_UTC_TIME].SubItems[1].Text = "--";
+                        rangerInfo.Items[INFO_SYSTEM_UTC_OFFSET].SubItems[1].Text = "--";
+                        rangerInfo.Items[INFO_SYSTEM_LOCAL_TIME].SubItems[1].Text = "--";
                     }
                 }
             }
@@ -799,21 +799,21 @@ namespace rucksack
                     {
                         if (ranger.ReportTriggers.Active == true)
                         {
-                            rangerInfo.Items[6].SubItems[1].Text = "Enabled, Active for " + Ranger.FormatTimeSpan(ranger.ReportTriggers.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.ReportTriggers.StateElapsedLastSynced).TotalSeconds)));
+                            rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text = "Enabled, Active for " + Ranger.FormatTimeSpan(ranger.ReportTriggers.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.ReportTriggers.StateElapsedLastSynced).TotalSeconds)));
                         }
                         else
                         {
-                            rangerInfo.Items[6].SubItems[1].Text = "Enabled, Inactive";
+                            rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text = "Enabled, Inactive";
                         }
                     }
                     else
                     {
-                        rangerInfo.Items[6].SubItems[1].Text = "Disabled";
+                        rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text = "Disabled";
                     }
                 }
                 else
                 {
-                    rangerInfo.Items[6].SubItems[1].Text = "Not Supported";
+                    rangerInfo.Items[INFO_FAST_REPORTING].SubItems[1].Text = "Not Supported";
                 }
             }
         }

@@ -25,11 +25,11 @@ namespace rucksack
             // Row 7 of rangerInfo is the relay row. Energized is reported from the first digital
             // output, and the latch state is shown only when that output is de-energized.
             if (!ranger.RelayControl.Supported)
-                rangerInfo.Items[7].SubItems[1].Text = "Not Supported";
+                rangerInfo.Items[INFO_RELAY_CONTROL].SubItems[1].Text = "Not Supported";
             else if (!ranger.RelayControl.Enabled)
-                rangerInfo.Items[7].SubItems[1].Text = "Disabled";
+                rangerInfo.Items[INFO_RELAY_CONTROL].SubItems[1].Text = "Disabled";
             else
-                rangerInfo.Items[7].SubItems[1].Text = "Enabled, " + (ranger.Sensor.DOUT[0].State ? "Energized" : (ranger.RelayControl.Latch ? "Latched " : "") + "De-energized");
+                rangerInfo.Items[INFO_RELAY_CONTROL].SubItems[1].Text = "Enabled, " + (ranger.Sensor.DOUT[0].State ? "Energized" : (ranger.RelayControl.Latch ? "Latched " : "") + "De-energized");
         }
 
         #region Context Menu
@@ -713,131 +713,131 @@ namespace rucksack
             if (offlineMode)
                 return;
 
-            modemInfo.Items[0].SubItems[1].Text = ranger.Modem.Revision;
+            modemInfo.Items[MODEM_INFO_REV].SubItems[1].Text = ranger.Modem.Revision;
             
             CheckForModemFirmwareUpdate();
 
-            modemInfo.Items[1].SubItems[1].Text = ranger.Modem.IMEI;
-            modemInfo.Items[2].SubItems[1].Text = ranger.Modem.IMSI;
-            modemInfo.Items[3].SubItems[1].Text = ranger.Modem.ICCID;
+            modemInfo.Items[MODEM_INFO_IMEI].SubItems[1].Text = ranger.Modem.IMEI;
+            modemInfo.Items[MODEM_INFO_IMSI].SubItems[1].Text = ranger.Modem.IMSI;
+            modemInfo.Items[MODEM_INFO_ICCID].SubItems[1].Text = ranger.Modem.ICCID;
 
             if (ranger.Modem.State == SFCore.Modem.STATE.ONLINE || ranger.Modem.State == SFCore.Modem.STATE.CONNECTING)
             {
                 if (ranger.Modem.SIMOperatorID == "Unidentified")
                 {
-                    modemInfo.Items[4].SubItems[1].Text = "Unidentified";
-                    modemInfo.Items[5].SubItems[1].Text = ranger.Modem.OperatorSelect;
+                    modemInfo.Items[MODEM_INFO_OPER_ID].SubItems[1].Text = "Unidentified";
+                    modemInfo.Items[MODEM_INFO_OPER_SEL].SubItems[1].Text = ranger.Modem.OperatorSelect;
                 }
                 else
                 {
-                    modemInfo.Items[4].SubItems[1].Text = ranger.Modem.SIMOperatorID;
-                    modemInfo.Items[5].SubItems[1].Text = "Auto";
+                    modemInfo.Items[MODEM_INFO_OPER_ID].SubItems[1].Text = ranger.Modem.SIMOperatorID;
+                    modemInfo.Items[MODEM_INFO_OPER_SEL].SubItems[1].Text = "Auto";
                 }
             }
             else
             {
-                modemInfo.Items[4].SubItems[1].Text = "--";
-                modemInfo.Items[5].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_OPER_ID].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_OPER_SEL].SubItems[1].Text = "--";
             }
 
             // Elapsed time is the device-reported StateElapsed plus the whole seconds since it was
             // last synced, so the display advances between reads. For example, 90 s reported and
             // synced 30 s ago shows 2 minutes.
-            modemInfo.Items[6].SubItems[1].Text = ranger.Modem.StateString + " (" + Ranger.FormatTimeSpan(ranger.Modem.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.Modem.StateElapsedLastSynced).TotalSeconds))) + ")";
+            modemInfo.Items[MODEM_INFO_STATE].SubItems[1].Text = ranger.Modem.StateString + " (" + Ranger.FormatTimeSpan(ranger.Modem.StateElapsed.Add(new TimeSpan(0, 0, (int)(DateTime.Now - ranger.Modem.StateElapsedLastSynced).TotalSeconds))) + ")";
             
             btnModemGoOnline.Visible = (ranger.Modem.State == SFCore.Modem.STATE.OFFLINE || ranger.Modem.State == SFCore.Modem.STATE.POWERED_DOWN);
             btnModemGoOnline.Enabled = true;
 
             if (ranger.Modem.SIMHasFailed || ranger.Modem.RegistrationStatus == SFCore.Modem.REGISTRATION_STATUS.RegistrationDenied)
             {
-                modemInfo.Items[7].SubItems[1].Text = "SIM Card Not Detected";
-                modemInfo.Items[7].SubItems[1].ForeColor = Color.Red;
+                modemInfo.Items[MODEM_INFO_REG].SubItems[1].Text = "SIM Card Not Detected";
+                modemInfo.Items[MODEM_INFO_REG].SubItems[1].ForeColor = Color.Red;
             }
             else
             {
-                modemInfo.Items[7].SubItems[1].Text = ranger.Modem.RegistrationStatusString;
-                modemInfo.Items[7].SubItems[1].ForeColor = Color.Black;
+                modemInfo.Items[MODEM_INFO_REG].SubItems[1].Text = ranger.Modem.RegistrationStatusString;
+                modemInfo.Items[MODEM_INFO_REG].SubItems[1].ForeColor = Color.Black;
             }
 
             if (ranger.Modem.State == SFCore.Modem.STATE.ONLINE)
             {
                 if (string.IsNullOrEmpty(ranger.Modem.OperatorName))
                 {
-                    modemInfo.Items[8].SubItems[1].Text = "Unknown";
+                    modemInfo.Items[MODEM_INFO_NWK_OPER].SubItems[1].Text = "Unknown";
                 }
                 else
                 {
-                    modemInfo.Items[8].SubItems[1].Text = ranger.Modem.OperatorName;
+                    modemInfo.Items[MODEM_INFO_NWK_OPER].SubItems[1].Text = ranger.Modem.OperatorName;
                 }
 
                 if (ranger.Modem.OperatorMCCMNC != 0)
                 {
-                    modemInfo.Items[8].SubItems[1].Text += " (" + ranger.Modem.OperatorMCCMNC.ToString() + ")";
+                    modemInfo.Items[MODEM_INFO_NWK_OPER].SubItems[1].Text += " (" + ranger.Modem.OperatorMCCMNC.ToString() + ")";
                 }
 
                 // 65534 is treated as no tracking area code available, and uint.MaxValue as no
                 // cell identifier.
                 if (ranger.Modem.TrackingAreaCode != 65534)
                 {
-                    modemInfo.Items[9].SubItems[1].Text = ranger.Modem.TrackingAreaCode.ToString();
+                    modemInfo.Items[MODEM_INFO_TAC].SubItems[1].Text = ranger.Modem.TrackingAreaCode.ToString();
                 }
                 else
                 {
-                    modemInfo.Items[9].SubItems[1].Text = "Unknown";
+                    modemInfo.Items[MODEM_INFO_TAC].SubItems[1].Text = "Unknown";
                 }
 
                 if (ranger.Modem.CellIdentifier != uint.MaxValue)
                 {
-                    modemInfo.Items[10].SubItems[1].Text = ranger.Modem.CellIdentifier.ToString();
+                    modemInfo.Items[MODEM_INFO_CI].SubItems[1].Text = ranger.Modem.CellIdentifier.ToString();
                 }
                 else
                 {
-                    modemInfo.Items[10].SubItems[1].Text = "Unknown";
+                    modemInfo.Items[MODEM_INFO_CI].SubItems[1].Text = "Unknown";
                 }
 
                 // The display prefers the first network-supplied APN over the custom one, while
                 // FillModemTabSettings gives priority the other way round.
                 if (ranger.Modem.APNs.Count > 0)
                 {
-                    modemInfo.Items[11].SubItems[1].Text = ranger.Modem.APNs[0].Name;
+                    modemInfo.Items[MODEM_INFO_APN].SubItems[1].Text = ranger.Modem.APNs[0].Name;
                 }
                 else if (ranger.Modem.CustomAPNSet)
                 {
-                    modemInfo.Items[11].SubItems[1].Text = ranger.Modem.CustomAPN;
+                    modemInfo.Items[MODEM_INFO_APN].SubItems[1].Text = ranger.Modem.CustomAPN;
                 }
                 else
                 {
-                    modemInfo.Items[11].SubItems[1].Text = "Unknown";
+                    modemInfo.Items[MODEM_INFO_APN].SubItems[1].Text = "Unknown";
                 }
             }
             else
             {
-                modemInfo.Items[8].SubItems[1].Text = "--";
-                modemInfo.Items[9].SubItems[1].Text = "--";
-                modemInfo.Items[10].SubItems[1].Text = "--";
-                modemInfo.Items[11].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_NWK_OPER].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_TAC].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_CI].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_APN].SubItems[1].Text = "--";
             }
 
             if (ranger.Modem.State == SFCore.Modem.STATE.ONLINE)
             {
-                modemInfo.Items[12].SubItems[1].Text = ranger.Modem.AccessTechnologyString;
+                modemInfo.Items[MODEM_INFO_RADIO_ACT].SubItems[1].Text = ranger.Modem.AccessTechnologyString;
                 modemInfo.Items[MODEM_INFO_BAND].SubItems[0].Text = ranger.Modem.AccessTechnologyString + " Frequency Band";
                 modemInfo.Items[MODEM_INFO_BAND].SubItems[1].Text = ranger.Modem.BandString;
 
-                modemInfo.Items[13].SubItems[1].Text = ranger.Modem.RSRP_dBm.ToString() + " dBm";
+                modemInfo.Items[MODEM_INFO_RSRP].SubItems[1].Text = ranger.Modem.RSRP_dBm.ToString() + " dBm";
                 // RSRP of -120 dBm or below is shown red, -119 to -90 orange, and above -90 green.
                 // RSRQ uses -20 and -15 dB as the same kind of thresholds.
                 if (ranger.Modem.RSRP_dBm <= -120)
                 {
-                    modemInfo.Items[13].SubItems[1].ForeColor = Skin.SIGNAL_STRENGTH_WEAK_RED;
+                    modemInfo.Items[MODEM_INFO_RSRP].SubItems[1].ForeColor = Skin.SIGNAL_STRENGTH_WEAK_RED;
                 }
                 else if (ranger.Modem.RSRP_dBm <= -90)
                 {
-                    modemInfo.Items[13].SubItems[1].ForeColor = Skin.SIGNAL_STRENGTH_GOOD_ORANGE;
+                    modemInfo.Items[MODEM_INFO_RSRP].SubItems[1].ForeColor = Skin.SIGNAL_STRENGTH_GOOD_ORANGE;
                 }
                 else
                 {
-                    modemInfo.Items[13].SubItems[1].ForeColor = Skin.SIGNAL_STRENGTH_EXCELLENT_GREEN;
+                    modemInfo.Items[MODEM_INFO_RSRP].SubItems[1].ForeColor = Skin.SIGNAL_STRENGTH_EXCELLENT_GREEN;
                 }
 
                 modemInfo.Items[MODEM_INFO_RSRQ].SubItems[1].Text = ranger.Modem.SupportsRSRQ ? ranger.Modem.RSRQ_dB.ToString("0.#") + " dB" : "Unknown";
@@ -861,17 +861,17 @@ namespace rucksack
                     modemInfo.Items[MODEM_INFO_RSRQ].SubItems[1].ForeColor = Color.Black;
                 }
 
-                modemInfo.Items[16].SubItems[0].Text = ranger.Modem.AccessTechnologyString + " eDRX Cycle";
+                modemInfo.Items[MODEM_INFO_EDRX_CYCLE].SubItems[0].Text = ranger.Modem.AccessTechnologyString + " eDRX Cycle";
                 modemInfo.Items[MODEM_INFO_EDRX_PTW].SubItems[0].Text = ranger.Modem.AccessTechnologyString + " eDRX PTW";
                 if (ranger.Modem.eDRXEnabled)
                 {
                     if (ranger.Modem.eDRXValueProvided)
                     {
-                        modemInfo.Items[16].SubItems[1].Text = ranger.Modem.eDRXValueProvided_sec.ToString("0.##") + " sec";
+                        modemInfo.Items[MODEM_INFO_EDRX_CYCLE].SubItems[1].Text = ranger.Modem.eDRXValueProvided_sec.ToString("0.##") + " sec";
                     }
                     else
                     {
-                        modemInfo.Items[16].SubItems[1].Text = "Not Provided";
+                        modemInfo.Items[MODEM_INFO_EDRX_CYCLE].SubItems[1].Text = "Not Provided";
                     }
 
                     if (ranger.Modem.eDRXPTWProvided)
@@ -885,17 +885,17 @@ namespace rucksack
                 }
                 else
                 {
-                    modemInfo.Items[16].SubItems[1].Text = "Disabled";
+                    modemInfo.Items[MODEM_INFO_EDRX_CYCLE].SubItems[1].Text = "Disabled";
                     modemInfo.Items[MODEM_INFO_EDRX_PTW].SubItems[1].Text = "Disabled";
                 }
             }
             else
             {
-                modemInfo.Items[12].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_RADIO_ACT].SubItems[1].Text = "--";
                 modemInfo.Items[MODEM_INFO_BAND].SubItems[1].Text = "--";
-                modemInfo.Items[13].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_RSRP].SubItems[1].Text = "--";
                 modemInfo.Items[MODEM_INFO_RSRQ].SubItems[1].Text = "--";
-                modemInfo.Items[16].SubItems[1].Text = "--";
+                modemInfo.Items[MODEM_INFO_EDRX_CYCLE].SubItems[1].Text = "--";
                 modemInfo.Items[MODEM_INFO_EDRX_PTW].SubItems[1].Text = "--";
             }
         }
