@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs the virtual serial port driver stand-in (stubs/VSPortLib) where 002_BralaDor looks for
+# Installs the virtual serial port driver stand-in (stubs/VSPortLib) where BralaDor looks for
 # the driver: VSPort.dll in "<ProgramFiles(x86)>/FenleTec Telemetry/FenleTec Virtual Serial Port"
 # and the ActiveX registration under HKEY_CLASSES_ROOT in Mono's machine registry.
 # Usage:  bash stubs/install-vsport.sh path/to/VSPortLib.dll

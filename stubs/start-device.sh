@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Stand-in device on a serial port (test tool, not product code): builds the device stand-in
 # (stubs/RangerDevice) and the pty shim (stubs/ptyshim), puts the device behind a pseudo-terminal
-# linked as COM7 in the working directory, and with --program starts 001_rucksack beside it, so
+# linked as COM7 in the working directory, and with --program starts rucksack beside it, so
 # the program's port list offers COM7.
 #
 #   stubs/start-device.sh [--dir DIR] [--port COM7] [--program] [VARIANT [device options]]
@@ -10,7 +10,7 @@
 #   device options  --card A2|RS485|HART|SDI12|DIN|RTD   --password X   --firmware v0.1.24-15-g3f9a2c1
 #                   --hwrev v1|v2   --key K   (see stubs/RangerDevice/Device.cs)
 #   --dir DIR       working directory that gets the COM link and where the program runs (default: .)
-#   --program       also build and start 001_rucksack there; the device stops when it exits
+#   --program       also build and start rucksack there; the device stops when it exits
 #
 # Without --program the device runs until Ctrl-C. Build output goes to $STUBS_BUILD
 # (default /tmp/ranger-stubs-build), never into the source tree.
@@ -41,10 +41,10 @@ device="$build/bin/RangerDevice/debug/RangerDevice.exe"
 gcc -shared -fPIC -O2 -o "$build/ptyshim.so" "$root/stubs/ptyshim/ptyshim.c" -ldl
 
 if [ "$program" = 1 ]; then
-    echo "Building 001_rucksack"
-    dotnet build "$root/001_rucksack/rucksack.csproj" --artifacts-path "$build" -v q -nologo | grep -E " error " || true
+    echo "Building rucksack"
+    dotnet build "$root/rucksack/rucksack.csproj" --artifacts-path "$build" -v q -nologo | grep -E " error " || true
     exe="$(ls "$build"/bin/rucksack/debug*/rucksack.exe 2>/dev/null | head -n 1)"
-    [ -n "$exe" ] || { echo "001_rucksack build failed" >&2; exit 1; }
+    [ -n "$exe" ] || { echo "rucksack build failed" >&2; exit 1; }
 fi
 
 cd "$dir"

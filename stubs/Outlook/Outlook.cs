@@ -1,5 +1,5 @@
 // Stand-in for the Outlook interop assembly, which no package registry serves: only the types
-// and members 001_rucksack (frmMain.MenuCommands.cs, "Email log file to support") names, declared as
+// and members rucksack (frmMain.MenuCommands.cs, "Email log file to support") names, declared as
 // plain interfaces and enums so the code compiles. Nothing here implements them, registers a
 // ProgID or makes Outlook look installed, so with no Outlook on the machine the program takes its
 // .eml path. These are not COM interfaces: to drive an installed Outlook, build against the real

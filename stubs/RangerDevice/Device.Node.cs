@@ -1,4 +1,4 @@
-// Stand-in device (test tool, not product code): the wireless family of 003_SFCore (Gateway,
+// Stand-in device (test tool, not product code): the wireless family of SFCore (Gateway,
 // Sentinel, SentinelHART and their radio) on its console, started with --role gateway, sentinel or
 // sentinelhart. That console (SFCore.Console) cuts lines at NL and takes a leading "> " prompt and
 // eight characters per VT102 code off them, so a node prints plain lines after a "> " prompt. It

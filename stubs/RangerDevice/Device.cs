@@ -1,5 +1,5 @@
 // Stand-in device (test tool, not product code): plays a field device on its serial console for
-// 003_SFCore and 001_rucksack where no device is at hand. It keeps its settings in memory, answers
+// SFCore and rucksack where no device is at hand. It keeps its settings in memory, answers
 // each command in the form the library's parser of that command reads, from that state, and takes
 // measured values (uptime, time, battery, temperature) from its own running clock.
 //

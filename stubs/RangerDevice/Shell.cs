@@ -1,5 +1,5 @@
 // Stand-in device (test tool, not product code): the serial shell of the field device as
-// 003_SFCore's ConsoleVT102 expects it. Bytes come in on standard input, commands end in CR, the
+// SFCore's ConsoleVT102 expects it. Bytes come in on standard input, commands end in CR, the
 // shell echoes what is typed, replies are lines ending in CR NL, the prompt and errors carry VT102
 // colour codes. socat puts it behind a pseudo-terminal (COMn) or a TCP port. Device.cs holds the
 // state and the command handlers.

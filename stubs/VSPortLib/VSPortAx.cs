@@ -1,4 +1,4 @@
-// VSPortLib: a small stand-in for the virtual serial port ActiveX driver that 002_BralaDor uses
+// VSPortLib: a small stand-in for the virtual serial port ActiveX driver that BralaDor uses
 // on Windows, for machines that lack that driver. It has only the VSPortAx members the program
 // calls. On Linux each port is a pseudo-terminal: the program holds the master end, and the
 // slave end is exposed under the port's name (a symbolic link in the working directory, e.g.

@@ -1,5 +1,5 @@
 // Stand-in for the Waymex GPS library, which no package registry serves: only the GGA sentence
-// class that 001_rucksack (frmMain.GPSAndIOTab.cs) uses, written from that caller and the public NMEA 0183
+// class that rucksack (frmMain.GPSAndIOTab.cs) uses, written from that caller and the public NMEA 0183
 // GGA format. It is not the vendor's code.
 using System;
 using System.Globalization;
