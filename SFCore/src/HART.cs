@@ -53,10 +53,9 @@ namespace SFCore
 				{
 					try
 					{
-                        // NUM_HART_DEVICES is 16 and is used here as the number base, so the
-                        // bitmap is read as hex; for example "00A5" gives 0x00A5, which marks
+                        // The bitmap is read as hex; for example "00A5" gives 0x00A5, which marks
                         // addresses 0, 2, 5 and 7 active.
-                        DeviceBitmap = Convert.ToUInt16(split_line[1].Trim(), NUM_HART_DEVICES);
+                        DeviceBitmap = Convert.ToUInt16(split_line[1].Trim(), 16);
 
                         // Cached device data is dropped for every address whose bit is now clear,
                         // so Devices never holds stale data for an inactive address; active
@@ -105,7 +104,7 @@ namespace SFCore
                     {
                         // Read in base 16 as in HARTShowParser; a parse failure keeps the old
                         // bitmap but the command still succeeds.
-                        DeviceBitmap = Convert.ToUInt16(split_line[1].Trim(), NUM_HART_DEVICES);
+                        DeviceBitmap = Convert.ToUInt16(split_line[1].Trim(), 16);
 
                         for (int pa = 0; pa < Devices.Length; ++pa)
                         {
@@ -389,7 +388,7 @@ namespace SFCore
                             {
                                 // The status is read as hex and shown with at least two hex
                                 // digits: "4" becomes "0x04" and "c0" becomes "0xC0".
-                                try { Devices[polling_address].Metrics[HARTDevice.HART_METRIC_DEV_STS].value = "0x" + Convert.ToUInt32(valueOrStatusString, HART.NUM_HART_DEVICES).ToString("X2"); }
+                                try { Devices[polling_address].Metrics[HARTDevice.HART_METRIC_DEV_STS].value = "0x" + Convert.ToUInt32(valueOrStatusString, 16).ToString("X2"); }
                                 catch { } // failed to parse, don't convert
                             }
                         }
@@ -632,7 +631,7 @@ namespace SFCore
 
 							if (Devices[polling_address].Status == REQUEST_STATUS.SUCCESS)
 							{
-								try { Devices[polling_address].Metrics[HARTDevice.HART_METRIC_DEV_STS].value = "0x" + Convert.ToUInt32(valueOrStatusString, HART.NUM_HART_DEVICES).ToString("X2"); }
+								try { Devices[polling_address].Metrics[HARTDevice.HART_METRIC_DEV_STS].value = "0x" + Convert.ToUInt32(valueOrStatusString, 16).ToString("X2"); }
 								catch { } // failed to parse, don't convert
 							}
 							MetricReported?.Invoke(this, new HARTMetricEventArgs(Devices[polling_address].PollingAddress, Devices[polling_address].Metrics[HARTDevice.HART_METRIC_DEV_STS]));

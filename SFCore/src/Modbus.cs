@@ -335,7 +335,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus Refresh()
         {
-            Command command = new Command("modbus show", MAX_REQUEST_DELAY_MS, ModbusShowParser);
+            Command command = new Command("modbus show", 5000, ModbusShowParser);
             return ranger.SendCommand(command);
         }
 
@@ -454,7 +454,7 @@ namespace SFCore
                 case 57600:
                 case 76800:
                 case 115200:
-                    return ranger.SendCommand(new Command("modbus baud " + baud_rate.ToString(), MAX_REQUEST_DELAY_MS, ModbusBaudParser));
+                    return ranger.SendCommand(new Command("modbus baud " + baud_rate.ToString(), 5000, ModbusBaudParser));
                 default:
                     return CommandStatus.InvalidArgument;
             }
@@ -465,7 +465,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus SetBaudRateFactoryDefault()
         {
-            return ranger.SendCommand(new Command("modbus baud factory_reset", MAX_REQUEST_DELAY_MS, ModbusBaudParser));
+            return ranger.SendCommand(new Command("modbus baud factory_reset", 5000, ModbusBaudParser));
         }
 
         void ModbusBaudParser(object sender, CommandLineEventArgs args)
@@ -516,7 +516,7 @@ namespace SFCore
         public CommandStatus SetMode(UART_MODE mode)
         {
             
-            return ranger.SendCommand(new Command("modbus mode " + ModeToString(mode), MAX_REQUEST_DELAY_MS, ModbusModeParser));
+            return ranger.SendCommand(new Command("modbus mode " + ModeToString(mode), 5000, ModbusModeParser));
         }
 
         /// <summary>
@@ -524,7 +524,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus SetModeFactoryDefault()
         {
-            return ranger.SendCommand(new Command("modbus mode factory_reset", MAX_REQUEST_DELAY_MS, ModbusModeParser));
+            return ranger.SendCommand(new Command("modbus mode factory_reset", 5000, ModbusModeParser));
         }
 
         void ModbusModeParser(object sender, CommandLineEventArgs args)
@@ -560,7 +560,7 @@ namespace SFCore
             // A delay of 0 is allowed and sent as-is. Only values above 5000 ms are rejected.
             if (request_delay_ms <= MAX_REQUEST_DELAY_MS)
             {
-                return ranger.SendCommand(new Command("modbus delay " + request_delay_ms.ToString(), MAX_REQUEST_DELAY_MS, ModbusDelayParser));
+                return ranger.SendCommand(new Command("modbus delay " + request_delay_ms.ToString(), 5000, ModbusDelayParser));
             }
             return CommandStatus.InvalidArgument;
         }
@@ -570,7 +570,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus SetRequestDelayFactoryDefault()
         {
-            return ranger.SendCommand(new Command("modbus delay factory_reset", MAX_REQUEST_DELAY_MS, ModbusDelayParser));
+            return ranger.SendCommand(new Command("modbus delay factory_reset", 5000, ModbusDelayParser));
         }
 
         void ModbusDelayParser(object sender, CommandLineEventArgs args)
@@ -602,7 +602,7 @@ namespace SFCore
             }
             else if (response_timeout_ms <= MAX_RESPONSE_TIMEOUT_MS)
             {
-                return ranger.SendCommand(new Command("modbus timeout " + response_timeout_ms.ToString(), MAX_REQUEST_DELAY_MS, ModbusTimeoutParser));
+                return ranger.SendCommand(new Command("modbus timeout " + response_timeout_ms.ToString(), 5000, ModbusTimeoutParser));
             }
             return CommandStatus.InvalidArgument;
         }
@@ -612,7 +612,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus SetResponseTimeoutFactoryDefault()
         {
-            return ranger.SendCommand(new Command("modbus timeout factory_reset", MAX_REQUEST_DELAY_MS, ModbusTimeoutParser));
+            return ranger.SendCommand(new Command("modbus timeout factory_reset", 5000, ModbusTimeoutParser));
         }
 
         void ModbusTimeoutParser(object sender, CommandLineEventArgs args)
@@ -668,7 +668,7 @@ namespace SFCore
         /// <param name="format"></param>
         public CommandStatus SetFormat(REGISTER_FORMAT format)
         {
-            return ranger.SendCommand(new Command("modbus format " + RegisterFormatToString(format), MAX_REQUEST_DELAY_MS, ModbusFormatParser));
+            return ranger.SendCommand(new Command("modbus format " + RegisterFormatToString(format), 5000, ModbusFormatParser));
         }
 
         /// <summary>
@@ -676,7 +676,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus SetFormatFactoryDefault()
         {
-            return ranger.SendCommand(new Command("modbus format factory_reset", MAX_REQUEST_DELAY_MS, ModbusFormatParser));
+            return ranger.SendCommand(new Command("modbus format factory_reset", 5000, ModbusFormatParser));
         }
 
         void ModbusFormatParser(object sender, CommandLineEventArgs args)
@@ -715,7 +715,7 @@ namespace SFCore
             // instead of sending it.
             if (SupportsForceWriteMultiple)
             {
-                return ranger.SendCommand(new Command("modbus write_multiple " + (enabled ? "enable" : "disable"), MAX_REQUEST_DELAY_MS, ModbusWriteMultipleParser));
+                return ranger.SendCommand(new Command("modbus write_multiple " + (enabled ? "enable" : "disable"), 5000, ModbusWriteMultipleParser));
             }
             return CommandStatus.NotSupported;
         }
@@ -727,7 +727,7 @@ namespace SFCore
         {
             if (SupportsForceWriteMultiple)
             {
-                return ranger.SendCommand(new Command("modbus write_multiple factory_reset", MAX_REQUEST_DELAY_MS, ModbusWriteMultipleParser));
+                return ranger.SendCommand(new Command("modbus write_multiple factory_reset", 5000, ModbusWriteMultipleParser));
             }
             return CommandStatus.NotSupported;
         }
@@ -750,7 +750,7 @@ namespace SFCore
             // The list is replaced, not cleared, so callers holding the old list keep their
             // snapshot while the new one fills up.
             MapEntries = new List<MapEntry>(MAX_NUM_MODBUS_MAP_ENTRIES);
-            return ranger.SendCommand(new Command("modbus map show", MAX_REQUEST_DELAY_MS, ModbusMapShowParser));
+            return ranger.SendCommand(new Command("modbus map show", 5000, ModbusMapShowParser));
         }
 
         /// <summary>
@@ -792,7 +792,7 @@ namespace SFCore
                 // The CSV is held in a field until the device prompt arrives. It is not cleared
                 // afterwards, so a later prompt would resend it.
                 modbusMapToImport = map_csv;
-                return ranger.SendCommand(new Command("modbus map import", MAX_REQUEST_DELAY_MS, ModbusMapImportParser));
+                return ranger.SendCommand(new Command("modbus map import", 5000, ModbusMapImportParser));
             }
             return CommandStatus.InvalidArgument;
         }
@@ -831,7 +831,7 @@ namespace SFCore
         /// </summary>
         public CommandStatus ClearMap()
         {
-            return ranger.SendCommand(new Command("modbus map clear", MAX_REQUEST_DELAY_MS, ModbusMapClearParser));
+            return ranger.SendCommand(new Command("modbus map clear", 5000, ModbusMapClearParser));
         }
 
         void ModbusMapClearParser(object sender, CommandLineEventArgs args)
@@ -848,7 +848,7 @@ namespace SFCore
         public CommandStatus ReportShow()
         {
             Metrics = new List<Metric>();
-            return ranger.SendCommand(new Command("modbus report show", MAX_REQUEST_DELAY_MS, ModbusReportShowParser));
+            return ranger.SendCommand(new Command("modbus report show", 5000, ModbusReportShowParser));
         }
 
         void ModbusReportShowParser(object sender, CommandLineEventArgs args)

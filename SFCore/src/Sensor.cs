@@ -4062,26 +4062,25 @@ namespace SFCore
                         failsafe_timer_sec = 0;
                         break;
                     case "1 Minute":
-                        // MAX_FAILSAFE_TIMER_MIN is 60 and serves here as seconds per minute, so
                         // "5 Minutes" becomes 300 and "1 Hour" becomes 3600. These values must
                         // match the cases in FailsafeTimerString so that they read back as the
                         // same label.
-                        failsafe_timer_sec = Sensor.MAX_FAILSAFE_TIMER_MIN * 1;
+                        failsafe_timer_sec = 60 * 1;
                         break;
                     case "2 Minutes":
-                        failsafe_timer_sec = Sensor.MAX_FAILSAFE_TIMER_MIN * 2;
+                        failsafe_timer_sec = 60 * 2;
                         break;
                     case "5 Minutes":
-                        failsafe_timer_sec = Sensor.MAX_FAILSAFE_TIMER_MIN * 5;
+                        failsafe_timer_sec = 60 * 5;
                         break;
                     case "15 Minutes":
-                        failsafe_timer_sec = Sensor.MAX_FAILSAFE_TIMER_MIN * 15;
+                        failsafe_timer_sec = 60 * 15;
                         break;
                     case "30 Minutes":
-                        failsafe_timer_sec = Sensor.MAX_FAILSAFE_TIMER_MIN * 30;
+                        failsafe_timer_sec = 60 * 30;
                         break;
                     case "1 Hour":
-                        failsafe_timer_sec = Sensor.MAX_FAILSAFE_TIMER_MIN * 60;
+                        failsafe_timer_sec = 60 * 60;
                         break;
                     default:
                         return CommandStatus.InvalidArgument;
