@@ -9,7 +9,7 @@ namespace SFCore
     {
         private Ranger ranger;
 
-        public const ushort UnkwownTrackingAreaCode = 0xfffe; // 65534 (UE emm-state is not EMM-REGISTERED or neither NORMAL-SERVICE nor EMERGENCY-SERVICE)
+        public const ushort UnknownTrackingAreaCode = 0xfffe; // 65534 (UE emm-state is not EMM-REGISTERED or neither NORMAL-SERVICE nor EMERGENCY-SERVICE)
         public const uint UnknownCellIdentifier = 0xffffffff; // 4294967295 (UE is not in E-UTRA RRC_CONNECTED state)
 
         /* 3GPP TS 27.007 - 10.1.9 COPS - Operator Selection
@@ -1650,7 +1650,7 @@ namespace SFCore
                         try
                         {
                             // TAC and CI come as quoted hex strings, e.g. "\"1A2B\"" gives 6699.
-                            // The reserved values UnkwownTrackingAreaCode and
+                            // The reserved values UnknownTrackingAreaCode and
                             // UnknownCellIdentifier are stored like any other value.
                             TrackingAreaCode = ushort.Parse(
                                 elements[1].Replace("\"", "").Trim(),

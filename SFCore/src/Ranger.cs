@@ -1261,14 +1261,14 @@ namespace SFCore
 			var extraTxBlocks = actual_reportInterval > 1500 ?
 				Math.Truncate(actual_reportInterval / 1500) : 0; // Extra transmissions need to split longer messages
 
-			var gpsInteval_mAHperY = extra_CurrentAt9V * gpsPeriod / 3600;
+			var gpsInterval_mAHperY = extra_CurrentAt9V * gpsPeriod / 3600;
 			var sensor_mAHperY = extra_Current * extraTx / 3600;
 			// For example, CAT-M1 without eDRX gives 1.88 * 8760 = 16468.8.
 			var modem_when_sleeping_mAHperY = modem_current_when_sleeping * 24 * 365; // Modem turns off between Tx events
 			var extraTx_mAHperY = (reports_per_year + extraTxBlocks) * extra_CurrentInclModem / 3600;
 
 			// TOTAL
-			return gpsInteval_mAHperY + sensor_mAHperY + modem_when_sleeping_mAHperY + extraTx_mAHperY;
+			return gpsInterval_mAHperY + sensor_mAHperY + modem_when_sleeping_mAHperY + extraTx_mAHperY;
 		}
 
 		public static decimal NewBatteryLifeEstimate_DCDC_years(bool is_NB_IoT,
@@ -1368,13 +1368,13 @@ namespace SFCore
 			var extraTxBlocks = actual_reportInterval > 1500 ?
 				Math.Truncate(actual_reportInterval / 1500) : 0; // Extra transmissions need to split longer messages
 
-			var gpsInteval_mAHperY = extra_CurrentAt9V * gpsPeriod / 3600;
+			var gpsInterval_mAHperY = extra_CurrentAt9V * gpsPeriod / 3600;
 			var sensor_mAHperY = extra_Current * extraTx / 3600;
 			var modem_when_sleeping_mAHperY = modem_current_when_sleeping * 24 * 365; // Modem turns off between Tx events
 			var extraTx_mAHperY = (reports_per_year + extraTxBlocks) * extra_CurrentInclModem / 3600;
 
 			// TOTAL
-			return gpsInteval_mAHperY + sensor_mAHperY + modem_when_sleeping_mAHperY + extraTx_mAHperY;
+			return gpsInterval_mAHperY + sensor_mAHperY + modem_when_sleeping_mAHperY + extraTx_mAHperY;
 		}
 
 		public static decimal NewBatteryLifeEstimate_3V_years(bool is_NB_IoT,

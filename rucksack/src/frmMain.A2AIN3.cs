@@ -154,7 +154,7 @@ namespace rucksack
             // AIN3Scale_Changed colours the AIN3 units, low and high boxes. When scaling is on,
             // each box is compared with the unit's stored value. When scaling is off, the boxes
             // are compared with the raw defaults of the selected mode.
-            float newScaleHigh, newScaleLow, foobar; // foobar isn't used, we just need a holding spot for TryParse
+            float newScaleHigh, newScaleLow, ignored; // ignored isn't used, we just need a holding spot for TryParse
 
             // Flow mode counts as scaled here, so the boxes are compared one by one.
             if (ranger.Sensor.AIN[2].ScalingEnabled || ranger.EdgeNode.AIN3FlowEnabled || offlineMode)
@@ -183,7 +183,7 @@ namespace rucksack
                 {
                     tbAIN3ScaleLow.BackColor = Color.White;
                 }
-                else if (!float.TryParse(this.tbAIN3ScaleLow.Text.Trim(), out foobar))
+                else if (!float.TryParse(this.tbAIN3ScaleLow.Text.Trim(), out ignored))
                 {
                     tbAIN3ScaleLow.BackColor = Color.Red;
                 }
@@ -204,7 +204,7 @@ namespace rucksack
                 {
                     tbAIN3ScaleHigh.BackColor = Color.White;
                 }
-                else if (!float.TryParse(this.tbAIN3ScaleHigh.Text.Trim(), out foobar))
+                else if (!float.TryParse(this.tbAIN3ScaleHigh.Text.Trim(), out ignored))
                 {
                     tbAIN3ScaleHigh.BackColor = Color.Red;
                 }
@@ -284,7 +284,7 @@ namespace rucksack
                 {
                     tbAIN3ScaleLow.BackColor = Color.White;
                 }
-                else if (!float.TryParse(this.tbAIN3ScaleLow.Text.Trim(), out foobar))
+                else if (!float.TryParse(this.tbAIN3ScaleLow.Text.Trim(), out ignored))
                 {
                     tbAIN3ScaleLow.BackColor = Color.Red;
                 }
@@ -301,7 +301,7 @@ namespace rucksack
                 {
                     tbAIN3ScaleHigh.BackColor = Color.White;
                 }
-                else if (!float.TryParse(this.tbAIN3ScaleHigh.Text.Trim(), out foobar))
+                else if (!float.TryParse(this.tbAIN3ScaleHigh.Text.Trim(), out ignored))
                 {
                     tbAIN3ScaleHigh.BackColor = Color.Red;
                 }

@@ -292,10 +292,10 @@ namespace rucksack
 
                     // Remember whether logging was running, so the recreated logger picks up the
                     // new path and is reopened only if it was open before.
-                    bool logwasOpen = logger.IsOpen;
+                    bool logWasOpen = logger.IsOpen;
                     Logger_Close();
                     logger = Logger_Create();
-                    if(logwasOpen)
+                    if(logWasOpen)
                         Logger_Open();
                 }
 

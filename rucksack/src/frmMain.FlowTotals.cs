@@ -669,7 +669,7 @@ namespace rucksack
                 {
                     this.tbPressureScaleHigh.BackColor = Color.White;
                 }
-                else if (!float.TryParse(this.tbPressureScaleHigh.Text.Trim(), out scalelow))
+                else if (!float.TryParse(this.tbPressureScaleHigh.Text.Trim(), out scalehigh))
                 {
                     this.tbPressureScaleHigh.BackColor = Color.Red;
                 }

@@ -392,22 +392,22 @@ namespace rucksack {
         }
 
         private void UpdateAvailable_VisibleChanged(object sender, EventArgs e) {
-            Point newloc;
+            Point firmwareLocation;
             if(toolkitUpdateAvailable.Visible) {
-                newloc = new Point(toolkitUpdateAvailable.Location.X - firmwareUpdateAvailable.Width, toolkitUpdateAvailable.Location.Y);
+                firmwareLocation = new Point(toolkitUpdateAvailable.Location.X - firmwareUpdateAvailable.Width, toolkitUpdateAvailable.Location.Y);
             } else {
-                newloc = new Point(toolkitUpdateAvailable.Location.X, toolkitUpdateAvailable.Location.Y);
+                firmwareLocation = new Point(toolkitUpdateAvailable.Location.X, toolkitUpdateAvailable.Location.Y);
             }
-            firmwareUpdateAvailable.Location = newloc;
-            Point firmloc;
+            firmwareUpdateAvailable.Location = firmwareLocation;
+            Point modemLocation;
             if(firmwareUpdateAvailable.Visible) {
-                firmloc = new Point(firmwareUpdateAvailable.Location.X - modemUpdateAvailable.Width, toolkitUpdateAvailable.Location.Y);
+                modemLocation = new Point(firmwareUpdateAvailable.Location.X - modemUpdateAvailable.Width, toolkitUpdateAvailable.Location.Y);
             } else if(toolkitUpdateAvailable.Visible) {
-                firmloc = new Point(toolkitUpdateAvailable.Location.X - modemUpdateAvailable.Width, toolkitUpdateAvailable.Location.Y);
+                modemLocation = new Point(toolkitUpdateAvailable.Location.X - modemUpdateAvailable.Width, toolkitUpdateAvailable.Location.Y);
             } else {
-                firmloc = new Point(toolkitUpdateAvailable.Location.X, toolkitUpdateAvailable.Location.Y);
+                modemLocation = new Point(toolkitUpdateAvailable.Location.X, toolkitUpdateAvailable.Location.Y);
             }
-            modemUpdateAvailable.Location = firmloc;
+            modemUpdateAvailable.Location = modemLocation;
         }
 
         private string GetAcrobatExePath() {

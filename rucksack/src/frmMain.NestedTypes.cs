@@ -81,7 +81,7 @@ namespace rucksack
         private delegate void TriggerListDelegate( List<SFCore.ReportTriggers.Trigger> list );
         private delegate void RelayTriggerListDelegate( List<SFCore.RelayControl.Trigger> list );
         private delegate void MapEntryListDelegate( List<SFCore.Modbus.MapEntry> list );
-        private delegate void SD12MapEntryListDelegate( List<SFCore.SDI12.MapEntry> list );
+        private delegate void SDI12MapEntryListDelegate( List<SFCore.SDI12.MapEntry> list );
         private delegate void ReportedMetricDelegate( string name, string units, string value, Color color );
         private delegate void StringDelegate( string s );
         private delegate void IntDelegate( int i );

@@ -368,7 +368,7 @@ namespace rucksack
                     if (ranger.HWConfigHasSDI12Card && ranger.SDI12.Supported)
                     {
                         Invoke(new VoidDelegate(FillSDI12Tab));
-                        Invoke(new SD12MapEntryListDelegate(sdi12Map.FillSDI12Map), ranger.SDI12.MapEntries);
+                        Invoke(new SDI12MapEntryListDelegate(sdi12Map.FillSDI12Map), ranger.SDI12.MapEntries);
                     }
 
                     if (ranger.HWConfigHasRTDCard && ranger.RTD.Supported)

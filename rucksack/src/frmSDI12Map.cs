@@ -28,7 +28,7 @@ namespace rucksack
         private delegate void IntDelegate(int i);
         private delegate void TriggerListDelegate(List<ReportTriggers.Trigger> list);
         private delegate void RelayTriggerListDelegate(List<RelayControl.Trigger> list);
-        private delegate void SD12MapEntryListDelegate(List<SDI12.MapEntry> list);
+        private delegate void SDI12MapEntryListDelegate(List<SDI12.MapEntry> list);
         private delegate void MetricDelegate(SDI12.Metric metric);
         private delegate bool TaskDoneDelegate(CommandStatus status);
 
@@ -167,7 +167,7 @@ namespace rucksack
                     status = ranger.SDI12.ReportShow();
                 }
                 
-                Invoke(new SD12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
+                Invoke(new SDI12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
                 
                 return status;
             });
@@ -232,7 +232,7 @@ namespace rucksack
                     status = ranger.SDI12.RefreshMap();
                     if (status == CommandStatus.Succeeded)
                     {
-                        Invoke(new SD12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
+                        Invoke(new SDI12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
 
                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Updating Current SDI12 Values");
                         // Reset has to come before StartReport. The event is manual-reset and is
@@ -1660,7 +1660,7 @@ namespace rucksack
 
                         if (status == CommandStatus.Succeeded)
                         {
-                            Invoke(new SD12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
+                            Invoke(new SDI12MapEntryListDelegate(this.FillSDI12Map), new object[] { ranger.SDI12.MapEntries });
                         }
                     }
                 }
