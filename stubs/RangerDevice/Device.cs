@@ -14,7 +14,7 @@
 // gnss) in Device.Network.cs; the reads of sensors and the daughtercards in Device.Sensors.cs;
 // fast reporting triggers, relay control, DOUT1 and the daughtercard choice in Device.Rules.cs.
 // Anything else gets the shell's "command not found".
-// A later job adds its commands to the Commands table in the constructor, and its settings with
+// Each part adds its commands to the Commands table in the constructor, and its settings with
 // their factory values to Defaults, so that factory reset restores them.
 using System;
 using System.Collections.Generic;

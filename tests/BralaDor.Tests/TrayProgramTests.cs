@@ -65,7 +65,7 @@ namespace BralaDor.Tests
             this.program = program;
         }
 
-        // B1: at start the window finds the driver's DLL file and its ActiveX registration.
+        // At start the window finds the driver's DLL file and its ActiveX registration.
         [Fact]
         public void StartDetectsTheVirtualSerialPortDriver()
         {
@@ -75,7 +75,7 @@ namespace BralaDor.Tests
             Assert.Contains("InprocServer32]=" + Path.Combine(program.Folder, "pf"), program.Main.VSPortRegistryKeys);
         }
 
-        // B2: two other programs open the two ports; bytes written into one arrive at the other.
+        // Two other programs open the two ports; bytes written into one arrive at the other.
         [Fact]
         public void PortsAreBridgedBothWays()
         {
@@ -105,7 +105,7 @@ namespace BralaDor.Tests
             return received.ToString();
         }
 
-        // B3: the tray menu's Notifications item is kept in the settings between runs.
+        // The tray menu's Notifications item is kept in the settings between runs.
         [Fact]
         public void NotificationsChoiceIsSaved()
         {

@@ -59,7 +59,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void R2_ConnectReadsDeviceInfoAndSettings()
+        public void ConnectReadsDeviceInfoAndSettings()
         {
             using (var device = new StandIn("Modbus"))
             {
@@ -88,7 +88,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void R6_MQTTSettingsReadBackAndFactoryDefaultsRestoreThem()
+        public void MQTTSettingsReadBackAndFactoryDefaultsRestoreThem()
         {
             using (var device = new StandIn("Standard"))
             {
@@ -112,7 +112,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void R23_LockedConsoleTakesOnlyTheRightPassword()
+        public void LockedConsoleTakesOnlyTheRightPassword()
         {
             using (var device = new StandIn("Standard --card A2 --password opensesame"))
             {
@@ -136,7 +136,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void R24_RebootKeepsSettingsAndFactoryResetRestoresThem()
+        public void RebootKeepsSettingsAndFactoryResetRestoresThem()
         {
             using (var device = new StandIn("HART --password opensesame"))
             {

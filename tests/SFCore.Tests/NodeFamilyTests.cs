@@ -52,7 +52,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void L2_GatewayInfoAndStatus()
+        public void GatewayInfoAndStatus()
         {
             using (var device = new StandIn("gateway"))
             {
@@ -71,7 +71,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void L2_SentinelProgramIdCheckinAndName()
+        public void SentinelProgramIdCheckinAndName()
         {
             using (var device = new StandIn("sentinel"))
             {
@@ -97,7 +97,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void L2_SentinelHARTCheckinAlarmsAndPollingAddress()
+        public void SentinelHARTCheckinAlarmsAndPollingAddress()
         {
             using (var device = new StandIn("sentinelhart"))
             {
@@ -132,7 +132,7 @@ namespace SFCore.Tests
         }
 
         [Fact]
-        public void L2_RadioShowNetworkGroupAndMode()
+        public void RadioShowNetworkGroupAndMode()
         {
             using (var device = new StandIn("sentinelhart"))
             {

@@ -80,7 +80,7 @@ namespace rucksack.Tests
     {
         public ModbusCardTests(ModbusDevice program) : base(program) { }
 
-        // R12: serial settings applied are what a Refresh reads back; Defaults restores them.
+        // Serial settings applied are what a Refresh reads back; Defaults restores them.
         [Fact]
         public void ModbusTabAppliesRefreshesAndRestores()
         {
@@ -109,7 +109,7 @@ namespace rucksack.Tests
             Assert.False(p.UI(() => p.Get<CheckBox>("cbModbusForceWriteMultiple").Checked));
         }
 
-        // R12: a map edited in the map window reaches the device and reads its slaves' values back.
+        // A map edited in the map window reaches the device and reads its slaves' values back.
         [Fact]
         public void ModbusMapIsAppliedAndReadBack()
         {
@@ -138,7 +138,7 @@ namespace rucksack.Tests
     {
         public HARTCardTests(HARTDevice program) : base(program) { }
 
-        // R14: the polling bitmap and multimaster applied are what a Refresh reads back; Defaults
+        // The polling bitmap and multimaster applied are what a Refresh reads back; Defaults
         // clears them.
         [Fact]
         public void HARTTabAppliesRefreshesAndRestores()
@@ -160,7 +160,7 @@ namespace rucksack.Tests
             Assert.False(p.UI(() => p.Get<CheckBox>("cbHART0").Checked || p.Get<CheckBox>("cbHARTMultimasterSupport").Checked));
         }
 
-        // R14: the configurator finds the loop's devices and moves one to another polling address.
+        // The configurator finds the loop's devices and moves one to another polling address.
         [Fact]
         public void HARTConfiguratorScansAndChangesAnAddress()
         {
@@ -184,7 +184,7 @@ namespace rucksack.Tests
     {
         public SDI12CardTests(SDI12Device program) : base(program) { }
 
-        // R15: a map edited in the SDI-12 map window reaches the device and reads the sensor back.
+        // A map edited in the SDI-12 map window reaches the device and reads the sensor back.
         [Fact]
         public void SDI12MapIsAppliedAndReadBack()
         {
@@ -204,7 +204,7 @@ namespace rucksack.Tests
             p.UI(() => map.Close());
         }
 
-        // R15: the configure window detects the sensor, moves it, finds it by query, reads it and
+        // The configure window detects the sensor, moves it, finds it by query, reads it and
         // talks to it in transparent mode (which moves it back).
         [Fact]
         public void SDI12ConfigureDetectsChangesQueriesReadsAndTalks()

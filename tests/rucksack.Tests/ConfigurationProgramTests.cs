@@ -114,7 +114,7 @@ namespace rucksack.Tests
             p = program;
         }
 
-        // R1: with "Show all COM ports" the port list holds the COM7 link; Offline is offered.
+        // With "Show all COM ports" the port list holds the COM7 link; Offline is offered.
         [Fact]
         public void StartListsThePortsAndOffersOffline()
         {
@@ -125,7 +125,7 @@ namespace rucksack.Tests
             Assert.True(p.UI(() => p.Get<Button>("btnOffline").Enabled));
         }
 
-        // R3: each offline variant shows its own tabs; a field checks what is typed into it.
+        // Each offline variant shows its own tabs; a field checks what is typed into it.
         [Fact]
         public void OfflineVariantsShowTheirTabs()
         {
@@ -148,7 +148,7 @@ namespace rucksack.Tests
             Assert.Equal("White", p.UI(() => interval.BackColor.Name));
         }
 
-        // R19: offline, the save form lists the edited fields; the file it writes reads back.
+        // Offline, the save form lists the edited fields; the file it writes reads back.
         [Fact]
         public void OfflineSettingsAreSavedToAFileThatReadsBack()
         {
@@ -166,14 +166,14 @@ namespace rucksack.Tests
             Assert.Equal(XMLSettings.Main["NodeName"].Text + "Pump <7>", read.Nodes["Main"].Nodes["NodeName"].Text);
         }
 
-        // R19: a file that cannot be written is reported, not announced as saved.
+        // A file that cannot be written is reported, not announced as saved.
         [Fact]
         public void AFailedSaveIsReported()
         {
             Assert.ThrowsAny<Exception>(() => XMLSettings.WriteSettingTreeToXML(new TreeView().Nodes, Path.Combine(p.Folder, "missing", "x.xml"), null));
         }
 
-        // R26: the calculator estimates a battery life, longer for a longer report interval.
+        // The calculator estimates a battery life, longer for a longer report interval.
         [Fact]
         public void BatteryLifeCalculatorComputes()
         {
@@ -187,7 +187,7 @@ namespace rucksack.Tests
             p.UI(() => calc.Close());
         }
 
-        // R26: a DIN mount's supply current carries the 3.3 V load through a converter of sane
+        // A DIN mount's supply current carries the 3.3 V load through a converter of sane
         // efficiency (between 50 and 100 %), so it is lower at 12 VDC than at 3.3 V.
         [Fact]
         public void DINMountSupplyCurrentFollowsTheConverter()
@@ -203,7 +203,7 @@ namespace rucksack.Tests
             Assert.InRange(12 * mA, load, 2 * load);
         }
 
-        // R27: options confirmed in the Options dialog are what the next run reads.
+        // Options confirmed in the Options dialog are what the next run reads.
         [Fact]
         public void OptionsPersistAcrossARestart()
         {
@@ -224,7 +224,7 @@ namespace rucksack.Tests
             Assert.NotEmpty(Directory.GetFiles(RunningProgram.SettingsFolder, "user.config", SearchOption.AllDirectories));
         }
 
-        // R29: About names the program and its version.
+        // About names the program and its version.
         [Fact]
         public void AboutNamesTheProgram()
         {

@@ -22,7 +22,7 @@ namespace rucksack.Tests
             p = program;
         }
 
-        // R2: the connect reads the device into the Main tab and shows the variant's tabs; Close
+        // The connect reads the device into the Main tab and shows the variant's tabs; Close
         // and Open again reads it anew.
         [Fact]
         public void ConnectReadsTheDeviceAndReconnects()

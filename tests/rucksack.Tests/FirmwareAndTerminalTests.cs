@@ -76,7 +76,7 @@ namespace rucksack.Tests
 
         private static T Get<T>(Form form, string name) => (T)RunningProgram.Get(form, name);
 
-        // R21: the indicators show the newer files; Update Firmware uploads the image through the
+        // The indicators show the newer files; Update Firmware uploads the image through the
         // serial loader, and the device boots it (the stand-in checks the image's SHA-256).
         [Fact]
         public void FirmwareImageIsUploadedAndBooted()
@@ -99,7 +99,7 @@ namespace rucksack.Tests
             Assert.False(p.UI(() => p.Get<Label>("firmwareUpdateAvailable").Visible));
         }
 
-        // R21: the modem's over-the-air update downloads, and the device comes back with the new
+        // The modem's over-the-air update downloads, and the device comes back with the new
         // modem firmware.
         [Fact]
         public void ModemFirmwareIsUpdatedOverTheAir()
@@ -116,7 +116,7 @@ namespace rucksack.Tests
             p.WaitUntilIdle();
         }
 
-        // R22: a command typed into the terminal reaches the device, and its answer shows.
+        // A command typed into the terminal reaches the device, and its answer shows.
         [Fact]
         public void TypedCommandIsAnsweredInTheTerminal()
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace rucksack.Tests
 {
-    // R23, R24, R28: the USB password and the locked console, Reboot and Factory reset, and the
+    // The USB password and the locked console, Reboot and Factory reset, and the
     // log, against the stand-in device, as a user runs them from the menus.
     public class LockAndLogTests : IClassFixture<StandardDevice>
     {
@@ -40,7 +40,7 @@ namespace rucksack.Tests
 
         void Unlock(Form busy, string password) => p.UI(() => { Field<TextBox>(busy, "tbPassword").Text = password; Field<Button>(busy, "btnUnlock").PerformClick(); });
 
-        // R23: a password set in frmPasswordConfig locks the console at Close; Open then asks for
+        // A password set in frmPasswordConfig locks the console at Close; Open then asks for
         // it, refuses a wrong one and unlocks with the right one; Remove USB Password disables it.
         [Fact]
         public void PasswordIsAskedForOnOpenAndRemoved()
@@ -68,7 +68,7 @@ namespace rucksack.Tests
             Assert.False(ranger.ConsolePasswordEnabled);
         }
 
-        // R24: after Reboot the program reads the device anew (an unapplied edit gives way to the
+        // After Reboot the program reads the device anew (an unapplied edit gives way to the
         // device's value); Factory reset asks twice, reports the reboot it causes, and restores
         // the factory node name.
         [Fact]
@@ -93,7 +93,7 @@ namespace rucksack.Tests
             Assert.Equal("Ranger", p.UI(() => p.Get<TextBox>("tbNodeName").Text));
         }
 
-        // R28: the console's lines are in the log file in the logs folder; Email Log File writes an
+        // The console's lines are in the log file in the logs folder; Email Log File writes an
         // unsent message to support with the log attached into the temp folder (no Outlook here).
         [Fact]
         public void ConsoleIsLoggedAndTheLogEmailed()

@@ -16,7 +16,7 @@ namespace rucksack.Tests
         public StandardDevice() : base("Standard") { }
     }
 
-    // R4-R8: the Main, Modem, MQTT, Sparkplug and GPS tabs against the stand-in device, as a user
+    // The Main, Modem, MQTT, Sparkplug and GPS tabs against the stand-in device, as a user
     // runs them: edit, Apply, Refresh, Defaults and each tab's own buttons.
     public class NetworkTabsTests : IClassFixture<StandardDevice>
     {
@@ -65,7 +65,7 @@ namespace rucksack.Tests
         // Waits until the modem is online and MQTT is connected to the broker it holds.
         void Online() => Assert.True(SpinWait.SpinUntil(() => ranger.Modem.State == Modem.STATE.ONLINE && ranger.MQTT.State == MQTT.STATE.CONNECTED && ranger.MQTT.Hostname == ranger.MQTT.Credentials.Hostname[0], 20000), ranger.Modem.State + " " + ranger.MQTT.State);
 
-        // R4: the node's settings applied are what a Refresh reads back; Defaults restores them.
+        // The node's settings applied are what a Refresh reads back; Defaults restores them.
         [Fact]
         public void MainTabAppliesRefreshesAndRestores()
         {
@@ -88,7 +88,7 @@ namespace rucksack.Tests
             Assert.Equal("Report Interval", Text("cbSampleInterval"));
         }
 
-        // R4: Test NTP server asks the device; Update reported metrics fills the list from a report.
+        // Test NTP server asks the device; Update reported metrics fills the list from a report.
         [Fact]
         public void NTPTestAndReportedMetrics()
         {
@@ -103,7 +103,7 @@ namespace rucksack.Tests
             Assert.InRange(double.Parse(Battery(), CultureInfo.InvariantCulture), 3.5, 3.7);
         }
 
-        // R5: APN and fallback DNS applied (with a reconnect) read back; Defaults restores the SIM's APN.
+        // APN and fallback DNS applied (with a reconnect) read back; Defaults restores the SIM's APN.
         [Fact]
         public void ModemTabAppliesRefreshesAndRestores()
         {
@@ -122,7 +122,7 @@ namespace rucksack.Tests
             Assert.Equal("Not Set", Text("tbFallbackDNS"));
         }
 
-        // R5: a user certificate loads from PEM files and clears (the modem is powered down for
+        // A user certificate loads from PEM files and clears (the modem is powered down for
         // it); Go Online brings the modem back.
         [Fact]
         public void CertificatesLoadAndClearThenGoOnline()
@@ -164,7 +164,7 @@ namespace rucksack.Tests
             Online();
         }
 
-        // R6: a custom broker applied is what the device connects to after the reconnect;
+        // A custom broker applied is what the device connects to after the reconnect;
         // Defaults restores the cloud broker.
         [Fact]
         public void MQTTTabAppliesReconnectsAndRestores()
@@ -194,7 +194,7 @@ namespace rucksack.Tests
             Assert.True(SpinWait.SpinUntil(() => ranger.MQTT.State == MQTT.STATE.CONNECTED && ranger.MQTT.Hostname == MQTT.DEFAULT_HOSTNAME, 20000), ranger.MQTT.State + " " + ranger.MQTT.Hostname);
         }
 
-        // R7: Sparkplug group, edge node and host list applied read back; Defaults restores them.
+        // Sparkplug group, edge node and host list applied read back; Defaults restores them.
         [Fact]
         public void SparkplugTabAppliesRefreshesAndRestores()
         {
@@ -223,7 +223,7 @@ namespace rucksack.Tests
             Assert.True(p.UI(() => p.Get<CheckBox>("RequireServerState").Checked));
         }
 
-        // R8: the update interval applied reads back; Defaults disables it; Force GPS fix shows
+        // The update interval applied reads back; Defaults disables it; Force GPS fix shows
         // the position of the device's new GGA sentence.
         [Fact]
         public void GPSTabAppliesRestoresAndForcesAFix()

@@ -105,7 +105,7 @@ namespace rucksack.Tests
             WaitFor(() => p.UI(() => Application.OpenForms["frmLoadSettingsTemplate"] == null));
         }
 
-        // R17: triggers set in the grid, the mode and Enabled are written; a Refresh shows them
+        // Triggers set in the grid, the mode and Enabled are written; a Refresh shows them
         // and the device's state back.
         [Fact]
         public void FastReportingTriggersAreWrittenAndReadBack()
@@ -135,7 +135,7 @@ namespace rucksack.Tests
             Assert.StartsWith("Active", p.UI(() => Field<Label>(form, "lblFastReportingState").Text));
         }
 
-        // R18: relay rules set in the grid, the condition, minimum energize time, latch and Enabled
+        // Relay rules set in the grid, the condition, minimum energize time, latch and Enabled
         // are written and read back; the relay drives DOUT1, and once it lets go and latches,
         // Unlatch turns DOUT1 on again.
         [Fact]
@@ -185,13 +185,13 @@ namespace rucksack.Tests
             Assert.True(SpinWait.SpinUntil(() => p.UI(() => state.Text) == "Enabled, Energized", 10000));
         }
 
-        // R19: a connected device's settings are saved to a file that holds its values.
+        // A connected device's settings are saved to a file that holds its values.
         [Fact]
         public void DeviceSettingsAreSavedToFile()
         {
             var ranger = p.Get<Ranger>("ranger");
             Assert.Equal(CommandStatus.Succeeded, ranger.EdgeNode.SetReportInterval(900));
-            string file = Path.Combine(p.Folder, "r19.xml");
+            string file = Path.Combine(p.Folder, "saved.xml");
             SaveSettings(file, "Main", "MQTT", "FastReporting");
             var read = new TreeView();
             XMLSettings.ReadXMLToSettingsTree(file, read.Nodes);
@@ -199,7 +199,7 @@ namespace rucksack.Tests
             Assert.Equal(XMLSettings.Main["ReportInterval"].Text + "15:00", read.Nodes["Main"].Nodes["ReportInterval"].Text);
         }
 
-        // R20: a file saved from the device is loaded after its settings changed, and brings
+        // A file saved from the device is loaded after its settings changed, and brings
         // them back.
         [Fact]
         public void SettingsLoadedFromFileChangeTheDevice()
@@ -209,7 +209,7 @@ namespace rucksack.Tests
             Assert.Equal(CommandStatus.Succeeded, ranger.MQTT.SetHostname(0, "broker-a.example"));
             p.UI(p.Handler("btnRefreshStatus_Click"));
             WaitFor(() => ranger.MQTT.Credentials.Hostname[0] == "broker-a.example");
-            string file = Path.Combine(p.Folder, "r20.xml");
+            string file = Path.Combine(p.Folder, "reloaded.xml");
             SaveSettings(file, "Main", "MQTT");
 
             Assert.Equal(CommandStatus.Succeeded, ranger.EdgeNode.SetReportInterval(1800));
@@ -220,7 +220,7 @@ namespace rucksack.Tests
             Assert.Equal("broker-a.example", ranger.MQTT.Credentials.Hostname[0]);
         }
 
-        // R25: each daughtercard chosen is set on the device, which reboots with it, and the
+        // Each daughtercard chosen is set on the device, which reboots with it, and the
         // tabs follow.
         [Fact]
         public void SelectedDaughtercardChangesTheTabs()

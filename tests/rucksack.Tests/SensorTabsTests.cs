@@ -67,12 +67,12 @@ namespace rucksack.Tests
         protected static void Until(Func<bool> condition) => Assert.True(SpinWait.SpinUntil(condition, 20000));
     }
 
-    // R9-R11: the I/O, A2 and Flow tabs against the stand-in device with its A2 card.
+    // The I/O, A2 and Flow tabs against the stand-in device with its A2 card.
     public class SensorTabsTests : SensorTabs, IClassFixture<A2Device>
     {
         public SensorTabsTests(A2Device program) : base(program) { }
 
-        // R9: edits applied read back (a debounce out of range stays red and is not sent); AIN1
+        // Edits applied read back (a debounce out of range stays red and is not sent); AIN1
         // zero changes what it reads; DIN1 count set; DOUT1 pulses and toggles; Defaults restores.
         [Fact]
         public void IOTabAppliesZeroesCountsAndRestores()
@@ -119,7 +119,7 @@ namespace rucksack.Tests
             Assert.Equal("Disabled", p.UI(() => p.Get<ComboBox>("cbDOUT1FailsafeTimer").Text));
         }
 
-        // R10: the A2 tab's AIN2 units and DIN3 debounce applied read back; AIN3 calibrates; DIN3
+        // The A2 tab's AIN2 units and DIN3 debounce applied read back; AIN3 calibrates; DIN3
         // count resets.
         [Fact]
         public void A2TabAppliesAndResetsDIN3Count()
@@ -147,7 +147,7 @@ namespace rucksack.Tests
             Until(() => ranger.Sensor.DIN[2].Count < 5 && Text("DIN3Count").EndsWith("cycles"));
         }
 
-        // R11: flow switched on for DIN2 with a K-factor; a flow total set counts on from it; This
+        // Flow switched on for DIN2 with a K-factor; a flow total set counts on from it; This
         // Period resets.
         [Fact]
         public void FlowTabAppliesSetsAndResetsTotals()
@@ -170,7 +170,7 @@ namespace rucksack.Tests
         }
     }
 
-    // R13: the Pressure variant's tab.
+    // The Pressure variant's tab.
     public class PressureTabTests : SensorTabs, IClassFixture<PressureDevice>
     {
         public PressureTabTests(PressureDevice program) : base(program) { }
@@ -197,7 +197,7 @@ namespace rucksack.Tests
         }
     }
 
-    // R16: the RTD card's tab.
+    // The RTD card's tab.
     public class RTDTabTests : SensorTabs, IClassFixture<RTDDevice>
     {
         public RTDTabTests(RTDDevice program) : base(program) { }
