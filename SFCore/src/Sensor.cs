@@ -1761,7 +1761,7 @@ namespace SFCore
                         {
                             // A failed timeout parse keeps the previous timeout, while the
                             // override flag and sync time are still updated.
-                            SensorPowerOverrideTimeout = new TimeSpan(0, 0, (int)(int.Parse(values[values.Length - 2].Trim())));
+                            SensorPowerOverrideTimeout = new TimeSpan(0, 0, int.Parse(values[values.Length - 2].Trim()));
                         }
                         catch { }
                     }
@@ -3208,7 +3208,7 @@ namespace SFCore
                     {
                         try
                         {
-                            SensorPowerOverrideTimeout = new TimeSpan(0, 0, (int)(int.Parse(values[values.Length - 2].Trim())));
+                            SensorPowerOverrideTimeout = new TimeSpan(0, 0, int.Parse(values[values.Length - 2].Trim()));
                         }
                         catch { }
                     }
@@ -4803,7 +4803,7 @@ namespace SFCore
                 string[] values = args.Line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 try
                 {
-                    LastReportDuration_ms = (int)(int.Parse(values[values.Length - 2].Trim()));
+                    LastReportDuration_ms = int.Parse(values[values.Length - 2].Trim());
                     // Polling time is the firmware-reported duration minus the sensor warm-up. For
                     // example, a 5000 ms report with 2000 ms on time leaves 3000 ms. An always-on
                     // sensor subtracts nothing, and a negative result is clamped to 0.

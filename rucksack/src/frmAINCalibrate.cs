@@ -275,7 +275,7 @@ namespace rucksack
                             this.Invoke(new StringDelegate(this.busyWait.DisplayMessage), string.Format("Setting Calibration AIN{0} Low Value to ", ain_id + 1 ) + this.tbCalInputLow.Text + " " + this.lblLowInputUnits.Text);
 
                         // Sends the converted raw value, not the text as typed.
-                        status = ranger.Sensor.SetAINCalLow((uint)ain_id, lowcal_value);
+                        status = ranger.Sensor.SetAINCalLow(ain_id, lowcal_value);
 
                         if (CommandStatus.Succeeded == status)
                             this.Invoke(new VoidDelegate(this.FillUnCalLow));
@@ -351,7 +351,7 @@ namespace rucksack
                         else
                             this.Invoke(new StringDelegate(this.busyWait.DisplayMessage), string.Format("Setting Calibration AIN{0} High Value to ", ain_id + 1) + this.tbCalInputHigh.Text + " " + this.lblHighInputUnits.Text);
 
-                        status = ranger.Sensor.SetAINCalHigh((uint)ain_id, highcal_value);
+                        status = ranger.Sensor.SetAINCalHigh(ain_id, highcal_value);
 
                         // A successful high step completes the calibration, so the high reading
                         // and the gain and offset are all refreshed.

@@ -274,9 +274,9 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Flow Measurement Features to Factory Default");
 
                             uint feat = ranger.EdgeNode.NodeFeatureFlags;
-                            feat &= ~(uint)EdgeNode.NODE_FEATURE_FLAG_DIN1_FLOW;
-                            feat &= ~(uint)EdgeNode.NODE_FEATURE_FLAG_DIN2_FLOW;
-                            feat &= ~(uint)EdgeNode.NODE_FEATURE_FLAG_AIN1_FLOW;
+                            feat &= ~EdgeNode.NODE_FEATURE_FLAG_DIN1_FLOW;
+                            feat &= ~EdgeNode.NODE_FEATURE_FLAG_DIN2_FLOW;
+                            feat &= ~EdgeNode.NODE_FEATURE_FLAG_AIN1_FLOW;
 
                             cmdSts = ranger.EdgeNode.SetNodeFeaturesFlags(feat);
 
@@ -289,19 +289,19 @@ namespace rucksack
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Flow Measurement Features");
                             uint feat = ranger.EdgeNode.NodeFeatureFlags;
                             if (cbDIN1FlowMeasurement.Checked == true)
-                                feat |= (uint)EdgeNode.NODE_FEATURE_FLAG_DIN1_FLOW;
+                                feat |= EdgeNode.NODE_FEATURE_FLAG_DIN1_FLOW;
                             else
-                                feat &= ~(uint)EdgeNode.NODE_FEATURE_FLAG_DIN1_FLOW;
+                                feat &= ~EdgeNode.NODE_FEATURE_FLAG_DIN1_FLOW;
 
                             if (cbDIN2FlowMeasurement.Checked == true)
-                                feat |= (uint)EdgeNode.NODE_FEATURE_FLAG_DIN2_FLOW;
+                                feat |= EdgeNode.NODE_FEATURE_FLAG_DIN2_FLOW;
                             else
-                                feat &= ~(uint)EdgeNode.NODE_FEATURE_FLAG_DIN2_FLOW;
+                                feat &= ~EdgeNode.NODE_FEATURE_FLAG_DIN2_FLOW;
 
                             if (cbAIN1FlowMeasurement.Checked == true)
-                                feat |= (uint)EdgeNode.NODE_FEATURE_FLAG_AIN1_FLOW;
+                                feat |= EdgeNode.NODE_FEATURE_FLAG_AIN1_FLOW;
                             else
-                                feat &= ~(uint)EdgeNode.NODE_FEATURE_FLAG_AIN1_FLOW;
+                                feat &= ~EdgeNode.NODE_FEATURE_FLAG_AIN1_FLOW;
 
                             cmdSts = ranger.EdgeNode.SetNodeFeaturesFlags(feat);
 
@@ -499,14 +499,14 @@ namespace rucksack
                                 uint flag = 0;
                                 if (ranger.HWConfigHasA2Card || ranger.HWConfigHasDINMount)
                                 {
-                                    if (cbDIN3FlowMeasurement.Checked == true) flag |= (uint)EdgeNode.DEVICE_A2_FEATURE_FLAG_DIN3_FLOW;
-                                    if (cbAIN2FlowMeasurement.Checked == true) flag |= (uint)EdgeNode.DEVICE_A2_FEATURE_FLAG_AIN2_FLOW;
-                                    if (cbAIN3FlowMeasurement.Checked == true) flag |= (uint)EdgeNode.DEVICE_A2_FEATURE_FLAG_AIN3_FLOW;
+                                    if (cbDIN3FlowMeasurement.Checked == true) flag |= EdgeNode.DEVICE_A2_FEATURE_FLAG_DIN3_FLOW;
+                                    if (cbAIN2FlowMeasurement.Checked == true) flag |= EdgeNode.DEVICE_A2_FEATURE_FLAG_AIN2_FLOW;
+                                    if (cbAIN3FlowMeasurement.Checked == true) flag |= EdgeNode.DEVICE_A2_FEATURE_FLAG_AIN3_FLOW;
                                     cmdSts = ranger.EdgeNode.SetDevA2FeaturesFlags(flag);
                                 }
                                 else if (ranger.HWConfigHasHARTCard == true)
                                 {
-                                    if (cbDIN3FlowMeasurement.Checked == true) flag |= (uint)EdgeNode.DEVICE_HART_FEATURE_FLAG_DIN3_FLOW;
+                                    if (cbDIN3FlowMeasurement.Checked == true) flag |= EdgeNode.DEVICE_HART_FEATURE_FLAG_DIN3_FLOW;
                                     cmdSts = ranger.EdgeNode.SetDevHARTFeaturesFlags(flag);
                                 }
                                 if (cmdSts != CommandStatus.Succeeded) continue;

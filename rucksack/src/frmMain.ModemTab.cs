@@ -289,7 +289,7 @@ namespace rucksack
                                 UInt32 features = ranger.EdgeNode.NodeFeatureFlags;
                                 // This step never sets data_changed or reboot_required, so on its
                                 // own it brings up no reboot or reconnect prompt.
-                                features &= ~(UInt32)EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
+                                features &= ~EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
                                 status = ranger.EdgeNode.SetNodeFeaturesFlags(features);
                                 if (status != CommandStatus.Succeeded)
                                 {
@@ -305,11 +305,11 @@ namespace rucksack
                                 // it. This must match the test in cbModemPowerSavingMode_Changed.
                                 if (mode == "Low Latency")
                                 {
-                                    features |= (UInt32)EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
+                                    features |= EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
                                 }
                                 else
                                 {
-                                    features &= ~(UInt32)EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
+                                    features &= ~EdgeNode.NODE_FEATURE_FLAG_DISABLE_POWER_SAVING;
                                 }
                                 status = ranger.EdgeNode.SetNodeFeaturesFlags(features);
                                 if (status != CommandStatus.Succeeded)

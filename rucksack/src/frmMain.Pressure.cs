@@ -431,9 +431,9 @@ namespace rucksack
                                 // The 1.0 seeded here is overwritten by TryParse. The reset below
                                 // is what makes empty or bad text send 1.0, not 0 as the other
                                 // float fields do.
-                                float sg = (float) 1.0; // Default Specific Gravity for water
+                                float sg = 1.0f; // Default Specific Gravity for water
                                 if (!float.TryParse(specificGravity.Trim(), out sg))
-                                    sg = (float) 1.0;
+                                    sg = 1.0f;
                                 status = ranger.Sensor.SetAINSpecificGravity(0, sg);
                                 if (status != CommandStatus.Succeeded) continue;
                             }

@@ -220,11 +220,11 @@ namespace rucksack
             if (!offlineMode)
             {
                 //zero offset
-                if (this.ranger.RTD.ZeroOffset_degC != (float)0)
+                if (this.ranger.RTD.ZeroOffset_degC != 0)
                     RTDZeroOffset_degC.Text = this.ranger.RTD.ZeroOffset_degC.ToString("+0.######;-0.######;0") + " °C";
                 else
                     RTDZeroOffset_degC.Text = "Not Set";
-                if (this.ranger.RTD.ZeroOffset_degF != (float)0)
+                if (this.ranger.RTD.ZeroOffset_degF != 0)
                     RTDZeroOffset_degF.Text = this.ranger.RTD.ZeroOffset_degF.ToString("+0.######;-0.######;0") + " °F";
                 else
                     RTDZeroOffset_degF.Text = "Not Set";

@@ -596,13 +596,13 @@ namespace rucksack
                                         Invoke(new StringDelegate(busyWait.DisplayMessage), "Reconnecting Sparkplug");
                                         status = ranger.MQTT.Disconnect();
                                     }
-                                    while (!((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { (object)status })));
+                                    while (!((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { status })));
                                 }
                             }
                         }
                     }
                 }
-                while (!((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { (object)status })));
+                while (!((bool)Invoke(new TaskDoneDelegate(busyWait.Done), new object[] { status })));
 
                 return status;
             });

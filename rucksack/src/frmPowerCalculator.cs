@@ -394,8 +394,8 @@ namespace rucksack {
             if (tbSensorOnTime.Enabled) {
                 if (string.IsNullOrEmpty(this.tbSensorOnTime.Text.Trim()) ||
                     !decimal.TryParse(this.tbSensorOnTime.Text.Trim(), out d) ||
-                    d < (decimal)0 ||
-                    d > (decimal)120) {
+                    d < 0 ||
+                    d > 120) {
                     this.tbSensorOnTime.BackColor = Color.Red;
                 }
                 else {
@@ -456,7 +456,7 @@ namespace rucksack {
             decimal d;
             if (string.IsNullOrEmpty(this.tbSensorPollingTime.Text.Trim()) ||
                 !decimal.TryParse(this.tbSensorPollingTime.Text.Trim(), out d) ||
-                d < (decimal)0) {
+                d < 0) {
                 this.tbSensorPollingTime.BackColor = Color.Red;
             }
             else {

@@ -221,7 +221,7 @@ namespace rucksack
             {
                 switch (column)
                 {
-                    case (int)COL_SOURCE:
+                    case COL_SOURCE:
                         if (!String.IsNullOrEmpty(dgv[column, row].Value?.ToString()))
                         {
                             // Choosing "None" empties the row and locks it. It counts as a change
@@ -308,7 +308,7 @@ namespace rucksack
                         break;
                     // The comparator is compared as text with the device trigger's comparator
                     // string.
-                    case (int)COL_COMPARATOR:
+                    case COL_COMPARATOR:
                         if (!String.IsNullOrEmpty(dgv[column, row].Value?.ToString()))
                         {
                             if (row < ranger.ReportTriggers.Triggers.Count)
@@ -352,7 +352,7 @@ namespace rucksack
                         break;
                     // A threshold that does not parse is shown as invalid. Invalid cells do not
                     // count as changed, so on their own they never enable Apply.
-                    case (int)COL_THRESHOLD:
+                    case COL_THRESHOLD:
                         if (!String.IsNullOrEmpty(dgv[column, row].Value?.ToString()))
                         {
                             double threshold;
