@@ -331,8 +331,7 @@ namespace rucksack
 			return Task<CommandStatus>.Factory.StartNew(() =>
 			{
 				ranger.WakeAndResetConsole();
-				CommandStatus status = ranger.GNSS.Trigger();
-				return status;
+				return ranger.GNSS.Trigger();
 			});
 		}
 
