@@ -28,7 +28,7 @@ namespace rucksack
         private List<MapEntry> mapEntryList;
         /// <summary>
         /// These indices must follow the column order in InitializeComponent's Columns.AddRange.
-        /// Paste, CSV import and tree import also address cells by the literal numbers 0 to 7.
+        /// Paste, CSV import and tree import address cells by these constants too.
         /// </summary>
         private const int COL_NAME = 0,
                             COL_SLAVE_ID = 1,
@@ -868,31 +868,31 @@ namespace rucksack
                             // row, so the ReadOnly checks below see the new state. A pasted Coil
                             // row, for example, ignores a pasted datatype. Import and tree loading
                             // depend on the same order.
-                            addressList.Rows[row].Cells[0].Value = colData[0];
-                            addressList.Rows[row].Cells[1].Value = colData[1];
-                            addressList.Rows[row].Cells[2].Value = colData[2];
+                            addressList.Rows[row].Cells[COL_NAME].Value = colData[0];
+                            addressList.Rows[row].Cells[COL_SLAVE_ID].Value = colData[1];
+                            addressList.Rows[row].Cells[COL_ADDRESS].Value = colData[2];
 
-                            var regTypeCell = (DataGridViewComboBoxCell)addressList.Rows[row].Cells[3];
+                            var regTypeCell = (DataGridViewComboBoxCell)addressList.Rows[row].Cells[COL_TYPE];
                             if (regTypeCell.Items.Contains(colData[3]))
-                                addressList.Rows[row].Cells[3].Value = colData[3];
+                                addressList.Rows[row].Cells[COL_TYPE].Value = colData[3];
                             else
                                 regTypeCell.Value = string.Empty;
 
                             if (colData.Length >= 5)
                             {
-                                var datatypeCell = (DataGridViewComboBoxCell)addressList.Rows[row].Cells[4];
+                                var datatypeCell = (DataGridViewComboBoxCell)addressList.Rows[row].Cells[COL_DATATYPE];
                                 if (!datatypeCell.ReadOnly && datatypeCell.Items.Contains(colData[4]))
-                                    addressList.Rows[row].Cells[4].Value = colData[4];
+                                    addressList.Rows[row].Cells[COL_DATATYPE].Value = colData[4];
                                 if (colData.Length >= 6)
                                 {
-                                    var unitCell = (DataGridViewTextBoxCell)addressList.Rows[row].Cells[5];
+                                    var unitCell = (DataGridViewTextBoxCell)addressList.Rows[row].Cells[COL_UNIT];
                                     if (!unitCell.ReadOnly)
-                                        addressList.Rows[row].Cells[5].Value = colData[5];
+                                        addressList.Rows[row].Cells[COL_UNIT].Value = colData[5];
                                     if (colData.Length >= 7)
                                     {
-                                        var accessCell = (DataGridViewComboBoxCell)addressList.Rows[row].Cells[6];
+                                        var accessCell = (DataGridViewComboBoxCell)addressList.Rows[row].Cells[COL_ACCESS];
                                         if (!accessCell.ReadOnly && accessCell.Items.Contains(colData[6]))
-                                            addressList.Rows[row].Cells[6].Value = colData[6];
+                                            addressList.Rows[row].Cells[COL_ACCESS].Value = colData[6];
                                     }
                                 }
                             }
@@ -900,8 +900,8 @@ namespace rucksack
                             // The pasted row's old current value belongs to the previous contents.
                             // Clearing it also means ClearModbusAddressListCurrentValues skips
                             // this row.
-                            addressList.Rows[row].Cells[7].Value = string.Empty;
-                            addressList.Rows[row].Cells[7].Style = current_value_style;
+                            addressList.Rows[row].Cells[COL_VALUE].Value = string.Empty;
+                            addressList.Rows[row].Cells[COL_VALUE].Style = current_value_style;
                         }
                         ++row;
                     }
@@ -986,38 +986,38 @@ namespace rucksack
                                 string[] data = row.Split(',');
                                 if (data.Length >= 4)
                                 {
-                                    addressList.Rows[i].Cells[0].Value = data[0];
-                                    addressList.Rows[i].Cells[1].Value = data[1];
-                                    addressList.Rows[i].Cells[2].Value = data[2];
-                                    var regTypeCell = (DataGridViewComboBoxCell)addressList.Rows[i].Cells[3];
+                                    addressList.Rows[i].Cells[COL_NAME].Value = data[0];
+                                    addressList.Rows[i].Cells[COL_SLAVE_ID].Value = data[1];
+                                    addressList.Rows[i].Cells[COL_ADDRESS].Value = data[2];
+                                    var regTypeCell = (DataGridViewComboBoxCell)addressList.Rows[i].Cells[COL_TYPE];
                                     if (regTypeCell.Items.Contains(data[3]))
-                                        addressList.Rows[i].Cells[3].Value = data[3];
+                                        addressList.Rows[i].Cells[COL_TYPE].Value = data[3];
                                     else
                                         regTypeCell.Value = string.Empty;
 
                                     if (data.Length >= 5)
                                     {
-                                        var datatypeCell = (DataGridViewComboBoxCell)addressList.Rows[i].Cells[4];
+                                        var datatypeCell = (DataGridViewComboBoxCell)addressList.Rows[i].Cells[COL_DATATYPE];
                                         if (!datatypeCell.ReadOnly && datatypeCell.Items.Contains(data[4]))
-                                            addressList.Rows[i].Cells[4].Value = data[4];
+                                            addressList.Rows[i].Cells[COL_DATATYPE].Value = data[4];
 
                                         if (data.Length >= 6)
                                         {
-                                            var unitCell = (DataGridViewTextBoxCell)addressList.Rows[i].Cells[5];
+                                            var unitCell = (DataGridViewTextBoxCell)addressList.Rows[i].Cells[COL_UNIT];
                                             if (!unitCell.ReadOnly)
-                                                addressList.Rows[i].Cells[5].Value = data[5];
+                                                addressList.Rows[i].Cells[COL_UNIT].Value = data[5];
 
                                             if (data.Length >= 7)
                                             {
-                                                var accessCell = (DataGridViewComboBoxCell)addressList.Rows[i].Cells[6];
+                                                var accessCell = (DataGridViewComboBoxCell)addressList.Rows[i].Cells[COL_ACCESS];
                                                 if (!accessCell.ReadOnly && accessCell.Items.Contains(data[6]))
-                                                    addressList.Rows[i].Cells[6].Value = data[6];
+                                                    addressList.Rows[i].Cells[COL_ACCESS].Value = data[6];
                                             }
                                         }
                                     }
 
-                                    addressList.Rows[i].Cells[7].Value = "Unknown";
-                                    addressList.Rows[i].Cells[7].Style = current_value_style;
+                                    addressList.Rows[i].Cells[COL_VALUE].Value = "Unknown";
+                                    addressList.Rows[i].Cells[COL_VALUE].Style = current_value_style;
                                 }
                                 ++i;
                             }
@@ -1201,37 +1201,37 @@ namespace rucksack
                     string[] data = node.Text.Split(',');
                     if (data.Length >= 4)
                     {
-                        addressList.Rows[j].Cells[0].Value = data[0];
-                        addressList.Rows[j].Cells[1].Value = data[1];
-                        addressList.Rows[j].Cells[2].Value = data[2];
-                        var regTypeCell = (DataGridViewComboBoxCell)addressList.Rows[j].Cells[3];
+                        addressList.Rows[j].Cells[COL_NAME].Value = data[0];
+                        addressList.Rows[j].Cells[COL_SLAVE_ID].Value = data[1];
+                        addressList.Rows[j].Cells[COL_ADDRESS].Value = data[2];
+                        var regTypeCell = (DataGridViewComboBoxCell)addressList.Rows[j].Cells[COL_TYPE];
                         if (regTypeCell.Items.Contains(data[3]))
-                            addressList.Rows[j].Cells[3].Value = data[3];
+                            addressList.Rows[j].Cells[COL_TYPE].Value = data[3];
                         else
                             regTypeCell.Value = string.Empty;
                         if (data.Length >= 5)
                         {
-                            var datatypeCell = (DataGridViewComboBoxCell)addressList.Rows[j].Cells[4];
+                            var datatypeCell = (DataGridViewComboBoxCell)addressList.Rows[j].Cells[COL_DATATYPE];
                             if (!datatypeCell.ReadOnly && datatypeCell.Items.Contains(data[4]))
-                                addressList.Rows[j].Cells[4].Value = data[4];
+                                addressList.Rows[j].Cells[COL_DATATYPE].Value = data[4];
 
                             if (data.Length >= 6)
                             {
-                                var unitCell = (DataGridViewTextBoxCell)addressList.Rows[j].Cells[5];
+                                var unitCell = (DataGridViewTextBoxCell)addressList.Rows[j].Cells[COL_UNIT];
                                 if (!unitCell.ReadOnly)
-                                    addressList.Rows[j].Cells[5].Value = data[5];
+                                    addressList.Rows[j].Cells[COL_UNIT].Value = data[5];
 
                                 if (data.Length >= 7)
                                 {
-                                    var accessCell = (DataGridViewComboBoxCell)addressList.Rows[j].Cells[6];
+                                    var accessCell = (DataGridViewComboBoxCell)addressList.Rows[j].Cells[COL_ACCESS];
                                     if (!accessCell.ReadOnly && accessCell.Items.Contains(data[6]))
-                                        addressList.Rows[j].Cells[6].Value = data[6];
+                                        addressList.Rows[j].Cells[COL_ACCESS].Value = data[6];
                                 }
                             }
                         }
 
-                        addressList.Rows[j].Cells[7].Value = "Unknown";
-                        addressList.Rows[j].Cells[7].Style = current_value_style;
+                        addressList.Rows[j].Cells[COL_VALUE].Value = "Unknown";
+                        addressList.Rows[j].Cells[COL_VALUE].Style = current_value_style;
 
                         ++j;
                     }

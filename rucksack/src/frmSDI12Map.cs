@@ -34,8 +34,8 @@ namespace rucksack
 
         /// <summary>
         /// These indexes must follow the designer column order: name, sensorAddress, command,
-        /// dataNumber, engUnit, Value. Paste and import use the same positions as the literals
-        /// 0..5.
+        /// dataNumber, engUnit, Value. Paste and import address their cells by these
+        /// constants too.
         /// </summary>
         private const int COL_NAME = 0;
         private const int COL_SENSOR_ADDRESS = 1;
@@ -861,13 +861,13 @@ namespace rucksack
                             if (valuesInRow.Length >= 4)
                             {
                                 // Tag Name
-                                map.Rows[current_row].Cells[0].Value = valuesInRow[0];
+                                map.Rows[current_row].Cells[COL_NAME].Value = valuesInRow[0];
 
                                 // Sensor Address
-                                DataGridViewComboBoxCell cb_sa = (DataGridViewComboBoxCell)map.Rows[current_row].Cells[1];
+                                DataGridViewComboBoxCell cb_sa = (DataGridViewComboBoxCell)map.Rows[current_row].Cells[COL_SENSOR_ADDRESS];
                                 if (cb_sa.Items.Contains(valuesInRow[1]))
                                 {
-                                    map.Rows[current_row].Cells[1].Value = valuesInRow[1];
+                                    map.Rows[current_row].Cells[COL_SENSOR_ADDRESS].Value = valuesInRow[1];
                                 }
                                 else
                                 {
@@ -875,10 +875,10 @@ namespace rucksack
                                 }
 
                                 // Command
-                                DataGridViewComboBoxCell cb_cm = (DataGridViewComboBoxCell)map.Rows[current_row].Cells[2];
+                                DataGridViewComboBoxCell cb_cm = (DataGridViewComboBoxCell)map.Rows[current_row].Cells[COL_COMMAND];
                                 if (cb_cm.Items.Contains(valuesInRow[2]))
                                 {
-                                    map.Rows[current_row].Cells[2].Value = valuesInRow[2];
+                                    map.Rows[current_row].Cells[COL_COMMAND].Value = valuesInRow[2];
                                 }
                                 else
                                 {
@@ -886,10 +886,10 @@ namespace rucksack
                                 }
 
                                 // Data Number
-                                DataGridViewComboBoxCell cb_dn = (DataGridViewComboBoxCell)map.Rows[current_row].Cells[3];
+                                DataGridViewComboBoxCell cb_dn = (DataGridViewComboBoxCell)map.Rows[current_row].Cells[COL_DATA_NUM];
                                 if (cb_dn.Items.Contains(valuesInRow[3]))
                                 {
-                                    map.Rows[current_row].Cells[3].Value = valuesInRow[3];
+                                    map.Rows[current_row].Cells[COL_DATA_NUM].Value = valuesInRow[3];
                                 }
                                 else
                                 {
@@ -899,16 +899,16 @@ namespace rucksack
                                 // Unit (only if not read-only)
                                 if (valuesInRow.Length > 4)
                                 {
-                                    if (!((DataGridViewTextBoxCell)map.Rows[current_row].Cells[4]).ReadOnly)
+                                    if (!((DataGridViewTextBoxCell)map.Rows[current_row].Cells[COL_UNIT]).ReadOnly)
                                     {
                                         // Unit
-                                        map.Rows[current_row].Cells[4].Value = valuesInRow[4];
+                                        map.Rows[current_row].Cells[COL_UNIT].Value = valuesInRow[4];
                                     }
                                 }
 
                                 // Clear the Last Value cell just in case
-                                map.Rows[current_row].Cells[5].Value = String.Empty;
-                                map.Rows[current_row].Cells[5].Style = current_value_style;
+                                map.Rows[current_row].Cells[COL_VALUE].Value = String.Empty;
+                                map.Rows[current_row].Cells[COL_VALUE].Style = current_value_style;
 
                             }
                         }
@@ -1030,13 +1030,13 @@ namespace rucksack
                                 if (token_data.Length >= 4)
                                 {
                                     // Tag Name
-                                    map.Rows[index].Cells[0].Value = token_data[0];
+                                    map.Rows[index].Cells[COL_NAME].Value = token_data[0];
 
                                     // Sensor Address
-                                    DataGridViewComboBoxCell cb_sa = (DataGridViewComboBoxCell)map.Rows[index].Cells[1];
+                                    DataGridViewComboBoxCell cb_sa = (DataGridViewComboBoxCell)map.Rows[index].Cells[COL_SENSOR_ADDRESS];
                                     if (cb_sa.Items.Contains(token_data[1]))
                                     {
-                                        map.Rows[index].Cells[1].Value = token_data[1];
+                                        map.Rows[index].Cells[COL_SENSOR_ADDRESS].Value = token_data[1];
                                     }
                                     else
                                     {
@@ -1044,10 +1044,10 @@ namespace rucksack
                                     }
 
                                     // Command
-                                    DataGridViewComboBoxCell cb_cm = (DataGridViewComboBoxCell)map.Rows[index].Cells[2];
+                                    DataGridViewComboBoxCell cb_cm = (DataGridViewComboBoxCell)map.Rows[index].Cells[COL_COMMAND];
                                     if (cb_cm.Items.Contains(token_data[2]))
                                     {
-                                        map.Rows[index].Cells[2].Value = token_data[2];
+                                        map.Rows[index].Cells[COL_COMMAND].Value = token_data[2];
                                     }
                                     else
                                     {
@@ -1055,10 +1055,10 @@ namespace rucksack
                                     }
 
                                     // Data Number
-                                    DataGridViewComboBoxCell cb_dn = (DataGridViewComboBoxCell)map.Rows[index].Cells[3];
+                                    DataGridViewComboBoxCell cb_dn = (DataGridViewComboBoxCell)map.Rows[index].Cells[COL_DATA_NUM];
                                     if (cb_dn.Items.Contains(token_data[3]))
                                     {
-                                        map.Rows[index].Cells[3].Value = token_data[3];
+                                        map.Rows[index].Cells[COL_DATA_NUM].Value = token_data[3];
                                     }
                                     else
                                     {
@@ -1068,17 +1068,17 @@ namespace rucksack
                                     // Unit (only if not read only
                                     if (token_data.Length > 4)
                                     {
-                                        if (!((DataGridViewTextBoxCell)map.Rows[index].Cells[4]).ReadOnly)
+                                        if (!((DataGridViewTextBoxCell)map.Rows[index].Cells[COL_UNIT]).ReadOnly)
                                         {
                                             // Unit
-                                            map.Rows[index].Cells[4].Value = token_data[4];
+                                            map.Rows[index].Cells[COL_UNIT].Value = token_data[4];
                                         }
                                     }
 
                                     // Imported rows show "Unknown"; any value column in the file
                                     // is ignored.
-                                    map.Rows[index].Cells[5].Value = "Unknown";
-                                    map.Rows[index].Cells[5].Style = current_value_style;
+                                    map.Rows[index].Cells[COL_VALUE].Value = "Unknown";
+                                    map.Rows[index].Cells[COL_VALUE].Style = current_value_style;
                                 }
                                 index++;
                             }
@@ -1321,13 +1321,13 @@ namespace rucksack
                     if (token_data.Length >= 4)
                     {
                         // Tag Name
-                        map.Rows[index].Cells[0].Value = token_data[0];
+                        map.Rows[index].Cells[COL_NAME].Value = token_data[0];
 
                         // Sensor Address
-                        DataGridViewComboBoxCell cb_sa = (DataGridViewComboBoxCell)map.Rows[index].Cells[1];
+                        DataGridViewComboBoxCell cb_sa = (DataGridViewComboBoxCell)map.Rows[index].Cells[COL_SENSOR_ADDRESS];
                         if (cb_sa.Items.Contains(token_data[1]))
                         {
-                            map.Rows[index].Cells[1].Value = token_data[1];
+                            map.Rows[index].Cells[COL_SENSOR_ADDRESS].Value = token_data[1];
                         }
                         else
                         {
@@ -1335,10 +1335,10 @@ namespace rucksack
                         }
 
                         // Command
-                        DataGridViewComboBoxCell cb_cm = (DataGridViewComboBoxCell)map.Rows[index].Cells[2];
+                        DataGridViewComboBoxCell cb_cm = (DataGridViewComboBoxCell)map.Rows[index].Cells[COL_COMMAND];
                         if (cb_cm.Items.Contains(token_data[2]))
                         {
-                            map.Rows[index].Cells[2].Value = token_data[2];
+                            map.Rows[index].Cells[COL_COMMAND].Value = token_data[2];
                         }
                         else
                         {
@@ -1346,10 +1346,10 @@ namespace rucksack
                         }
 
                         // Data Number
-                        DataGridViewComboBoxCell cb_dn = (DataGridViewComboBoxCell)map.Rows[index].Cells[3];
+                        DataGridViewComboBoxCell cb_dn = (DataGridViewComboBoxCell)map.Rows[index].Cells[COL_DATA_NUM];
                         if (cb_dn.Items.Contains(token_data[3]))
                         {
-                            map.Rows[index].Cells[3].Value = token_data[3];
+                            map.Rows[index].Cells[COL_DATA_NUM].Value = token_data[3];
                         }
                         else
                         {
@@ -1359,15 +1359,15 @@ namespace rucksack
                         // Unit (only if not read only)
                         if (token_data.Length > 4)
                         {
-                            if (!((DataGridViewTextBoxCell)map.Rows[index].Cells[4]).ReadOnly)
+                            if (!((DataGridViewTextBoxCell)map.Rows[index].Cells[COL_UNIT]).ReadOnly)
                             {
                                 // Unit
-                                map.Rows[index].Cells[4].Value = token_data[4];
+                                map.Rows[index].Cells[COL_UNIT].Value = token_data[4];
                             }
                         }
 
-                        map.Rows[index].Cells[5].Value = "Unknown";
-                        map.Rows[index].Cells[5].Style = current_value_style;
+                        map.Rows[index].Cells[COL_VALUE].Value = "Unknown";
+                        map.Rows[index].Cells[COL_VALUE].Style = current_value_style;
                     }
                     index++;
                 }
