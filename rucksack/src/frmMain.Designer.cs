@@ -60,7 +60,7 @@ namespace rucksack
             if (!String.IsNullOrEmpty(cbAIN1FlowRateUnits.Text.Trim()))
                 flowNode.Nodes.Add("AIN1FlowRateUnits", XMLSettings.Flow["AIN1FlowRateUnits"].Text + cbAIN1FlowRateUnits.Text.Trim()).Checked = true;
             if (!String.IsNullOrEmpty(cbAIN1TimebaseUnits.Text.Trim()))
-                flowNode.Nodes.Add("AIN1TimebaseUnits", XMLSettings.Flow["AIN1TimebaseUnitss"].Text + cbAIN1TimebaseUnits.Text.Trim()).Checked = true;
+                flowNode.Nodes.Add("AIN1TimebaseUnits", XMLSettings.Flow["AIN1TimebaseUnits"].Text + cbAIN1TimebaseUnits.Text.Trim()).Checked = true;
 
             if (getOfflineVariant() == SFCore.Ranger.Variant.DIN)
             {
@@ -114,7 +114,7 @@ namespace rucksack
             if (!String.IsNullOrEmpty(reportTriggers.tbTriggerReportInterval.Text.Trim()))
                 fastReportingNode.Nodes.Add("FastReportingReportInterval", XMLSettings.FastReporting["FastReportingReportInterval"].Text + reportTriggers.tbTriggerReportInterval.Text.Trim()).Checked = true;
 
-            if (getOfflineVariant() != SFCore.Ranger.Variant.Pressure && !String.IsNullOrEmpty(reportTriggers.tbTriggerReportInterval.Text.Trim()))
+            if (getOfflineVariant() != SFCore.Ranger.Variant.Pressure && (reportTriggers.cbTriggerSensorAlwaysOn.Checked || !String.IsNullOrEmpty(reportTriggers.tbTriggerSensorOnTime.Text.Trim())))
                 fastReportingNode.Nodes.Add("FastReportingAnalogSensorOnTime", XMLSettings.FastReporting["FastReportingAnalogSensorOnTime"].Text + (reportTriggers.cbTriggerSensorAlwaysOn.Checked ? "Always On" : reportTriggers.tbTriggerSensorOnTime.Text.Trim())).Checked = true;
 
             if (fastReportingNode.Nodes.Count > 0)

@@ -148,12 +148,22 @@ namespace rucksack.Tests
             Assert.Equal("White", p.UI(() => interval.BackColor.Name));
         }
 
-        // Offline, the save form lists the edited fields; the file it writes reads back.
+        // Offline, the save form lists the edited fields (the AIN1 timebase, a fast reporting
+        // sensor on-time with no report interval); the file it writes reads back.
         [Fact]
         public void OfflineSettingsAreSavedToAFileThatReadsBack()
         {
             p.Offline(true);
-            p.UI(() => { p.Get<ComboBox>("comList").SelectedIndex = 0; p.Get<TextBox>("tbNodeName").Text = "Pump <7>"; });
+            var triggers = p.Get<frmReportTriggers>("reportTriggers");
+            p.UI(() =>
+            {
+                p.Get<ComboBox>("comList").SelectedIndex = 0;
+                p.Get<TextBox>("tbNodeName").Text = "Pump <7>";
+                p.Get<ComboBox>("cbAIN1TimebaseUnits").SelectedIndex = 0;
+                ((CheckBox)RunningProgram.Get(triggers, "cbTriggerSensorAlwaysOn")).Checked = false;
+                ((TextBox)RunningProgram.Get(triggers, "tbTriggerReportInterval")).Text = "";
+                ((TextBox)RunningProgram.Get(triggers, "tbTriggerSensorOnTime")).Text = "3";
+            });
             var save = p.UI(() => { var f = new frmSaveSettingsTemplate(p.Get<Ranger>("ranger"), p.Main); f.Show(p.Main); return f; });
             var tree = (TreeView)RunningProgram.Get(save, "settingsTree");
             Assert.True(SpinWait.SpinUntil(() => p.UI(() => tree.Nodes.Count) > 0, 5000));
@@ -164,6 +174,8 @@ namespace rucksack.Tests
             var read = new TreeView();
             XMLSettings.ReadXMLToSettingsTree(file, read.Nodes);
             Assert.Equal(XMLSettings.Main["NodeName"].Text + "Pump <7>", read.Nodes["Main"].Nodes["NodeName"].Text);
+            Assert.NotNull(read.Nodes["Flow"].Nodes["AIN1TimebaseUnits"]);
+            Assert.Equal(XMLSettings.FastReporting["FastReportingAnalogSensorOnTime"].Text + "3", read.Nodes["FastReporting"].Nodes["FastReportingAnalogSensorOnTime"].Text);
         }
 
         // A file that cannot be written is reported, not announced as saved.
