@@ -28,9 +28,8 @@ namespace SFCore
             this._value_type = register.ValueType;
             this._value_format = register.ValueFormat;
             this._value_endian = register.ValueEndian;
-            // RegisterValue is a class, so this copies the reference. Both registers then share
-            // one value, and an endian change on either one swaps the bytes of both.
-            this._value = register.Value;
+            this._value = new RegisterValue();
+            this._value.uint32 = register.Value.uint32;
         }
 
         /// <summary>

@@ -143,5 +143,15 @@ namespace SFCore.Tests
             Assert.Equal("2.5.1", radio.ToString());
             Assert.Equal(2.0501m, radio.Number);
         }
+
+        [Fact]
+        public void CopiedRegisterChangesItsOwnByteOrderOnly()
+        {
+            var register = new Register(Register.Type.UInt32, 4005, "PV", 0x11223344u);
+            var copy = new Register(register);
+            copy.ValueEndian = Register.Endian.LowWordLowByte;
+            Assert.Equal(0x44332211u, copy.Value.uint32);
+            Assert.Equal(0x11223344u, register.Value.uint32);
+        }
     }
 }
