@@ -423,10 +423,9 @@ namespace rucksack
         {
             uint newDelay;
             // Valid delays are 0 to 5000 ms. A value above 5000 skips the yellow branch and is
-            // marked red below. An empty box is yellow online and white offline.
-            if ((offlineMode == false) && (String.IsNullOrEmpty(this.tbDIN3DebounceDelay.Text.Trim()) ||
-                (uint.TryParse(this.tbDIN3DebounceDelay.Text.Trim(), out newDelay)
-                && newDelay <= 5000 && ranger.Sensor.DIN[2].DebounceDelay_msec != newDelay)))
+            // marked red below. An empty box is red online and white offline.
+            if ((offlineMode == false) && uint.TryParse(this.tbDIN3DebounceDelay.Text.Trim(), out newDelay)
+                && newDelay <= 5000 && ranger.Sensor.DIN[2].DebounceDelay_msec != newDelay)
             {
                 tbDIN3DebounceDelay.BackColor = Color.Yellow;
             }

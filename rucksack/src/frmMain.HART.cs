@@ -117,8 +117,7 @@ namespace rucksack
                         tbHARTSensorOnTime.BackColor = Color.White;
 
                 }
-                else if (string.IsNullOrEmpty(tbHARTSensorOnTime.Text.Trim()) ||
-                    decimal.TryParse(tbHARTSensorOnTime.Text.Trim(), out val) && val >= 0 && val <= 120 && ranger.Sensor.SensorOnTime_ms != (int)(val * 1000))
+                else if (decimal.TryParse(tbHARTSensorOnTime.Text.Trim(), out val) && val >= 0 && val <= 120 && ranger.Sensor.SensorOnTime_ms != (int)(val * 1000))
                     tbHARTSensorOnTime.BackColor = Color.Yellow;
                 else if (string.IsNullOrEmpty(tbHARTSensorOnTime.Text.Trim()) ||
                     !decimal.TryParse(tbHARTSensorOnTime.Text.Trim(), out val) || val < 0 || val > 120)
@@ -213,8 +212,7 @@ namespace rucksack
                 else
                     tbDIN3HARTDebounceDelay.BackColor = Color.White;
             }
-            else if (string.IsNullOrEmpty(tbDIN3HARTDebounceDelay.Text.Trim()) ||
-                uint.TryParse(tbDIN3HARTDebounceDelay.Text.Trim(), out val) && val <= 5000 && ranger.Sensor.DIN[2].DebounceDelay_msec != val)
+            else if (uint.TryParse(tbDIN3HARTDebounceDelay.Text.Trim(), out val) && val <= 5000 && ranger.Sensor.DIN[2].DebounceDelay_msec != val)
                 tbDIN3HARTDebounceDelay.BackColor = Color.Yellow;
             else if (string.IsNullOrEmpty(tbDIN3HARTDebounceDelay.Text.Trim()) ||
                 !uint.TryParse(tbDIN3HARTDebounceDelay.Text.Trim(), out val) || val > 5000)
@@ -422,10 +420,8 @@ namespace rucksack
                             else
                             {
                                 decimal val;
-                                // The return value of TryParse is ignored, so unparsable text
-                                // yields 0 and sends an on-time of 0 ms. Yellow is only set for
-                                // text that parses within 0 to 120, but an empty box is also
-                                // yellow and reaches here as 0.
+                                // The return value of TryParse is ignored: yellow is only set
+                                // for text that parses within 0 to 120.
                                 decimal.TryParse(((string)this.Invoke(new TextBoxDelegate(getTextBoxText), tbHARTSensorOnTime)).Trim(), out val);
                                 // Seconds to milliseconds, truncated: 1.5 becomes 1500, and 0.0015
                                 // becomes 1.
@@ -464,8 +460,7 @@ namespace rucksack
                         {
                             this.Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting DIN3 Debounce Delay");
                             uint val;
-                            // As with the on-time, a failed parse leaves val at 0, and an empty
-                            // box, which is highlighted yellow, sends a delay of 0.
+                            // As with the on-time, yellow is only set for text that parses.
                             uint.TryParse(((string)this.Invoke(new TextBoxDelegate(getTextBoxText), tbDIN3HARTDebounceDelay)).Trim(), out val);
                             status = ranger.Sensor.SetDINDebounceDelay(2u, val);
                             if (status != CommandStatus.Succeeded)
@@ -722,8 +717,7 @@ namespace rucksack
                         tbSDI12SensorOnTime.BackColor = Color.White;
 
                 }
-                else if (string.IsNullOrEmpty(tbSDI12SensorOnTime.Text.Trim()) ||
-                        decimal.TryParse(tbSDI12SensorOnTime.Text.Trim(), out val) && val >= 0 && val <= 120 && ranger.Sensor.SensorOnTime_ms != (int)(val * 1000))
+                else if (decimal.TryParse(tbSDI12SensorOnTime.Text.Trim(), out val) && val >= 0 && val <= 120 && ranger.Sensor.SensorOnTime_ms != (int)(val * 1000))
                     tbSDI12SensorOnTime.BackColor = Color.Yellow;
                 else if (string.IsNullOrEmpty(tbSDI12SensorOnTime.Text.Trim()) ||
                         !decimal.TryParse(tbSDI12SensorOnTime.Text.Trim(), out val) || val < 0 || val > 120)

@@ -51,8 +51,7 @@ namespace rucksack
 					else
 						tbSensorOnTime.BackColor = Color.White;
 				}
-				else if (string.IsNullOrEmpty(tbSensorOnTime.Text.Trim()) ||
-					decimal.TryParse(tbSensorOnTime.Text.Trim(), out val) && val >= 0 && val <= 120 && ranger.Sensor.SensorOnTime_ms != (int)(val * 1000))
+				else if (decimal.TryParse(tbSensorOnTime.Text.Trim(), out val) && val >= 0 && val <= 120 && ranger.Sensor.SensorOnTime_ms != (int)(val * 1000))
 					tbSensorOnTime.BackColor = Color.Yellow;
 				else if (!decimal.TryParse(tbSensorOnTime.Text.Trim(), out val) || val < 0 || val > 120)
 					tbSensorOnTime.BackColor = Color.Red;
@@ -375,7 +374,7 @@ namespace rucksack
 		}
 
 		/// <summary>
-		/// Valid delays are 0 to 5000 ms. An empty box is yellow online and white offline.
+		/// Valid delays are 0 to 5000 ms. An empty box is red online and white offline.
 		/// </summary>
 		private void tbDIN1DebounceDelay_TextChanged(object sender, EventArgs e)
 		{
@@ -390,8 +389,7 @@ namespace rucksack
 				else
 					tbDIN1DebounceDelay.BackColor = Color.White;
 			}
-			else if (string.IsNullOrEmpty(tbDIN1DebounceDelay.Text.Trim()) ||
-				uint.TryParse(tbDIN1DebounceDelay.Text.Trim(), out val) && val <= 5000 && ranger.Sensor.DIN[0].DebounceDelay_msec != val)
+			else if (uint.TryParse(tbDIN1DebounceDelay.Text.Trim(), out val) && val <= 5000 && ranger.Sensor.DIN[0].DebounceDelay_msec != val)
 				tbDIN1DebounceDelay.BackColor = Color.Yellow;
 			else if (!uint.TryParse(tbDIN1DebounceDelay.Text.Trim(), out val) || val > 5000)
 				tbDIN1DebounceDelay.BackColor = Color.Red;
@@ -424,8 +422,7 @@ namespace rucksack
 				else
 					tbDIN2DebounceDelay.BackColor = Color.White;
 			}
-			else if (string.IsNullOrEmpty(tbDIN2DebounceDelay.Text.Trim()) ||
-				uint.TryParse(tbDIN2DebounceDelay.Text.Trim(), out val) && val <= 5000 && ranger.Sensor.DIN[1].DebounceDelay_msec != val)
+			else if (uint.TryParse(tbDIN2DebounceDelay.Text.Trim(), out val) && val <= 5000 && ranger.Sensor.DIN[1].DebounceDelay_msec != val)
 				tbDIN2DebounceDelay.BackColor = Color.Yellow;
 			else if (!uint.TryParse(tbDIN2DebounceDelay.Text.Trim(), out val) || val > 5000)
 				tbDIN2DebounceDelay.BackColor = Color.Red;

@@ -1672,10 +1672,10 @@ namespace rucksack
 		private void tbMinEnergizeSeconds_TextChanged(object sender, EventArgs e)
 		{
 			uint secsMinEnergize;
-			// Yellow marks an online edit: empty text, or a whole number of at least 1 that
+			// Yellow marks an online edit: empty text, or a whole number from 1 to 43200 that
 			// differs from the device. Otherwise the box turns red for text that isn't a whole
 			// number from 1 to 43200. Empty text stays white offline.
-			if (!parent.getOfflineMode() && (string.IsNullOrEmpty(tbMinEnergizeSeconds.Text.Trim()) || ((uint.TryParse(tbMinEnergizeSeconds.Text.Trim(), out secsMinEnergize)) && secsMinEnergize >= 1 && ranger.RelayControl.Min_Energize_Secs != secsMinEnergize)))
+			if (!parent.getOfflineMode() && (string.IsNullOrEmpty(tbMinEnergizeSeconds.Text.Trim()) || ((uint.TryParse(tbMinEnergizeSeconds.Text.Trim(), out secsMinEnergize)) && secsMinEnergize >= 1 && secsMinEnergize <= 43200 && ranger.RelayControl.Min_Energize_Secs != secsMinEnergize)))
 			{
 				tbMinEnergizeSeconds.BackColor = Color.Yellow;
 			}

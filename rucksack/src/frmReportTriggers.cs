@@ -1305,17 +1305,17 @@ namespace rucksack
 
         /// <summary>
         /// Accepts 0 to 120 s and compares it in whole milliseconds. For example, "1.25" becomes
-        /// 1250 ms, and "0.0004" becomes 0 ms. A disabled box is always white, so the always-on
-        /// state is tracked only through the checkbox.
+        /// 1250 ms, and "0.0004" becomes 0 ms. Online, an empty box is red, as is any text that
+        /// does not parse. A disabled box is always white, so the always-on state is tracked only
+        /// through the checkbox.
         /// </summary>
         private void tbTriggerSensorOnTime_TextChanged(object sender, EventArgs e)
         {
             if (tbTriggerSensorOnTime.Enabled)
             {
                 decimal sensorOnTime_s;
-                if (!parent.getOfflineMode() && ((String.IsNullOrEmpty(tbTriggerSensorOnTime.Text.Trim()) ||
-                    (decimal.TryParse(tbTriggerSensorOnTime.Text.Trim(), out sensorOnTime_s) && sensorOnTime_s >= 0 && sensorOnTime_s <= 120 &&
-                    ranger.ReportTriggers.SensorOnTime_ms != (int)(sensorOnTime_s * 1000)))))
+                if (!parent.getOfflineMode() && decimal.TryParse(tbTriggerSensorOnTime.Text.Trim(), out sensorOnTime_s) && sensorOnTime_s >= 0 && sensorOnTime_s <= 120 &&
+                    ranger.ReportTriggers.SensorOnTime_ms != (int)(sensorOnTime_s * 1000))
                 {
                     tbTriggerSensorOnTime.BackColor = Color.Yellow;
                 }
@@ -1509,8 +1509,8 @@ namespace rucksack
                         {
                             Invoke(new StringDelegate(busyWait.DisplayMessage), "Setting Fast Reporting Duration");
                             uint duration_sec;
-                            // The duration box is yellow only when its text parsed in range, so
-                            // the parse here succeeds for yellow input.
+                            // A yellow box parsed in range, or is empty: the parse then gives 0,
+                            // which SetDuration sends as the factory default.
                             Ranger.TryParseTimeSpan((string)Invoke(new TextBoxDelegate(getTextBoxText), tbTriggerDuration), out duration_sec);
                             ret = ranger.ReportTriggers.SetDuration(duration_sec);
                             if (ret != CommandStatus.Succeeded)

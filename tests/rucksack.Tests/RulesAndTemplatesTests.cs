@@ -105,8 +105,8 @@ namespace rucksack.Tests
             WaitFor(() => p.UI(() => Application.OpenForms["frmLoadSettingsTemplate"] == null));
         }
 
-        // Triggers set in the grid, the mode and Enabled are written; a Refresh shows them
-        // and the device's state back.
+        // Triggers set in the grid, the mode and Enabled are written (an emptied sensor on-time is
+        // not); a Refresh shows them and the device's state back.
         [Fact]
         public void FastReportingTriggersAreWrittenAndReadBack()
         {
@@ -114,8 +114,10 @@ namespace rucksack.Tests
             var form = p.Get<frmReportTriggers>("reportTriggers");
             Open("reportTriggersMenuItem_Click", Field<TextBox>(form, "tbTriggerDuration"));
             var grid = Field<DataGridView>(form, "triggerList");
+            int onTime = ranger.ReportTriggers.SensorOnTime_ms;
             p.UI(() =>
             {
+                Field<TextBox>(form, "tbTriggerSensorOnTime").Text = "";
                 grid[0, 0].Value = "AIN1";
                 grid[2, 0].Value = ">";
                 grid[3, 0].Value = "-5";
@@ -131,12 +133,13 @@ namespace rucksack.Tests
             Assert.True(ranger.ReportTriggers.Enabled);
             Assert.Equal(new[] { "Dev1/AIN1", "Dev1/DIN2 Average Frequency" }, ranger.ReportTriggers.Triggers.Select(t => t.TagPath));
             Assert.Equal(1200u, ranger.ReportTriggers.Duration_sec);
+            Assert.Equal(onTime, ranger.ReportTriggers.SensorOnTime_ms);
             Assert.Equal("AIN1", p.UI(() => grid[0, 0].Value));
             Assert.StartsWith("Active", p.UI(() => Field<Label>(form, "lblFastReportingState").Text));
         }
 
-        // Relay rules set in the grid, the condition, minimum energize time, latch and Enabled
-        // are written and read back; the relay drives DOUT1, and once it lets go and latches,
+        // Relay rules set in the grid, the condition, minimum energize time (red above 12 hours),
+        // latch and Enabled are written and read back; the relay drives DOUT1, and once it lets go and latches,
         // Unlatch turns DOUT1 on again.
         [Fact]
         public void RelayControlRulesAreWrittenAndDriveTheOutput()
@@ -160,6 +163,9 @@ namespace rucksack.Tests
                 Thread.Sleep(300);
                 return p.UI(() => state.Text);
             }
+            var minEnergize = Field<TextBox>(form, "tbMinEnergizeSeconds");
+            p.UI(() => minEnergize.Text = "43201");
+            Assert.Equal("Red", p.UI(() => minEnergize.BackColor.Name));
             p.UI(() =>
             {
                 Rule(0, "AIN1", "<", "150", "160");

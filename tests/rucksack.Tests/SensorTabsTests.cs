@@ -72,7 +72,8 @@ namespace rucksack.Tests
     {
         public SensorTabsTests(A2Device program) : base(program) { }
 
-        // Edits applied read back (a debounce out of range stays red and is not sent); AIN1
+        // Edits applied read back (a debounce out of range and an emptied sensor on-time stay red
+        // and are not sent); AIN1
         // zero changes what it reads; DIN1 count set; DOUT1 pulses and toggles; Defaults restores.
         [Fact]
         public void IOTabAppliesZeroesCountsAndRestores()
@@ -81,8 +82,10 @@ namespace rucksack.Tests
             Assert.Equal(System.Drawing.Color.Red, p.UI(() => p.Get<TextBox>("tbDIN2DebounceDelay").BackColor));
             Type("tbAIN1ScaleHigh", "250");
             Type("tbDIN1DebounceDelay", "40");
+            Type("tbSensorOnTime", "");
             p.UI(() => p.Get<ComboBox>("cbDOUT1FailsafeTimer").Text = "5 Minutes");
             Click("btnApplySensor_Click");
+            Assert.Equal(2000, ranger.Sensor.SensorOnTime_ms);
             Assert.Equal(10u, ranger.Sensor.DIN[1].DebounceDelay_msec);
             Assert.Equal(250f, ranger.Sensor.AIN[0].ScaleHigh);
             Assert.Equal(40u, ranger.Sensor.DIN[0].DebounceDelay_msec);
