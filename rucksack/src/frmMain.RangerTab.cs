@@ -500,9 +500,9 @@ namespace rucksack
                                 Invoke(new StringDelegate(busyWait.DisplayMessage), new string[] { "Setting " + "Report Interval" });
                                 UInt32 value;
                                 // The return value is ignored. A yellow field always parsed and
-                                // fell within range in tbReportInterval_TextChanged, but an empty
-                                // field is also yellow and leaves value at whatever the parse
-                                // produced.
+                                // fell within range in tbReportInterval_TextChanged, or is empty:
+                                // the parse then gives 0, which SetReportInterval sends as the
+                                // factory default.
                                 Ranger.TryParseTimeSpan((string)Invoke(new TextBoxDelegate(getTextBoxText), new object[] { tbReportInterval }), out value);
                                 // Narrowed to 16 bits. The upper limit of 43200 seconds used in
                                 // validation fits, since 43200 is below 65535.
