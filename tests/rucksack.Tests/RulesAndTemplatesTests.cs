@@ -139,8 +139,8 @@ namespace rucksack.Tests
         }
 
         // Relay rules set in the grid, the condition, minimum energize time (red above 12 hours),
-        // latch and Enabled are written and read back; the relay drives DOUT1, and once it lets go and latches,
-        // Unlatch turns DOUT1 on again.
+        // latch and Enabled are written and read back; the relay drives DOUT1, and once it lets
+        // go and latches, Unlatch turns DOUT1 on again.
         [Fact]
         public void RelayControlRulesAreWrittenAndDriveTheOutput()
         {

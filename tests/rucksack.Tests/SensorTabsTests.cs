@@ -73,8 +73,8 @@ namespace rucksack.Tests
         public SensorTabsTests(A2Device program) : base(program) { }
 
         // Edits applied read back (a debounce out of range and an emptied sensor on-time stay red
-        // and are not sent); AIN1
-        // zero changes what it reads; DIN1 count set; DOUT1 pulses and toggles; Defaults restores.
+        // and are not sent); AIN1 zero changes what it reads; DIN1 count set; DOUT1 pulses and
+        // toggles; Defaults restores.
         [Fact]
         public void IOTabAppliesZeroesCountsAndRestores()
         {
